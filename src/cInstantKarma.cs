@@ -1,0 +1,183 @@
+using UnityEngine;
+using Debug = DebugUtility.Debug;
+
+public static partial class cInstantKarma {
+	// Show Instant Karma Panel
+	public static void ShowInstantKarmaDialog(){
+
+		cAnalyticsInterface.PlayAreaKarmaTry();
+
+		cHudDialogs.ShowInstantKarmaDialog();
+
+	}
+
+	// on using karma
+	public static void GetInstantKarma(int karmaType){
+
+		#region if not unlocked show unlock dialogue
+		// A locked power can still run if its one-time free try is unused; otherwise the locked
+		// dialog is shown and nothing is spent.
+		if(!isPowerUnlocked(karmaType)){
+			if(!CanTryFree((int)karmaType)){
+				cHudDialogs.ShowKarmaPowerLockedDialog();
+				return;
+			}
+		}
+		#endregion
+
+		// Free tries count only for powers still locked; an unlocked power always needs a
+		// purchased karma.
+		if(cMasterPrefs.Instance.InstantKarmaCount > 0 || (cMasterPrefs.Instance.InstantKarmaFreeTries > 0 && !isPowerUnlocked(karmaType))){
+			cMasterPrefs.Instance.InstantKarmaUsedCount = cMasterPrefs.Instance.InstantKarmaUsedCount  + 1;
+
+			#region hide pigme and Fence
+			// Gum Balls and Lauch Fever leave the pigmy and fence state alone; every other power
+			// clears it first.
+			if(karmaType != (int)cInstantKarma.InsantKarmaType.GumBalls && karmaType != (int)cInstantKarma.InsantKarmaType.LauchFever){
+				Debug.Log("decativeting");
+				cTable.DeactivePigme();
+			}
+			#endregion
+
+
+			// A power that is already running is not started again and costs nothing, although the
+			// used count has already gone up.
+			if(!isPowerUpActive(karmaType)){
+
+				// ~~<3 if free power ups are present use them first >3~~
+				if(cMasterPrefs.Instance.InstantKarmaFreeTries > 0 && !isPowerUnlocked(karmaType) ){
+					// Free tries are spent before purchased karma, and only on locked powers.
+					cMasterPrefs.Instance.InstantKarmaFreeTries --;
+				}else{
+					cMasterPrefs.Instance.InstantKarmaCount --;
+				}
+
+				cHudDialogs.CloseInstantKarmaDialog();
+
+				// Karma is reset, filled to the maximum and assigned to this table before the HUD
+				// refresh, so the fill bar shows the new type.
+				cHud.ResetKarma ();
+				cData.AddKarma (gEconomy.generalSettings.maxKarma);
+			
+				cTableCurrentKarmas.SetKarmaTypeForCurrentTable (karmaType);
+	
+				cHud.UpdateKarmaFill (true);
+				cHud.OnOpen ();
+			
+				// This name is only the analytics label; any type that matches no branch is
+				// reported as the cannon.
+				string type = "Coin Cannon";
+				int type_ = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
+				if(type_ == KarmaType.Shield)
+					type = "Coin Shield";
+				else if(type_ == KarmaType.MegaDozer)
+					type = "Mega Doze";
+				else if(type_ == KarmaType.Quake)
+					type = "Coin Quake";
+				else if(type_ == KarmaType.Tornado)
+					type = "Tornado";
+				else if(type_ == KarmaType.GumBalls){
+					Debug.Log(KarmaType.GumBalls);
+					type = "Pigmy Ambush";
+					cTable.DoPigme(); // <3~~<3~~<3~~<3~~<3~~<3~~<3~~<3~~ DO PIGMEES ~~>3~~>3~~>3~~>3~~>3~~>3~~>3
+				}
+				else if(type_ == KarmaType.CandyWalls){
+					type = "Jungle Fence";
+					cTable.DoFence();
+				}
+				else if(type_ == KarmaType.MonkeyMegaDozer){
+					type = "Monkey Mega Dozer";
+					cTable.ActivateAngryMonkeyMegaDozer();
+				}else if(type_ == KarmaType.CoinQuake){
+					type = "Monkey Drum";
+					cTable.DoCoinQuakeEgypt();
+				}
+				else if(type_ == KarmaType.Cocaine){
+					type = "Spirit Call";
+					cTable.DoSpirt();
+				}
+			
+				cHud.ResetKarma ();
+
+
+				cAnalyticsInterface.PlayAreaKarmaSelected(type);
+ 
+				cLeaderboards.ValidateInstantKarmaAchievement();
+				
+			}
+			
+		}else{
+			cHudDialogs.showNeedPotionDialog();
+		}
+		
+	}
+
+	/// <summary>
+	/// Reports whether the one-time free try for this power is still unused; only the four
+	/// quest-locked powers have one.
+	/// </summary>
+	private static bool CanTryFree(int KarmaType){
+		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
+			return !cMasterPrefs.Instance.InstantKarmaFreeTryGumBall;
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
+			return !cMasterPrefs.Instance.InstantKarmaFreeTryCandyWalls;
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer)
+			return !cMasterPrefs.Instance.InstantKarmaFreeTryMegaDozer;
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine)
+			return !cMasterPrefs.Instance.InstantKarmaFreeTryCocaWind;
+
+		return false;
+	}
+
+	//Functions that return if the power is unlocked
+	private static bool isPowerUnlocked(int KarmaType){
+		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
+			return true;
+		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls){
+			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card11);
+		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
+			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card21);
+		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls){
+			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card31);
+		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
+			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card71);
+		}
+
+		return true;
+	}
+
+	/// <summary>
+	/// CoinQuake appears twice in this chain, so only its first branch ever runs and the umbrella
+	/// counts as active.
+	/// </summary>
+	public static bool isPowerUpActive(int KarmaType){
+		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Shield)
+			return cTable.isShieldActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MegaDozer)
+			return cTable.isMegaDozerActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Tornado)
+			return cTable.isTornadoActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cannon)
+			return cTable.isCannonActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake)
+			return cTable.isQuakeOn() || PigmeUmbrella.umbrellaRemaining > 0;
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
+			return cTable.isPigmyAmbushActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
+			return cTable.isJungleFenceActive() || cTable.isPortalActive();
+		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
+			// Once Card51 is revealed, a running fence also blocks the monkey dozer.
+			if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)){
+				return cTable.isMonkeyMegaDozerActive() || cTable.isJungleFenceActive();
+			} else {
+				return cTable.isMonkeyMegaDozerActive();
+			}
+		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
+			return cTable.isCoinQuakeEgyptOn() || PigmeUmbrella.umbrellaRemaining > 0;
+		}else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
+			return cTable.isSpiritCallActive();
+		}
+		return false;
+	}
+
+}

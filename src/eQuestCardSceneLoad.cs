@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class eQuestCardSceneLoad : MonoBehaviour{
+
+	/// <summary>
+	/// Does nothing on Awake.
+	/// </summary>
+	void Awake () {
+	}
+}
