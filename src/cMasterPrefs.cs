@@ -1950,12 +1950,11 @@ public class cMasterPrefs : MonoBehaviour {
         get {
             if (_notificationInfo == null)
             {
-                // A missing key saves the current cache, which is still null, so this getter
-                // returns null on first use.
                 string notificationDataJsonString = PlayPrefs.GetString(MPK_NOTIFICATION_DATA, kStringNotFound);
-                if (notificationDataJsonString == kStringNotFound)
+                if (notificationDataJsonString == kStringNotFound) {
+                    _notificationInfo = new mNotificationInfo();
                     SaveNotificationData();
-                else {
+                } else {
                     _notificationInfo = JsonConvert.DeserializeObject<mNotificationInfo>(notificationDataJsonString);
                 }
             }

@@ -1,0 +1,5 @@
+public enum EventTypes {
+	None,
+	Science,
+	Concert
+}

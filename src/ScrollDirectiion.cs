@@ -1,0 +1,4 @@
+public enum ScrollDirectiion {
+	Left,
+	Right
+}

@@ -1,0 +1,5 @@
+public enum ShopCameraSnapTabs {
+	none,
+	snapBucks,
+	snapGoldBar
+}

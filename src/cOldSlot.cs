@@ -1,0 +1,5 @@
+public class cOldSlot {
+	public enum Rarity {
+		star = 1
+	}
+}

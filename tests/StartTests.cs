@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 1 (start and saved progress), job 15 (the server's JSON) and job 16 (cXTester).</summary>
+public class StartTests
+{
+	[Fact]
+	public void SavedStateSurvivesARestart()
+	{
+		using (Play play = new Play().Start())
+		{
+			Assert.Contains("coinText [label \"" + gPlayer.data.coins + "\"]", play.Run("dump"));
+			cMasterPrefs.Instance.Coins = 777;
+			cMasterPrefs.Instance.Level = 3;
+			play.Run("quit");
+
+			play.Start();
+			Assert.Equal(777, cMasterPrefs.Instance.Coins);
+			string dump = play.Run("dump UIReferences");
+			Assert.Contains("coinText [label \"777\"]", dump);
+			Assert.Contains("levelText [label \"3\"]", dump);
+		}
+	}
+
+	[Fact]
+	public void FirstRunSeedsOnceAndMarksTheConversion()
+	{
+		using (Play play = new Play().Start())
+		{
+			Assert.True(cMasterPrefs.Instance.HaveOldPrefsConvertedToMaster());
+			Assert.Equal(gPlayer.data.coins, cMasterPrefs.Instance.Coins);
+			Assert.Equal(gPlayer.data.level, cMasterPrefs.Instance.Level);
+			cMasterPrefs.Instance.Dollars = 3;
+			play.Run("quit");
+			play.Start();
+			Assert.Equal(3, cMasterPrefs.Instance.Dollars);
+		}
+	}
+
+	[Fact]
+	public void ServerJsonRoundTripsAndBadDataIsReported()
+	{
+		using (Play play = new Play().Start())
+		{
+			cMasterPrefs prefs = cMasterPrefs.Instance;
+			prefs.Coins = 123;
+			prefs.SpinTokens = 4;
+			string state = prefs.GetStateJsonForServer();
+
+			prefs.Coins = 1;
+			prefs.SpinTokens = 0;
+			Assert.Equal(string.Empty, prefs.SetStateFromServerJson(state));
+			Assert.Equal(123, prefs.Coins);
+			Assert.Equal(4, prefs.SpinTokens);
+
+			Dictionary<string, object> other = JsonConvert.DeserializeObject<Dictionary<string, object>>(state);
+			other["MPK_USER_FB_ID"] = "someone else";
+			other["MPK_COINS_COUNT"] = 5;
+			Assert.Equal("local and server facebook Ids mismatch.", prefs.SetStateFromServerJson(JsonConvert.SerializeObject(other)));
+			Assert.Equal(123, prefs.Coins);
+
+			Assert.StartsWith("Exception:", prefs.SetStateFromServerJson("{}"));
+
+			GameServer.badDataReports.Clear();
+			Assert.Equal("Dictionary is null after parsing server json", prefs.SetStateFromServerJson("null"));
+			Assert.Contains(GameServer.badDataReports, r => r.errorCode == "ErrorServerLoadStateNull");
+		}
+	}
+
+	[Fact]
+	public void XTesterLogsEachLineOfItsTestAsset()
+	{
+		using (Play play = new Play().Start())
+		{
+			play.Run("wait 0.1");
+			string[] lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "testasset.txt"));
+			foreach (string line in lines)
+				Assert.Contains("-->" + line, play.Log);
+			Assert.DoesNotContain("Data not found", play.Log);
+		}
+	}
+}
