@@ -25,6 +25,23 @@ public class StartTests
 	}
 
 	[Fact]
+	public void StartShowsTheHudFromTheSavedState()
+	{
+		using (Play play = new Play())
+		{
+			System.IO.File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_COINS_COUNT\":321," +
+				"\"MPK_LEVEL_COUNT\":4,\"MPK_XP_COUNT\":30,\"MPK_TABLE_ID\":1,\"MPK_TABLES_SELECTED_KARMA_FILLS\":\"[0.0,50.0]\"}");
+			play.Start();
+			string dump = play.Run("dump UIMainHudReferences");
+			Assert.Contains("coinText [label \"321\"]", dump);
+			Assert.Contains("levelText [label \"4\"]", dump);
+			Assert.Contains("xpFill [sprite  fill " + (30f / gEconomy.levels[4].xpToNextLevel).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "]", dump);
+			Assert.Contains("karmaFill1Obj [sprite  fill 0.45]", dump);
+			Assert.Contains("regenText [label \"00:30\"]", dump);
+		}
+	}
+
+	[Fact]
 	public void FirstRunSeedsOnceAndMarksTheConversion()
 	{
 		using (Play play = new Play().Start())

@@ -18,7 +18,8 @@ public abstract class UITweener : MonoBehaviour
 	float factor;
 	float direction = 1f;
 
-	// A tween with nothing to do (from equal to to) holds its object where it is, as one set up in the editor would.
+	// The tweens take the current value as from and to when those are equal, so that a tween with nothing to do
+	// holds its object where it is, as one set up in the editor would.
 	protected virtual void Awake() { }
 
 	protected void OnEnable()
