@@ -55,6 +55,12 @@ public static class Commands
 				output.WriteLine("unknown command: " + words[0]);
 				break;
 		}
+		// The game may have quit itself (Application.Quit, as the exit dialog's Yes does).
+		if (Engine.HasQuit)
+		{
+			output.WriteLine("quit");
+			return false;
+		}
 		Engine.Frame();
 		return true;
 	}

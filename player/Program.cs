@@ -10,6 +10,8 @@ public static class Program
 	{
 		string prefsFile = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.json";
 		Scene.Start(prefsFile);
+		// The first frame runs before any input, as the engine's does (cInput registers for taps in its Start).
+		UnityEngine.Engine.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

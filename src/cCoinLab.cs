@@ -381,7 +381,7 @@ public static class cCoinLab
 	    
 	    var slotCellSet = GetSlotCellsForTab();
 
-	    // Upgrade ids are 1-based and run up to the tab's cell count; the cell list index is
+	    // Upgrade ids are 1-based and run up to the tab's highest id; the cell list index is
 	    // derived per tab below.
 	    for (int i = 1; i <= totalCellsForTab; i++)
 	    {
@@ -486,8 +486,9 @@ public static class cCoinLab
                 return 10 ;
         }
 
-        // Special tab has four cells (ids 1, 2, 4, 5); Chip and Karma have ten each.
-        return 4;
+        // Special tab has four cells but its ids run to 5 (ids 1, 2, 4, 5; id 3 has no cell and
+        // never researches); Chip and Karma have ten each.
+        return 5;
     }
 
     private static void UpdateNotificationInfo(int upgradeId, double timeLeft)

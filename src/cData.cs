@@ -72,10 +72,13 @@ public static class cData {
 
 	/// <summary>
 	/// The prizes that researching the next level of an upgrade slot needs, from the slot's
-	/// current level. gEconomy has no recipe table yet, so every recipe asks for no prizes.
+	/// current level. A slot at the top level (10) researches nothing more and needs no prizes.
 	/// </summary>
 	public static mRecipe GetRecipeForUpgrade(UpgradeType upgradeType, int upgradeId, int upgradeLevel) {
-		return new mRecipe();
+		if (upgradeLevel >= 10) {
+			return new mRecipe();
+		}
+		return gEconomy.upgradeRecipes[upgradeType + "_" + upgradeId + "_" + upgradeLevel];
 	}
 
 	/// <summary>

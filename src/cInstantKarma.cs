@@ -146,10 +146,6 @@ public static partial class cInstantKarma {
 		return true;
 	}
 
-	/// <summary>
-	/// CoinQuake appears twice in this chain, so only its first branch ever runs and the umbrella
-	/// counts as active.
-	/// </summary>
 	public static bool isPowerUpActive(int KarmaType){
 		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Shield)
 			return cTable.isShieldActive();
@@ -159,8 +155,6 @@ public static partial class cInstantKarma {
 			return cTable.isTornadoActive();
 		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cannon)
 			return cTable.isCannonActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake)
-			return cTable.isQuakeOn() || PigmeUmbrella.umbrellaRemaining > 0;
 		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
 			return cTable.isPigmyAmbushActive();
 		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)

@@ -55,7 +55,7 @@ public static class cLabNotification {
 
 	/// <summary>
 	/// Indexed by upgradeId minus one, so upgrade ids start at 1 and the arrays must follow the
-	/// same order as the ids.
+	/// same order as the ids; specialNames follows the Special cells (ids 1, 2, 4 and 5).
 	/// </summary>
 	public static string[] coinNames = {				// keys to notification names in NGUI
 		"KEY_NOTIFICATION_BONUS",
@@ -315,10 +315,12 @@ public static class cLabNotification {
 			}
 			else
 			{
-				refs.title.GetComponent<UILocalize>().key = specialNames [ item.upgradeId - 1 ];
-				refs.title.text = Localization.Get(specialNames [ item.upgradeId - 1]);
+				// Special has no id 3: ids 1 and 2 are entries 0 and 1, ids 4 and 5 entries 2 and 3.
+				int specialIndex = (item.upgradeId >= 4) ? item.upgradeId - 2 : item.upgradeId - 1;
+				refs.title.GetComponent<UILocalize>().key = specialNames [ specialIndex ];
+				refs.title.text = Localization.Get(specialNames [ specialIndex ]);
 				
-				NGUITools.SetActive(refs.iconSpeical[item.upgradeId -1], true );			
+				NGUITools.SetActive(refs.iconSpeical[specialIndex], true );			
 			}
 		}
 

@@ -35,7 +35,7 @@ public static class cMasterPrefsConverter {
 
 	/// <summary>
 	/// Every slot of the tab at level 0, idle. Chip and Karma have ids 1 to 10; Special shows ids
-	/// 1, 2, 4 and 5, and id 3 is kept too because cCoinLab's tick reads ids 1 to 4.
+	/// 1, 2, 4 and 5, and id 3 is kept too because cCoinLab's tick reads ids 1 to 5.
 	/// </summary>
 	public static Dictionary<int, mUpgradeState> GetConvertedUpgrades(UpgradeType upgradeType) {
 		int lastId = (upgradeType == UpgradeType.Special) ? 5 : 10;

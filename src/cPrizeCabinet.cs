@@ -39,6 +39,7 @@ public static class cPrizeCabinet
 		// updating the current prize cabinet counts.
 		for(int counter = 0;counter< pcRefs.Vodooslots.Length;counter++)
 		{
+			UpdateCellPrizeCounts(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE,counter);
 			UpdateCellPrizeCounts(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,counter);
 		}
 
@@ -121,8 +122,14 @@ public static class cPrizeCabinet
 		string key = (slotId+1).ToString();
 		mPrizeValues val = null;
 			
-		// Prices always come from the jungle table, whichever tableId was passed in.
-		val = gEconomy.prizeValuesJungle[key];
+		if(tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
+		{
+			val = gEconomy.prizeValuesOcean[key];
+		}
+		else if(tableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
+		{
+			val = gEconomy.prizeValuesJungle[key];
+		}
 		refs.coinsLabel.text = val.Coins.ToString();
 		refs.bucksLabel.text = val.Bucks.ToString();
 		

@@ -14,7 +14,7 @@ public class cQuestCardBuilder : MonoBehaviour {
 	public int questId;
 
 	/// <summary>
-	/// Shows as many cells as the card has; cQuestCard fills them in.
+	/// Shows as many cells as the card has, and its reward; cQuestCard fills the cells in.
 	/// </summary>
 	public void SetQuestCard(int id) {
 		questId = id;
@@ -23,6 +23,7 @@ public class cQuestCardBuilder : MonoBehaviour {
 		for (int i = 0; i < cells.Count; i++) {
 			NGUITools.SetActive(cells[i], i < cellCount);
 		}
+		SetRewardGroupBottomFeed(cMasterPrefs.Instance.CurrentQuestCard);
 	}
 
 	/// <summary>

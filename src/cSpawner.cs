@@ -136,6 +136,7 @@ public static class cSpawner {
 
 		if (collectedCoins % karmaCoinEvery == 0) {
 			cData.AddKarma(karmaPerCoin);
+			cHud.GlowKarmaBar();
 			cHud.UpdateKarmaFill();
 		}
 

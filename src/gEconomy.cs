@@ -18,6 +18,9 @@ public static class gEconomy {
 	public static Dictionary<string, mUpgradeKarma> upgradesKarma;
 	// Keyed by the upgrade level being researched, 1 to 10.
 	public static Dictionary<int, mResearchSpeedup> researchSpeedups;
+	// Keyed "upgradeType_upgradeId_upgradeLevel", for example "Chip_1_0": the prizes that
+	// researching the next level of a lab slot needs, from its current level (0 to 9).
+	public static Dictionary<string, mRecipe> upgradeRecipes;
 	// Keyed by prize id as a string, "1" to "10".
 	public static Dictionary<string, mPrizeValues> prizeValuesOcean;
 	public static Dictionary<string, mPrizeValues> prizeValuesJungle;
@@ -36,6 +39,7 @@ public static class gEconomy {
 		standardWheelSlots = root["standardWheelSlots"].ToObject<Dictionary<int, mWheelSlot>>();
 		upgradesKarma = root["upgradesKarma"].ToObject<Dictionary<string, mUpgradeKarma>>();
 		researchSpeedups = root["researchSpeedups"].ToObject<Dictionary<int, mResearchSpeedup>>();
+		upgradeRecipes = root["upgradeRecipes"].ToObject<Dictionary<string, mRecipe>>();
 		prizeValuesOcean = root["prizeValuesOcean"].ToObject<Dictionary<string, mPrizeValues>>();
 		prizeValuesJungle = root["prizeValuesJungle"].ToObject<Dictionary<string, mPrizeValues>>();
 

@@ -166,10 +166,15 @@ public class gSimulation : MonoBehaviour {
 		cSpawner.SetEventPrefab();
 		cTable.Initialize();
 
+		// Queued now, it opens with the HUD.
+		WelcomeBack();
+
 		// Opening the HUD hides the loading view.
 		cUI.SetUI(cUI.UI.mainMenu);
 		cHud.SetCounterText(regenTimer);
 		cHud.UpdateLimiterIcons(limiterCount);
+		// The tap-here hand for a new player; the first drop hides it.
+		cHud.EnableTapHere();
 	}
 
 	/// <summary>
@@ -195,7 +200,41 @@ public class gSimulation : MonoBehaviour {
 		dailySpinTokenAwardCount = 0;
 	}
 
+	/// <summary>
+	/// A player coming back gets the coins that regenerated while the game was closed (one each
+	/// cData.GetOfflineRegenRate() seconds since the last play, up to the regen cap) and a spin
+	/// token on a new day; the welcome back dialog shows them. Less than one regen period on the
+	/// same day brings no dialog. The last-played stamp then starts again from now.
+	/// </summary>
+	private static void WelcomeBack() {
+		System.DateTime now = System.DateTime.Now;
+		System.DateTime lastPlayed = cMasterPrefs.Instance.NextAwardTimeStamp;
+		cMasterPrefs.Instance.NextAwardTimeStamp = now;
+		int regenedCoins = (int)((now - lastPlayed).TotalSeconds / cData.GetOfflineRegenRate());
+		int spinTokens = (now.Date > lastPlayed.Date) ? 1 : 0;
+		if (regenedCoins <= 0 && spinTokens == 0) {
+			return;
+		}
+
+		int earnedCoins = Mathf.Clamp(regenedCoins, 0, Mathf.Max(0, cData.GetRegenMax() - cMasterPrefs.Instance.Coins));
+		cData.AddCoins(earnedCoins);
+		cData.AddSpinTokens(spinTokens);
+
+		mWelcomeBackDialogInfo info = new mWelcomeBackDialogInfo();
+		info.currentCoins = cMasterPrefs.Instance.Coins;
+		info.earnedCoins = earnedCoins;
+		info.level = cMasterPrefs.Instance.Level;
+		info.regenLimit = cData.GetRegenMax();
+		info.spinTokensToAward = spinTokens;
+		info.xpToNextLevel = gEconomy.levels[cMasterPrefs.Instance.Level].xpToNextLevel - cMasterPrefs.Instance.XP;
+		cHudDialogs.ShowWelcomeBackDialog(info);
+	}
+
 	void Update() {
+		// Each leaderboard pass first checks the achievements of the player's progress.
+		if (Time.time - cLeaderboards.tickStamp > leaderboardTick) {
+			ValidateProgressAchievements();
+		}
 		cLeaderboards.Tick();
 		cCoinLab.Tick();
 		cFireworks.TickFireWorks();
@@ -204,6 +243,18 @@ public class gSimulation : MonoBehaviour {
 		cTable.Tick();
 		TickRegen();
 		TickLimiter();
+	}
+
+	/// <summary>
+	/// Coins collected, prizes owned, the level and diamonds won: their achievements are marked
+	/// unlocked (and submitted) once reached. The other achievements are checked where their action
+	/// happens (a spin, a sale, a lab upgrade, a quest card, an instant karma).
+	/// </summary>
+	private static void ValidateProgressAchievements() {
+		cLeaderboards.ValidateCoinsAchievement();
+		cLeaderboards.ValidatePrizeAchievement();
+		cLeaderboards.ValidateLevelUpAchievement();
+		cLeaderboards.ValidateWinADiamondAchievement();
 	}
 
 	/// <summary>
@@ -260,6 +311,7 @@ public class gSimulation : MonoBehaviour {
 	}
 
 	private static void SaveProgress() {
+		cMasterPrefs.Instance.NextAwardTimeStamp = System.DateTime.Now;
 		cMasterPrefs.Instance.CopyTableItemsToPrefsData();
 		cMasterPrefs.Instance.WriteToDisk();
 	}

@@ -13,4 +13,8 @@ public class iGEventManagerScript : MonoBehaviour {
 	void NoVideoAvailable() {
 		cFreeShop.NoVideoAvailable();
 	}
+
+	void RewardFailed() {
+		cFreeShop.RewardFailed();
+	}
 }

@@ -16,7 +16,7 @@ public class pLabNotifications : MonoBehaviour
     public GameObject bgCompleted;
     public UILabel title;
     public UILabel level;
-    // One icon per upgrade id (id - 1): 10 chips, 10 karma powers, 4 specials.
+    // One icon per upgrade id (id - 1): 10 chips, 10 karma powers; one per Special cell (ids 1, 2, 4, 5).
     public GameObject[] iconCoins = new GameObject[10];
     public GameObject[] iconKarma = new GameObject[10];
     public GameObject[] iconSpeical = new GameObject[4];

@@ -15,4 +15,12 @@ public class pQuestDialogReferences : MonoBehaviour
     public GameObject prizesDialog;
     public GameObject upgradesDialog;
     public GameObject CoinDialog;
+
+    // Locked cells of the other kinds (eQuestCellClick): bucks and gold bars (tagged bucksDialog, to the shop),
+    // diamonds and slot wins (to the slot machine), wheel spins (to the grand wheel), potions (to the table).
+    public GameObject bucksDialog;
+    public GameObject goldBarDialog;
+    public GameObject slotDialog;
+    public GameObject spinWheelDialog;
+    public GameObject potionDialog;
 }

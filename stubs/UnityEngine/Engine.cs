@@ -35,6 +35,9 @@ namespace UnityEngine
 
 		public static IReadOnlyList<GameObject> Roots { get { return roots; } }
 
+		// True once the game has quit (Quit, or Application.Quit); the player stops reading commands.
+		public static bool HasQuit { get; private set; }
+
 		// Empty world, Time 0, static engine state cleared, PlayerPrefs read from that JSON file.
 		public static void Reset(string prefsFile)
 		{
@@ -43,6 +46,7 @@ namespace UnityEngine
 			roots.Clear(); prefabs.Clear(); scenes.Clear(); pendingLevels.Clear();
 			invokes.Clear(); coroutines.Clear(); destroys.Clear();
 			Time.frames = 0;
+			HasQuit = false;
 			Random.InitState(0);
 			Input.mousePosition = Vector3.zero;
 			Input.multiTouchEnabled = true;
@@ -576,6 +580,7 @@ namespace UnityEngine
 			foreach (Component c in all) if (!c.destroyed) Call(c, "OnApplicationPause", true, true);
 			foreach (Component c in all) if (!c.destroyed) Call(c, "OnApplicationQuit");
 			PlayerPrefs.Save();
+			HasQuit = true;
 		}
 	}
 }

@@ -124,11 +124,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
 
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject g in Engine.Subtree(this)) Engine.Send(g, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-		}
-
 		// Active objects only: a name anywhere, or a path "a/b/c" ("/a/b" from a root only).
 		public static GameObject Find(string name)
 		{

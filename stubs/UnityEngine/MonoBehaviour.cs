@@ -37,11 +37,8 @@ namespace UnityEngine
 	public partial class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Exists(i => i.owner == this); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -51,10 +48,6 @@ namespace UnityEngine
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(c => c.owner == this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

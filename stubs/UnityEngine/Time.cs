@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Step; } }
 		public static float fixedDeltaTime { get { return Step; } }
 		public static float time { get { return (float)(frames * (double)Step); } }
-		public static float realtimeSinceStartup { get { return time; } }
 		public static int frameCount { get { return frames; } }
 	}
 }

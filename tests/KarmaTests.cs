@@ -1,0 +1,212 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 4 (karma and instant karma) and job 5 (the upcoming prize).</summary>
+public class KarmaTests : IDisposable
+{
+	// The HUD dialogs' flags are statics that a new player process starts afresh.
+	public KarmaTests() { Dispose(); }
+
+	public void Dispose()
+	{
+		cHudDialogs.dialogBusy = false;
+		cHudDialogs.currentDialogId = mHudDialogs.DialogId.none;
+	}
+
+	static string[] Taps(int count)
+	{
+		return Enumerable.Range(0, count).SelectMany(i => new[] { "tap 0 200", "wait 0.5" }).ToArray();
+	}
+
+	static void SetNextPrize(int prizeId, int color)
+	{
+		mNextPrize prize = new mNextPrize();
+		prize.prizeId = prizeId;
+		prize.prizeColor = color;
+		cMasterPrefs.Instance.SetNextPrize(cMasterPrefs.Instance.TableId, prize);
+	}
+
+	[Fact]
+	public void TheMeterOpensTheDialogAndAPowerSpendsAFreeTryOrAPotion()
+	{
+		using (Play play = new Play().Start())
+		{
+			// A new player drops coins until the next-prize bar drops its prize; the tutorial then lights the karma button.
+			play.Run(Taps(11));
+			string dialog = play.Run("click karmaBtn", "dump instantKarmaDialogGroup");
+			Assert.Contains("freeInstantKarmaCount [label \"4\"]", dialog);
+			Assert.Contains("instantKarmaBuyBtn", dialog);
+			Assert.Contains("  instantKarmaCannonBtn\n    BG [sprite ]\n      Background [sprite ]\n    FreeTry\n", dialog);
+
+			// The coin quake is unlocked, so it needs a potion, and there is none.
+			Assert.Contains("needPotionDlgGroup", play.Run("click instantCoinQuakeBtn", "dump UIHudDialogReferences"));
+			play.Run("click needPotionDlgGroup/closeBtn");
+			Assert.Equal(4, cMasterPrefs.Instance.InstantKarmaFreeTries);
+
+			// The gum balls are locked: a free try starts the pigmy ambush, and the meter empties, which ends the tutorial step.
+			play.Run("click instantKarmaCannonBtn");
+			Assert.Equal(3, cMasterPrefs.Instance.InstantKarmaFreeTries);
+			Assert.True(cTable.isPigmyAmbushActive());
+			Assert.Equal(0f, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
+			Assert.Equal(cTutorial.TutorialSteps.SelectQuest, cTutorial.tutorialStep);
+			string screen = play.Run("wait 1", "dump");
+			Assert.DoesNotContain("instantKarmaDialogGroup", screen);
+			Assert.DoesNotContain("MainMenuDialog", screen);
+			Assert.Contains("umbrella0(Clone)", screen);
+
+			// A potion buys the coin quake from the potion button; it runs its time and ends.
+			cMasterPrefs.Instance.InstantKarmaCount = 1;
+			play.Run("click karmaPotionBtn", "click instantCoinQuakeBtn");
+			Assert.Equal(0, cMasterPrefs.Instance.InstantKarmaCount);
+			Assert.True(cTable.isCoinQuakeEgyptOn());
+			Assert.Contains("karmaPotionBtnCount [label \"0\"]", play.Run("dump UIMainHudReferences"));
+			play.Run("wait 10");
+			Assert.False(cTable.isCoinQuakeEgyptOn());
+			Assert.False(cTable.isPigmyAmbushActive());
+		}
+	}
+
+	[Fact]
+	public void KarmaCoinsFillTheMeterToItsNeon()
+	{
+		using (Play play = new Play().Start())
+		{
+			cMasterPrefs.Instance.IsTutorialCompleted = true;
+			cTableCurrentKarmas.SetKarmaFillForCurrentTable(95f);
+			play.Run("wait 0.1");
+			Assert.DoesNotContain("karmaNeon", play.Run("dump UIMainHudReferences"));
+
+			// Every fifth coin in the pouch is a karma coin worth 5: the meter is full, glows and lights its neon.
+			string hud = play.Run(Taps(5).Concat(new[] { "wait 4", "dump UIMainHudReferences" }).ToArray());
+			Assert.Equal(100f, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
+			Assert.Contains("karmaFill3Obj [sprite  fill 0.9]", hud);
+			Assert.Contains("karmaBg\n    pfx_karma_glow(Clone)", hud);
+			Assert.Contains("karmaNeon", hud);
+			Assert.Contains("karmaBtn", hud);
+		}
+	}
+
+	[Fact]
+	public void ALockedPowerWithoutItsFreeTryOrARunningPowerSpendsNothing()
+	{
+		using (Play play = new Play().Start())
+		{
+			cMasterPrefs.Instance.InstantKarmaFreeTryGumBall = true;
+			cMasterPrefs.Instance.InstantKarmaCount = 2;
+			string dialogs = play.Run("click karmaPotionBtn", "click instantKarmaCannonBtn", "dump UIHudDialogReferences");
+			Assert.Contains("instantKarmaPowerLockedDialogGroup", dialogs);
+			Assert.Equal(2, cMasterPrefs.Instance.InstantKarmaCount);
+			Assert.Equal(4, cMasterPrefs.Instance.InstantKarmaFreeTries);
+			Assert.False(cTable.isPigmyAmbushActive());
+			dialogs = play.Run("click instantKarmaPowerLockedDialogGroup/closeBtn", "dump UIHudDialogReferences");
+			Assert.DoesNotContain("instantKarmaPowerLockedDialogGroup", dialogs);
+			Assert.Equal(mHudDialogs.DialogId.intantKarmaDialog, cHudDialogs.currentDialogId);
+
+			// The coin quake costs a potion once; while it runs, choosing it again spends nothing and the dialog stays.
+			play.Run("click instantCoinQuakeBtn", "click karmaPotionBtn", "click instantCoinQuakeBtn");
+			Assert.Equal(1, cMasterPrefs.Instance.InstantKarmaCount);
+			Assert.Equal(4, cMasterPrefs.Instance.InstantKarmaFreeTries);
+			Assert.Contains("instantKarmaDialogGroup", play.Run("dump UIHudDialogReferences"));
+
+			play.Run("click instantKarmaDialogGroup/closeBtn");
+			Assert.False(cHudDialogs.dialogBusy);
+			Assert.DoesNotContain("instantKarmaDialogGroup", play.Run("dump UIHudDialogReferences"));
+		}
+	}
+
+	[Fact]
+	public void ThePowersRunTheirPropsOnTheTableAndEndWithTheirTime()
+	{
+		using (Play play = new Play().Start())
+		{
+			// Candy walls slide in from both sides; the monkey walks up and throws coconuts; the spirit call pushes harder.
+			play.Run("click karmaPotionBtn", "click instantKarmaShieldBtn", "click karmaPotionBtn", "click instantKarmaDozerBtn",
+				"click karmaPotionBtn", "click instantTornadoBtn", "wait 2");
+			Assert.Equal(1, cMasterPrefs.Instance.InstantKarmaFreeTries);
+			Assert.Equal(-2.5f, Engine.FindAny("JungleFence/wallLeft").transform.position.x, 1);
+			Assert.Equal(2.5f, Engine.FindAny("JungleFence/wallRight").transform.position.x, 1);
+			Assert.True(Engine.FindAny("AngryMonkey").transform.position.z >= 5f);
+			Assert.Contains("cannonMissile(Clone)", play.Run("dump"));
+			Assert.Equal(3f, cTable.GetPushFactor());
+
+			string table = play.Run("wait 11", "dump");
+			Assert.DoesNotContain("JungleFence", table);
+			Assert.DoesNotContain("AngryMonkey", table);
+			Assert.DoesNotContain("cannonMissile(Clone)", table);
+			Assert.Equal(1f, cTable.GetPushFactor());
+		}
+	}
+
+	[Fact]
+	public void TheFullBarDropsAPrizeAndTheDialogChangesTheNextOneForBucks()
+	{
+		using (Play play = new Play().Start())
+		{
+			// A new player's bar starts at 80%: four coins in the pouch fill it, a prize drops and the bar starts again.
+			play.Run(Taps(5));
+			string hud = play.Run("wait 2.5", "dump UIMainHudReferences");
+			Assert.Contains("prizeDropperFill [sprite  fill 0.05]", hud);
+			Assert.Contains("prize_1_0", play.Run("dump jungleTable"));
+
+			// The tutorial's next prize is the one quest card 1 needs; a prize it does not need can be changed for 3 bucks.
+			SetNextPrize(2, 1);
+			string dialog = play.Run("click upcomingPrizeBtn", "dump changeUpcomingPrizeDlg");
+			Assert.Contains("usersBucks [label \"10\"]", dialog);
+			Assert.Contains("topNonQuestPrizeSprite [sprite prize_jungle_2_1]", dialog);
+			play.Run("click topNonQuestPrizeBuyBtn");
+			Assert.Equal(7, cMasterPrefs.Instance.Dollars);
+			Assert.Contains("collider disabled", play.Run("click topNonQuestPrizeBuyBtn"));
+			play.Run("wait 7");
+			mNextPrize next = cNextBarPrize.GetNextPrize();
+			string sprite = "[sprite prize_jungle_" + next.prizeId + "_" + next.prizeColor + "]";
+			Assert.False(next.prizeId == 2 && next.prizeColor == 1);
+			Assert.Contains(sprite, play.Run("dump changeUpcomingPrizeDlg"));
+
+			// Closing returns to the HUD, whose bar now shows the chosen prize.
+			hud = play.Run("click changeUpcomingPrizeDlg/closeBtn", "dump UIMainHudReferences");
+			Assert.Contains("nextPrize2D " + sprite, hud);
+			Assert.False(cHudDialogs.dialogBusy);
+			Assert.DoesNotContain("changeUpcomingPrizeDlg", play.Run("dump UIHudDialogReferences"));
+
+			// Without enough bucks nothing changes; the not-enough dialog says what is missing and leads to the shop.
+			cMasterPrefs.Instance.Dollars = 2;
+			SetNextPrize(2, 1);
+			string notEnough = play.Run("click upcomingPrizeBtn", "click topNonQuestPrizeBuyBtn", "dump notEnoughDlg");
+			Assert.Contains("needMoreDlgTitleLabel [label \"NOT ENOUGH PARTY BUCKS\"]", notEnough);
+			Assert.Contains("requiredLabel [label \"1\"]", notEnough);
+			Assert.Equal(2, cMasterPrefs.Instance.Dollars);
+			Assert.Equal(2, cNextBarPrize.GetNextPrize().prizeId);
+			play.Run("click buyMoreBtn");
+			Assert.Equal(cUI.UI.shop, cUI.activeId);
+		}
+	}
+
+	[Fact]
+	public void TheNeededPrizeIsFreeInTheTutorialThenCostsBucks()
+	{
+		using (Play play = new Play().Start())
+		{
+			// In the tutorial the free button makes the needed prize next and fills the bar, so closing drops it.
+			SetNextPrize(2, 1);
+			play.Run("click upcomingPrizeBtn", "click FreeBtn");
+			Assert.Equal(1, cNextBarPrize.GetNextPrize().prizeId);
+			Assert.Equal(10, cMasterPrefs.Instance.Dollars);
+			play.Run("click changeUpcomingPrizeDlg/closeBtn");
+			Assert.Contains("prize_1_0", play.Run("dump jungleTable"));
+
+			// Afterwards the needed prize costs 10 bucks on quest card 1; with 9 the not-enough dialog asks for 1 more.
+			SetNextPrize(2, 1);
+			cMasterPrefs.Instance.Dollars = 9;
+			string dialog = play.Run("click upcomingPrizeBtn", "click buyBtnGoldBarE", "dump changeUpcomingPrizeDlg");
+			Assert.Contains("reqGoldBar [label \"10\"]", dialog);
+			Assert.Contains("requiredLabel [label \"1\"]", dialog);
+			Assert.Equal(2, cNextBarPrize.GetNextPrize().prizeId);
+			cMasterPrefs.Instance.Dollars = 10;
+			play.Run("click notEnoughDlg/closeBtn", "click buyBtnGoldBarE");
+			Assert.Equal(0, cMasterPrefs.Instance.Dollars);
+			Assert.Equal(1, cNextBarPrize.GetNextPrize().prizeId);
+		}
+	}
+}
