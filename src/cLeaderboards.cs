@@ -14,6 +14,8 @@ public static class cLeaderboards {
 	public static void Initialize (){
 		
 		GameObject gameServices = GameObject.Find("GameServices");
+		GameServices.unlockAchievementSucceeded = unlockAchievementSucceededEvent;
+		GameServices.unlockAchievementFailed = unlockAchievementFailedEvent;
 		
 		tickStamp = Time.time;
 	}
@@ -39,6 +41,7 @@ public static class cLeaderboards {
 	
 	public static void UnlockAchievement(int id)
 	{
+		GameServices.UnlockAchievement(id);
 	}
 	
 	public static void unlockAchievementSucceededEvent( int id )
@@ -105,6 +108,7 @@ public static class cLeaderboards {
 	private static void SubmitAchievement( int id )
 	{
 		submitAchievementInProgress = true;
+		UnlockAchievement( id );
 	}
 	//check if single achievement is not submitted
 	public static void CheckForSingleAchievement( int achievementId )

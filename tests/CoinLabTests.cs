@@ -4,22 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job 8: the coin lab and its notifications.</summary>
-public class CoinLabTests : IDisposable
+public class CoinLabTests
 {
-	// A restart inside one test process keeps the game's statics, which a new player process starts afresh: a lab left
-	// open keeps its tab, a banner cut off by another test's game would keep the lab notification busy, and the lab's
-	// once-a-second stamp would lie ahead of the restarted clock.
-	public CoinLabTests() { Dispose(); }
-
-	public void Dispose()
-	{
-		cCoinLab.OnClose();
-		cCoinLab.dragCameraOffset = 0f;
-		cLabNotification.notificationBusy = false;
-		cLabNotification.queue.Clear();
-		typeof(cCoinLab).GetField("coinTickStamp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
-	}
-
 	// One of every prize, in every colour, on the table the lab takes its recipes from.
 	static void GivePrizes()
 	{

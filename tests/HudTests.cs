@@ -5,19 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 1 to 3: the start and the HUD, dropping coins (with the tutorial's first steps), level up.</summary>
-public class HudTests : IDisposable
+public class HudTests
 {
-	// A restart inside one test process keeps cHudDialogs' statics, which a new player process starts afresh: a dialog
-	// left open by another test would keep every dialog of this one busy or queued.
-	public HudTests() { Dispose(); }
-
-	public void Dispose()
-	{
-		cHudDialogs.dialogBusy = false;
-		cHudDialogs.currentDialogId = mHudDialogs.DialogId.none;
-		((List<mHudDialogs>)typeof(cHudDialogs).GetField("qDialogs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-	}
-
 	// What a reward of the level-up dialog adds to.
 	static int Held(mlevelupReward reward)
 	{

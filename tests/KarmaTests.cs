@@ -4,17 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Job 4 (karma and instant karma) and job 5 (the upcoming prize).</summary>
-public class KarmaTests : IDisposable
+public class KarmaTests
 {
-	// The HUD dialogs' flags are statics that a new player process starts afresh.
-	public KarmaTests() { Dispose(); }
-
-	public void Dispose()
-	{
-		cHudDialogs.dialogBusy = false;
-		cHudDialogs.currentDialogId = mHudDialogs.DialogId.none;
-	}
-
 	static string[] Taps(int count)
 	{
 		return Enumerable.Range(0, count).SelectMany(i => new[] { "tap 0 200", "wait 0.5" }).ToArray();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +26,7 @@ public sealed class Play : IDisposable
 	/// <summary>Starts (or restarts) the game on this test's PlayerPrefs file.</summary>
 	public Play Start()
 	{
+		ForgetStatics();
 		Scene.Start(PrefsFile);
 		UnityEngine.Engine.Frame();
 		return this;
@@ -36,6 +39,22 @@ public sealed class Play : IDisposable
 		foreach (string command in commands)
 			Commands.Run(command, output);
 		return output.ToString();
+	}
+
+	// A restart inside one test process keeps the game's statics, which a new player process starts afresh: a dialog or
+	// banner left open by an earlier game would keep later ones busy or queued, a lab left open keeps its tab, and the lab's
+	// once-a-second stamp would lie ahead of the restarted clock.
+	static void ForgetStatics()
+	{
+		cHudDialogs.dialogBusy = false;
+		cHudDialogs.currentDialogId = mHudDialogs.DialogId.none;
+		((List<mHudDialogs>)typeof(cHudDialogs).GetField("qDialogs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		cLeaderboards.submitAchievementInProgress = false;
+		cCoinLab.OnClose();
+		cCoinLab.dragCameraOffset = 0f;
+		cLabNotification.notificationBusy = false;
+		cLabNotification.queue.Clear();
+		typeof(cCoinLab).GetField("coinTickStamp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 	}
 
 	public void Dispose()

@@ -6,19 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 11 to 14: the free shop and video rewards, events, queued HUD dialogs, achievements.</summary>
-public class ShopEventsDialogsTests : IDisposable
+public class ShopEventsDialogsTests
 {
-	// A restart inside one test process keeps the statics that a new player process starts afresh.
-	public ShopEventsDialogsTests() { Dispose(); }
-
-	public void Dispose()
-	{
-		cHudDialogs.dialogBusy = false;
-		cHudDialogs.currentDialogId = mHudDialogs.DialogId.none;
-		((List<mHudDialogs>)typeof(cHudDialogs).GetField("qDialogs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		cLeaderboards.submitAchievementInProgress = false;
-	}
-
 	// A player past the tutorial (which holds back the welcome back dialog and the HUD's event buttons), with these prefs.
 	static Play StartReturningPlayer(string prefs)
 	{
@@ -168,7 +157,7 @@ public class ShopEventsDialogsTests : IDisposable
 	}
 
 	[Fact]
-	public void ACoinScoreGoalUnlocksItsAchievementOnTheLeaderboardTick()
+	public void ACoinScoreGoalUnlocksItsAchievementAndTheTickProcessesIt()
 	{
 		using (Play play = StartReturningPlayer(",\"MPK_COINS_COUNT\":100,\"MPK_COIN_SCORE\":249"))
 		{
@@ -177,11 +166,12 @@ public class ShopEventsDialogsTests : IDisposable
 			Assert.Equal((int)gSimulation.achivementStatus.Locked, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPinching));
 
 			play.Run("wait " + gSimulation.leaderboardTick);
-			Assert.Equal((int)gSimulation.achivementStatus.Unlocked, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPinching));
+			Assert.Equal((int)gSimulation.achivementStatus.Processed, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPinching));
 			Assert.Equal((int)gSimulation.achivementStatus.Locked, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPincher));
+			Assert.False(cLeaderboards.submitAchievementInProgress);
 			play.Run("quit");
 			play.Start();
-			Assert.Equal((int)gSimulation.achivementStatus.Unlocked, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPinching));
+			Assert.Equal((int)gSimulation.achivementStatus.Processed, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.PennyPinching));
 		}
 	}
 
@@ -193,11 +183,11 @@ public class ShopEventsDialogsTests : IDisposable
 			cMasterPrefs.Instance.SetAchievement((int)gSimulation.Achivements.SellSell, (int)gSimulation.achivementStatus.Unlocked);
 			Application.internetReachability = NetworkReachability.NotReachable;
 			play.Run("wait " + (gSimulation.leaderboardTick + 1));
-			Assert.False(cLeaderboards.submitAchievementInProgress);
+			Assert.Equal((int)gSimulation.achivementStatus.Unlocked, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.SellSell));
 
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			play.Run("wait " + (gSimulation.leaderboardTick + 1));
-			Assert.True(cLeaderboards.submitAchievementInProgress);
+			Assert.Equal((int)gSimulation.achivementStatus.Processed, cMasterPrefs.Instance.GetAchievement((int)gSimulation.Achivements.SellSell));
 		}
 	}
 }
