@@ -126,13 +126,15 @@ public static class cQuestData {
 		if (!IsQuestCardRevealed(completedCard) || completedCard >= LastQuestCard) {
 			return;
 		}
+		// Read before the card moves on: card 3 alone already ends isTutorialMode.
+		bool tutorial = cTutorial.isTutorialMode;
 		cMasterPrefs.Instance.CurrentQuestCard = completedCard + 1;
 		cMasterPrefs.Instance.currentQuestCardState = 0;
 
 		cQuest.RefresCellUnLockedLabel(completedCard);
 		cQuest.SetQuestCardLocked(completedCard);
 
-		if (cTutorial.isTutorialMode && cMasterPrefs.Instance.CurrentQuestCard >= 3) {
+		if (tutorial && cMasterPrefs.Instance.CurrentQuestCard >= 3) {
 			cTutorial.EndTutorial();
 		}
 	}

@@ -16,7 +16,9 @@ public static class cTutorial {
 		SelectPowerUp,
 		SelectQuest,
 		QuestDialog,
-		SpinQuestDialogClose
+		// The same step as QuestDialog: with card 1's or card 2's quest dialog up the map may close
+		// (eQuestCloseClick), and back on the HUD on card 2 the quest button leads on (cHud.OnOpen).
+		SpinQuestDialogClose = QuestDialog
 	}
 
 	// Seconds each scroll of the quest map intro takes.
@@ -157,11 +159,10 @@ public static class cTutorial {
 	}
 
 	/// <summary>
-	/// The tutorial spin paid out: quest card 2's wheel cell can now be revealed, so returning to
-	/// the HUD leads back to the quest.
+	/// The tutorial spin paid out; quest card 2's wheel cell counts it. The step stays: a spin
+	/// before card 2 must not skip the steps before it.
 	/// </summary>
 	public static void SpinDone() {
-		tutorialStep = TutorialSteps.SpinQuestDialogClose;
 	}
 
 	/// <summary>

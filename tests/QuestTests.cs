@@ -133,6 +133,22 @@ public class QuestTests
 			Assert.Equal(cTutorial.TutorialSteps.QuestDialog, cTutorial.tutorialStep);
 			play.Run("click questTutorialDialog/okBtn", "click backBtnQuest", "wait 0.1");
 			Assert.Null(UnityEngine.Engine.FindAny("SceneQuest"));
+
+			// The quest button leads to card 2, whose dialog asks for a spin: the wheel cell's dialog goes to the wheel and back.
+			play.Run("click questBtn", "wait 0.1", "click questIslands1", "click questTutorialDialog/okBtn", "click cellsList0",
+				"click spinWheelDialog/goBtn", "click btnSpin", "wait 4.6", "click btnClose", "wait 0.1",
+				"click questTutorialDialog/okBtn", "click cellsList0", "wait 1.5");
+			Assert.Contains("CompeltedImage", play.Run("dump cellsList0"));
+			// The map closes to the HUD for the coins and the prize; the quest button leads back, and the claim ends the tutorial.
+			play.Run("click backBtnQuest", "wait 0.1");
+			Assert.Null(UnityEngine.Engine.FindAny("SceneQuest"));
+			cMasterPrefs.Instance.CoinScore = 100;
+			cPrizeData.AddPrize(1, 2, 1);
+			play.Run("click questBtn", "wait 0.1", "click questIslands1", "click questTutorialDialog/okBtn", "click cellsList1", "wait 1.5",
+				"click cellsList2", "wait 1.5", "click claimRewardBtn", "wait 0.6");
+			Assert.True(cMasterPrefs.Instance.IsTutorialCompleted);
+			play.Run("click backBtnCard", "click backBtnQuest", "wait 0.1");
+			Assert.Null(UnityEngine.Engine.FindAny("SceneQuest"));
 		}
 	}
 }
