@@ -23,6 +23,8 @@ public class WheelCabinetTests
 			Assert.Contains("lblCoins [label \"" + (coins + 50) + "\"]", wheel);
 			// The tutorial's fixed win is the spin's own: the wheel's table is as it was.
 			Assert.Equal(slotsBefore, Newtonsoft.Json.JsonConvert.SerializeObject(gEconomy.standardWheelSlots));
+			// A spin before the first tap leaves the tutorial where the taps go on from.
+			Assert.Equal(cTutorial.TutorialSteps.TapHere, cTutorial.tutorialStep);
 
 			Assert.Contains("dlg_caption_tokens", play.Run("click btnSpin", "dump UIGrandWheelReferences"));
 			Assert.DoesNotContain("dlg_caption_tokens", play.Run("click dlg_btn_cancel", "dump UIGrandWheelReferences"));
