@@ -15,4 +15,18 @@ public static partial class cInstantKarma {
 		Cocaine = 10,
 		LauchFever = 11
 	}
+
+	/// <summary>
+	/// Marks the power's one-time free try as used; CanTryFree reads these flags.
+	/// </summary>
+	private static void UseFreeTry(int karmaType){
+		if(karmaType == (int)InsantKarmaType.GumBalls)
+			cMasterPrefs.Instance.InstantKarmaFreeTryGumBall = true;
+		else if(karmaType == (int)InsantKarmaType.CandyWalls)
+			cMasterPrefs.Instance.InstantKarmaFreeTryCandyWalls = true;
+		else if(karmaType == (int)InsantKarmaType.MonkeyMegaDozer)
+			cMasterPrefs.Instance.InstantKarmaFreeTryMegaDozer = true;
+		else if(karmaType == (int)InsantKarmaType.Cocaine)
+			cMasterPrefs.Instance.InstantKarmaFreeTryCocaWind = true;
+	}
 }

@@ -48,6 +48,7 @@ public static partial class cInstantKarma {
 				if(cMasterPrefs.Instance.InstantKarmaFreeTries > 0 && !isPowerUnlocked(karmaType) ){
 					// Free tries are spent before purchased karma, and only on locked powers.
 					cMasterPrefs.Instance.InstantKarmaFreeTries --;
+					UseFreeTry(karmaType);
 				}else{
 					cMasterPrefs.Instance.InstantKarmaCount --;
 				}

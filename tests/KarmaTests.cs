@@ -56,6 +56,10 @@ public class KarmaTests
 			play.Run("wait 10");
 			Assert.False(cTable.isCoinQuakeEgyptOn());
 			Assert.False(cTable.isPigmyAmbushActive());
+
+			// The gum balls' one free try is used: the still locked power now opens the locked dialog and spends nothing.
+			Assert.Contains("instantKarmaPowerLockedDialogGroup", play.Run("click karmaPotionBtn", "click instantKarmaCannonBtn", "dump UIHudDialogReferences"));
+			Assert.Equal(3, cMasterPrefs.Instance.InstantKarmaFreeTries);
 		}
 	}
 
