@@ -35,7 +35,6 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args) { Launch(target, args, true); }
 
 	public static void Stop() { foreach (iTween t in tweens.ToArray()) t.Kill(); }
-	public static void Stop(GameObject target) { foreach (iTween t in tweens.ToArray()) if (t.gameObject == target) t.Kill(); }
 	public static void StopByName(string name) { foreach (iTween t in tweens.ToArray()) if (t.tweenName == name) t.Kill(); }
 
 	static void Launch(GameObject target, Hashtable given, bool fade)

@@ -17,10 +17,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null, false) { }
-		public GameObject(string name, params Type[] types) : this(name, null, false)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
 		internal GameObject(string name, Transform parent, bool asset)
 		{
@@ -109,18 +105,7 @@ namespace UnityEngine
 			foreach (Transform ch in g.tr.children) Collect(ch.go, includeInactive, list);
 		}
 
-		public T GetComponentInParent<T>() where T : Component
-		{
-			for (Transform t = tr; !(t is null); t = t.parentTr)
-			{
-				T c = t.go.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return null;
-		}
-
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
 
@@ -129,12 +114,6 @@ namespace UnityEngine
 		{
 			GameObject g = Engine.Lookup(name, false);
 			return g != null && g.activeInHierarchy ? g : null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject g in Engine.AllInScene()) if (g.activeInHierarchy && g.tag == tag) return g;
-			return null;
 		}
 	}
 }

@@ -13,14 +13,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed partial class WaitForEndOfFrame : YieldInstruction { }
-	public sealed partial class WaitForFixedUpdate : YieldInstruction { }
-
-	public partial class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-	}
+	public partial class AsyncOperation : YieldInstruction { }
 
 	public sealed partial class Coroutine : YieldInstruction
 	{
@@ -37,7 +30,6 @@ namespace UnityEngine
 	public partial class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
@@ -47,8 +39,5 @@ namespace UnityEngine
 			IEnumerator routine = Engine.CallForRoutine(this, methodName, value);
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
-
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

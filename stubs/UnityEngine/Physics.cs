@@ -18,13 +18,11 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public partial class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	public partial class BoxCollider : Collider
@@ -33,37 +31,21 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public partial class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-	}
+	public partial class SphereCollider : Collider { }
 
 	public partial class MeshCollider : Collider { }
 
-	public partial class Collision
-	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Vector3 relativeVelocity { get; internal set; }
-	}
+	public partial class Collision { }
 
 	public partial class Rigidbody : Component
 	{
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
 	}
 
 	public partial class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
-
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -116,9 +98,6 @@ namespace UnityEngine
 	{
 		public Color backgroundColor { get; set; }
 		public int cullingMask { get; set; } = -1;
-		public float depth { get; set; }
-
-		public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g != null ? g.GetComponent<Camera>() : null; } }
 
 		// Plain top-down mapping: the camera looks straight down the -y axis from its position; screen point (x, y)
 		// maps to world (camera.x + x * 0.01, camera.y, camera.z + y * 0.01), i.e. 100 screen units = 1 world unit,
@@ -144,7 +123,6 @@ namespace UnityEngine
 		};
 
 		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 
 		// Names not in the table get the next free layer from 20 up on first request (kept for the whole run), clear of
@@ -158,11 +136,6 @@ namespace UnityEngine
 				layers[name] = l;
 			}
 			return l;
-		}
-		public static string LayerToName(int layer)
-		{
-			foreach (KeyValuePair<string, int> p in layers) if (p.Value == layer) return p.Key;
-			return "";
 		}
 	}
 }

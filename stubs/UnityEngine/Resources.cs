@@ -27,8 +27,6 @@ namespace UnityEngine
 			byte[] data = File.ReadAllBytes(files[0]);
 			return new TextAsset { name = Path.GetFileName(full), bytes = data, text = File.ReadAllText(files[0]) };
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 
 		public static void UnloadAsset(Object asset) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }

@@ -8,8 +8,6 @@ namespace UnityEngine
 		internal static int frames;
 
 		public static float deltaTime { get { return Step; } }
-		public static float fixedDeltaTime { get { return Step; } }
 		public static float time { get { return (float)(frames * (double)Step); } }
-		public static int frameCount { get { return frames; } }
 	}
 }

@@ -1,13 +1,12 @@
 // Stands in for the Unity engine: Transform (a plain working replacement, written from the game's calls).
 // World values follow a plain parent chain: world = parent(localPosition + localRotation * (localScale * p)).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
+	public enum Space { Self }
 
-	public partial class Transform : Component, IEnumerable
+	public partial class Transform : Component
 	{
 		internal Transform parentTr;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -29,13 +28,8 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 lossyScale { get { return parentTr is null ? localScale : Vector3.Scale(parentTr.lossyScale, localScale); } }
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -56,7 +50,6 @@ namespace UnityEngine
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? TransformDirection(v) : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space space)
@@ -65,16 +58,12 @@ namespace UnityEngine
 			if (space == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
 		public Transform root { get { return parentTr is null ? this : parentTr.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
-		public bool IsChildOf(Transform t) { for (Transform p = this; !(p is null); p = p.parentTr) if (p == t) return true; return false; }
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (ReferenceEquals(p, parentTr)) return;
