@@ -50,6 +50,7 @@ public static class Scene
 		pUIHudDialogReferences dialogs = Engine.Add<pUIHudDialogReferences>(new GameObject("UIHudDialogReferences"));
 		GameObject menu = Child(dialogs.gameObject, "MainMenuDialog");
 		Engine.Add<pMenuRefs>(menu);
+		Engine.Add<eMainMenuCloseClick>(Child(menu, "menuClose"));
 		menu.SetActive(false);
 		Engine.Add<eSpecialOfferCloseClick>(Child(dialogs.specialOfferDlgGroup, "specialOfferClose"));
 		foreach (GameObject part in new[] { dialogs.lblLevel.gameObject, dialogs.offlineRegen.gameObject, dialogs.regenMax.gameObject,
@@ -263,6 +264,9 @@ public static class Scene
 		Engine.Add<eWheelButtonClick>(refs.dlg_btn_cancel).type = eWheelButtonClick.Type.TokensDialogClose;
 		Engine.Add<eWheelButtonClick>(Child(refs.diamondDialog, "closeBtn")).type = eWheelButtonClick.Type.DiamondDialogClose;
 		Engine.Add<eWheelButtonClick>(refs.btnClose).type = eWheelButtonClick.Type.Close;
+		// The close button's art and its collider are one button, which cWheel reads under both names.
+		Object.DestroyImmediate(refs.CloseBtn);
+		refs.CloseBtn = refs.btnClose;
 		// The diamond dialog holds its text, the prize dialog's picture its sprite.
 		refs.you_Win_description.transform.parent = refs.diamondDialog.transform;
 		refs.diamondCount.transform.parent = refs.diamondDialog.transform;

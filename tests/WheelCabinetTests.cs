@@ -34,6 +34,9 @@ public class WheelCabinetTests
 			string hud = play.Run("click btnClose", "dump UIMainHudReferences");
 			Assert.Equal(cUI.UI.mainMenu, cUI.activeId);
 			Assert.Contains("coinText [label \"" + (coins + 50) + "\"]", hud);
+			// Back on the HUD the main menu shows again, and its close button hides it.
+			Assert.Contains("MainMenuDialog", play.Run("dump UIHudDialogReferences"));
+			Assert.DoesNotContain("MainMenuDialog", play.Run("click menuClose", "dump UIHudDialogReferences"));
 		}
 	}
 
