@@ -405,6 +405,7 @@ public static class Scene
 		foreach (GameObject text in new[] { appState.purchaseTxtError, appState.purchaseTxtInternet, appState.purchaseTxtLoginGoogle,
 			appState.purchaseTxtSettings })
 			text.transform.parent = appState.purchaseDlgGroup.transform;
+		Engine.Add<ePurchaseDialogCloseClick>(Child(appState.purchaseDlgGroup, "purchaseClose"));
 		// The notification banner shows only while it tells of something; a video's bonus shows only when drawn.
 		pLabNotifications banner = appState.uiLabNotification.GetComponent<pLabNotifications>();
 		foreach (GameObject hidden in new[] { appState.shopDlgBlocker, appState.freeShopDlgBlocker, appState.FreeShopAdsNotAvailableDlgGrp,

@@ -108,6 +108,20 @@ public class QuestTests
 	}
 
 	[Fact]
+	public void TheCoinDialogsKeyPurchaseIsRefusedAndItsDialogCloses()
+	{
+		using (Play play = new Play())
+		{
+			// Card 2's second cell asks for coins; the billing stand-in never sells the bronze key.
+			File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_CURRENT_QUEST_CARD\":2,\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"}");
+			play.Start();
+			play.Run("click questBtn", "wait 0.1", "click questIslands1", "click cellsList1");
+			Assert.Contains("purchaseTxtError", play.Run("click CoinDialog/goBtn", "dump purchaseDlgGroup"));
+			Assert.DoesNotContain("purchaseDlgGroup", play.Run("click purchaseClose", "dump permanentUI"));
+		}
+	}
+
+	[Fact]
 	public void TheTutorialGatesTheQuestForANewPlayer()
 	{
 		using (Play play = new Play().Start())
