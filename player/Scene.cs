@@ -59,6 +59,11 @@ public static class Scene
 			part.transform.parent = dialogs.dlgLevelUpGroup.transform;
 		Engine.Add<eLevelUpCloseClick>(Child(dialogs.dlgLevelUpGroup, "levelUpClose"));
 		Engine.Add<eHudDialogCloseClick>(Child(dialogs.dlgNeedCoinsGroup, "needCoinsClose"));
+		Engine.Add<eCoinShopClick>(Child(dialogs.dlgNeedCoinsGroup, "needCoinsShop"));
+		// The Facebook dialogs' widgets sit in their groups (the loading and the error state share one).
+		dialogs.fbRetriveLevel.transform.parent = dialogs.fbRetriveDlgGroup.transform;
+		foreach (GameObject part in new[] { dialogs.fbError.gameObject, dialogs.fbErrorTitle.gameObject, dialogs.fbDlgOKBtn, dialogs.fbDlgLoadingAnim })
+			part.transform.parent = dialogs.fbLoadinglgGroup.transform;
 		// The dialog groups and blockers (the fields named ...Group, ...Grp, ...Dlg, ...Dialog, ...Blocker, ...Offer) start
 		// closed; cHudDialogs opens them. What they show (labels, reward icons, buttons) is left as it is.
 		foreach (System.Reflection.FieldInfo field in typeof(pUIHudDialogReferences).GetFields())

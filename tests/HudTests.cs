@@ -112,6 +112,9 @@ public class HudTests
 			cMasterPrefs.Instance.Coins = 0;
 			Assert.Contains("dlgNeedCoinsGroup", play.Run("tap 0 200", "dump UIHudDialogReferences"));
 			Assert.Equal(5, gSimulation.limiterCount);
+			// Its buy button closes it and opens the shop.
+			Assert.DoesNotContain("dlgNeedCoinsGroup", play.Run("click needCoinsShop", "dump UIHudDialogReferences"));
+			Assert.Equal(cUI.UI.shop, cUI.activeId);
 		}
 	}
 
