@@ -76,6 +76,8 @@ public static class Commands
 		GameObject go = Engine.FindAny(words[1]);
 		if (go == null)
 			output.WriteLine("refused: no object " + words[1]);
+		else if (!words[1].Contains("/") && Engine.Roots.Sum(r => r.GetComponentsInChildren<Transform>(true).Count(t => t.gameObject.name == words[1])) > 1)
+			output.WriteLine("refused: " + words[1] + " is not a unique name; give its path");
 		else if (!go.activeInHierarchy)
 			output.WriteLine("refused: " + words[1] + " is inactive");
 		else if (go.GetComponents<Collider>().Any(c => !c.enabled))

@@ -94,13 +94,13 @@ public class ShopEventsDialogsTests
 			Assert.DoesNotContain("okBtn", bank);
 
 			int goldBars = cMasterPrefs.Instance.GoldBars;
-			string drawn = play.Run("click goldBarsBtn", "dump UIHudDialogReferences");
+			string drawn = play.Run("click scienceEventRewardDialog/rewardSelectUI/goldBarsBtn", "dump UIHudDialogReferences");
 			int won = cMasterPrefs.Instance.GoldBars - goldBars;
 			Assert.True(won == 10 || won == 20);
 			Assert.Contains("goldBarReward" + won, drawn);
 			Assert.DoesNotContain("coinsBtn", drawn);
 
-			Assert.DoesNotContain("scienceEventRewardDialog", play.Run("click okBtn", "dump UIHudDialogReferences"));
+			Assert.DoesNotContain("scienceEventRewardDialog", play.Run("click scienceEventRewardDialog/okBtn", "dump UIHudDialogReferences"));
 			Assert.False(cHudDialogs.dialogBusy);
 			Assert.DoesNotContain("freeCupidBtn", play.Run("dump UIMainHudReferences"));
 		}
