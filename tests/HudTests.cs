@@ -152,8 +152,7 @@ public class HudTests
 		}
 		using (Play play = new Play())
 		{
-			System.IO.File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"}");
-			play.Start();
+			play.StartSaved("\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"");
 			string hud = play.Run("tap 0 200", "dump UIMainHudReferences");
 			Assert.Contains("coinText [label \"" + (gPlayer.data.coins - 1) + "\"]", hud);
 			Assert.DoesNotContain("tutorialTapAgain", hud);

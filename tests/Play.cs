@@ -32,6 +32,13 @@ public sealed class Play : IDisposable
 		return this;
 	}
 
+	/// <summary>Starts on a saved, already converted state holding these PlayerPrefs entries (JSON members).</summary>
+	public Play StartSaved(string entries)
+	{
+		File.WriteAllText(PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\"," + entries + "}");
+		return Start();
+	}
+
 	/// <summary>Runs the player's commands and returns what they printed.</summary>
 	public string Run(params string[] commands)
 	{

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 /// <summary>Job 6 (the quest map) and job 7 (the quest cards).</summary>
@@ -8,10 +7,7 @@ public class QuestTests
 	// prize cells already revealed.
 	static Play StartOnCard3(int coinScore)
 	{
-		Play play = new Play();
-		File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_CURRENT_QUEST_CARD\":3," +
-			"\"MPK_CURRENT_QUEST_CARD_STATE\":3,\"MPK_COIN_SCORE\":" + coinScore + "}");
-		return play.Start();
+		return new Play().StartSaved("\"MPK_CURRENT_QUEST_CARD\":3,\"MPK_CURRENT_QUEST_CARD_STATE\":3,\"MPK_COIN_SCORE\":" + coinScore);
 	}
 
 	[Fact]
@@ -77,8 +73,7 @@ public class QuestTests
 		using (Play play = new Play())
 		{
 			// Card 4: a yellow prize 5, 6 bucks, a wheel spin, a blue prize 7.
-			File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_CURRENT_QUEST_CARD\":4,\"MPK_DOLLARS_COUNT\":2}");
-			play.Start();
+			play.StartSaved("\"MPK_CURRENT_QUEST_CARD\":4,\"MPK_DOLLARS_COUNT\":2");
 			play.Run("click questBtn", "wait 0.1", "click questIslands3", "click cellsList0");
 			string dialogs = play.Run("dump quest_dialogs_references");
 			Assert.Contains("blocker", dialogs);
@@ -113,8 +108,7 @@ public class QuestTests
 		using (Play play = new Play())
 		{
 			// Card 2's second cell asks for coins; the billing stand-in never sells the bronze key.
-			File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_CURRENT_QUEST_CARD\":2,\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"}");
-			play.Start();
+			play.StartSaved("\"MPK_CURRENT_QUEST_CARD\":2,\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"");
 			play.Run("click questBtn", "wait 0.1", "click questIslands1", "click cellsList1");
 			Assert.Contains("purchaseTxtError", play.Run("click CoinDialog/goBtn", "dump purchaseDlgGroup"));
 			Assert.DoesNotContain("purchaseDlgGroup", play.Run("click purchaseClose", "dump permanentUI"));

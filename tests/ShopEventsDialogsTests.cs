@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,10 +8,7 @@ public class ShopEventsDialogsTests
 	// A player past the tutorial (which holds back the welcome back dialog and the HUD's event buttons), with these prefs.
 	static Play StartReturningPlayer(string prefs)
 	{
-		Play play = new Play();
-		File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_IS_TUTORIAL_COMPLETED\":\"true\"," +
-			"\"MPK_CURRENT_QUEST_CARD\":3,\"MPK_LEVEL_COUNT\":3" + prefs + "}");
-		return play.Start();
+		return new Play().StartSaved("\"MPK_IS_TUTORIAL_COMPLETED\":\"true\",\"MPK_CURRENT_QUEST_CARD\":3,\"MPK_LEVEL_COUNT\":3" + prefs);
 	}
 
 	static int UnixNow(double secondsAgo)

@@ -29,9 +29,8 @@ public class StartTests
 	{
 		using (Play play = new Play())
 		{
-			System.IO.File.WriteAllText(play.PrefsFile, "{\"kOldPrefsConverted\":\"kOldPrefsConverted\",\"MPK_COINS_COUNT\":321," +
-				"\"MPK_LEVEL_COUNT\":4,\"MPK_XP_COUNT\":30,\"MPK_TABLE_ID\":1,\"MPK_TABLES_SELECTED_KARMA_FILLS\":\"[0.0,50.0]\"}");
-			play.Start();
+			play.StartSaved("\"MPK_COINS_COUNT\":321,\"MPK_LEVEL_COUNT\":4,\"MPK_XP_COUNT\":30,\"MPK_TABLE_ID\":1," +
+				"\"MPK_TABLES_SELECTED_KARMA_FILLS\":\"[0.0,50.0]\"");
 			string dump = play.Run("dump UIMainHudReferences");
 			Assert.Contains("coinText [label \"321\"]", dump);
 			Assert.Contains("levelText [label \"4\"]", dump);
