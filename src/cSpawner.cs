@@ -43,21 +43,10 @@ public static class cSpawner {
 	}
 
 	/// <summary>
-	/// A drop costs a coin and a place in the limiter. With the limiter empty it only buzzes; with
-	/// no coins left (and a full limiter) the need-coins dialog opens.
+	/// A drop costs a coin and a place in the limiter; cInput has already checked that both are
+	/// there.
 	/// </summary>
 	public static void DropTapCoin(Vector3 pos) {
-		if (gSimulation.limiterCount <= 0) {
-			cAudio.PlaySound(cAudio.Sound.limiterBuzz);
-			return;
-		}
-		if (cMasterPrefs.Instance.Coins <= 0) {
-			if (gSimulation.limiterCount >= gSimulation.limiterMax) {
-				cHudDialogs.ShowNeedCoinsDialog();
-			}
-			return;
-		}
-
 		cData.AddCoins(-1);
 		cHud.SetCoinText(cMasterPrefs.Instance.Coins.ToString());
 		gSimulation.limiterCount--;
