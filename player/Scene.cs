@@ -30,12 +30,9 @@ public static class Scene
 		pUIMainHudReferences hud = Engine.Add<pUIMainHudReferences>(Child(uiRefs.uiMainHud, "UIMainHudReferences"));
 		Engine.Add<ePlusOneUpdate>(hud.plusOne);
 		Engine.Add<ePlusOneUpdate>(hud.plusOneMax);
-		hud.plusOne.SetActive(false);
-		hud.plusOneMax.SetActive(false);
 		// Shown only when the game asks for them.
-		foreach (GameObject hidden in new[] { hud.tapHere, hud.tutorialTapAgain, hud.questTutorialArrow, hud.KarmaUsageTutorialArrow,
-			hud.devBtnEditor, hud.devBtnSpawner, hud.HammerSound })
-			hidden.SetActive(false);
+		Hide(hud.plusOne, hud.plusOneMax, hud.tapHere, hud.tutorialTapAgain, hud.questTutorialArrow, hud.KarmaUsageTutorialArrow,
+			hud.devBtnEditor, hud.devBtnSpawner, hud.HammerSound);
 		Engine.Add<TapHereAnim>(hud.tapHere);
 		BuildCoinLab(uiRefs.uiCoinLab, hud.gameObject);
 		BuildWheel(uiRefs.uiGrandWheel, hud.gameObject);
@@ -189,11 +186,9 @@ public static class Scene
 			dialogs.slotDialog, dialogs.spinWheelDialog, dialogs.potionDialog };
 		foreach (GameObject dialog in cellDialogs)
 			Engine.Add<eQuestDialogCloseClick>(Child(dialog, "closeBtn"));
-		foreach (GameObject dialog in cellDialogs)
-			dialog.SetActive(false);
-		foreach (GameObject hidden in new[] { dialogs.blocker, dialogs.cellRevealEffect, dialogs.lockedIslandDialog, dialogs.jungleLockedDialog,
-			dialogs.jungleUnlockedDialog, dialogs.questTutorialDialog })
-			hidden.SetActive(false);
+		Hide(cellDialogs);
+		Hide(dialogs.blocker, dialogs.cellRevealEffect, dialogs.lockedIslandDialog, dialogs.jungleLockedDialog,
+			dialogs.jungleUnlockedDialog, dialogs.questTutorialDialog);
 
 		GameObject scroller = Child(root, "scroller");
 		scroller.AddComponent<BoxCollider>();
@@ -214,8 +209,7 @@ public static class Scene
 		BuildSellButtons(cabinet.Vodooslots, ConstantInfo.PRIZE_CABINET_VODOO_TABLE);
 		Engine.Add<eDialogClick>(Child(cabinet.sellDialog, "yesBtn")).type = eDialogClick.Type.Yes;
 		Engine.Add<eDialogClick>(Child(cabinet.sellDialog, "noBtn")).type = eDialogClick.Type.No;
-		foreach (GameObject hidden in new[] { cabinet.dialogBlocker, cabinet.sellDialog, cabinet.floatingCoins, cabinet.floatingBucks })
-			hidden.SetActive(false);
+		Hide(cabinet.dialogBlocker, cabinet.sellDialog, cabinet.floatingCoins, cabinet.floatingBucks);
 		// The two tables lie side by side on a strip; the arrows slide it (and its backgrounds) to one table or the other.
 		GameObject strip = Child(cabinet.gameObject, "horizontalScroll");
 		GameObject stripBgs = Child(cabinet.gameObject, "horizontalScrollBgs");
@@ -413,9 +407,8 @@ public static class Scene
 		Engine.Add<ePurchaseDialogCloseClick>(Child(appState.purchaseDlgGroup, "purchaseClose"));
 		// The notification banner shows only while it tells of something; a video's bonus shows only when drawn.
 		pLabNotifications banner = appState.uiLabNotification.GetComponent<pLabNotifications>();
-		foreach (GameObject hidden in new[] { appState.shopDlgBlocker, appState.freeShopDlgBlocker, appState.FreeShopAdsNotAvailableDlgGrp,
-			appState.purchaseDlgGroup, banner.bonusBucksDialogue, banner.bonusSpinTokenDialogue, appState.uiLabNotification })
-			hidden.SetActive(false);
+		Hide(appState.shopDlgBlocker, appState.freeShopDlgBlocker, appState.FreeShopAdsNotAvailableDlgGrp,
+			appState.purchaseDlgGroup, banner.bonusBucksDialogue, banner.bonusSpinTokenDialogue, appState.uiLabNotification);
 	}
 
 	// Welcome back, zombie and exit game: their widgets sit in their groups, each has a close button; the device's back
@@ -442,8 +435,7 @@ public static class Scene
 		Child(hud.freeCupidBtn, "icon").AddComponent<UISprite>();
 		Engine.Add<eEventSaleClick>(hud.specialOfferBtn);
 		hud.specialOfferBtnSprite.transform.parent = hud.specialOfferBtn.transform;
-		foreach (GameObject hidden in new[] { hud.freeCupidBtn, hud.specialOfferBtn, hud.bumberSaleOffer.gameObject, hud.specialSaleOffer.gameObject })
-			hidden.SetActive(false);
+		Hide(hud.freeCupidBtn, hud.specialOfferBtn, hud.bumberSaleOffer.gameObject, hud.specialSaleOffer.gameObject);
 		dialogs.eventOfferCharacter.transform.parent = dialogs.EventSaleOffer.transform;
 		Engine.Add<eHudDialogCloseClick>(Child(dialogs.EventSaleOffer, "eventSaleClose"));
 		BuildEventRewardBank(dialogs.scienceEventRewardDialog);
@@ -462,6 +454,12 @@ public static class Scene
 			click.type = types[i];
 			click.dialog = bank;
 		}
+	}
+
+	static void Hide(params GameObject[] objects)
+	{
+		foreach (GameObject hidden in objects)
+			hidden.SetActive(false);
 	}
 
 	static GameObject Child(GameObject parent, string name)
