@@ -14,8 +14,8 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
-		internal class LevelLoad { public string name; public bool additive; }
-		internal static readonly List<LevelLoad> pendingLevels = new List<LevelLoad>();
+		// Levels asked for with Application.LoadLevelAdditive, loaded at the end of the frame.
+		internal static readonly List<string> pendingLevels = new List<string>();
 
 		internal class InvokeEntry { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 		internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -50,7 +50,6 @@ namespace UnityEngine
 			Random.InitState(0);
 			Input.mousePosition = Vector3.zero;
 			Input.multiTouchEnabled = true;
-			Application.levelName = "";
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			RenderSettings.ambientLight = new Color();
 			PlayerPrefs.Load(prefsFile);
@@ -144,25 +143,15 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		static void LoadLevelNow(LevelLoad l)
+		// Every load is additive: the level's objects join the scene and nothing is unloaded.
+		static void LoadLevelNow(string name)
 		{
-			if (!scenes.TryGetValue(l.name, out Action build))
+			if (!scenes.TryGetValue(name, out Action build))
 			{
-				Debug.LogError("Level '" + l.name + "' couldn't be loaded because it has not been registered.");
+				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered.");
 				return;
 			}
-			if (!l.additive)
-			{
-				foreach (GameObject g in roots.ToArray()) if (!g.keepOnLoad) DestroyNow(g);
-				Application.levelName = l.name;
-			}
 			build();
-		}
-
-		internal static void KeepOnLoad(Object o)
-		{
-			GameObject g = o as GameObject ?? (o as Component)?.gameObject;
-			if (!(g is null)) g.transform.root.gameObject.keepOnLoad = true;
 		}
 
 		// ---- finding ----
@@ -562,7 +551,7 @@ namespace UnityEngine
 			RunInvokes();
 			foreach (Component c in all) if (Ready(c) && c.started) Call(c, "LateUpdate");
 			RunDestroys();
-			foreach (LevelLoad l in pendingLevels.ToArray()) { pendingLevels.Remove(l); LoadLevelNow(l); }
+			foreach (string l in pendingLevels.ToArray()) { pendingLevels.Remove(l); LoadLevelNow(l); }
 		}
 
 		public static void Run(float seconds)

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isActive = true;
 		internal bool isAsset;       // a prefab kept outside the scene (Engine.NewPrefab)
-		internal bool keepOnLoad;    // DontDestroyOnLoad
 		internal bool wired;         // made by the scene wiring rule: stand-in components are added on first request
 		readonly Transform tr;
 

@@ -21,13 +21,13 @@ namespace UnityEngine
 
 	public partial class Application
 	{
-		internal static string levelName = "";
 		// Settable for tests.
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-		public static string loadedLevelName { get { return levelName; } }
-		// The level changes at the end of the current frame (or of the next frame when called between frames).
-		public static void LoadLevelAdditive(string name) { Engine.pendingLevels.Add(new Engine.LevelLoad { name = name, additive = true }); }
+		// An additive load leaves the loaded level as it was: the start's main scene, which has no name here.
+		public static string loadedLevelName { get { return ""; } }
+		// The level is added at the end of the current frame (or of the next frame when called between frames).
+		public static void LoadLevelAdditive(string name) { Engine.pendingLevels.Add(name); }
 		public static void Quit() { Engine.Quit(); }
 	}
 

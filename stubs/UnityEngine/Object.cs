@@ -36,7 +36,8 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
 		public static void DestroyObject(Object obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj) { Engine.KeepOnLoad(obj); }
+		// Levels are only loaded additively here, so no object is ever unloaded and there is nothing to keep.
+		public static void DontDestroyOnLoad(Object obj) { }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { Self }
-
 	public partial class Transform : Component
 	{
 		internal Transform parentTr;
@@ -48,16 +46,9 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
-		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? TransformDirection(v) : v; }
-
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(Vector3 euler, Space space)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		// Both in the object's own space, as Unity's default.
+		public void Translate(Vector3 v) { position += TransformDirection(v); }
+		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
 		public Transform root { get { return parentTr is null ? this : parentTr.root; } }
