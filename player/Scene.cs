@@ -74,7 +74,7 @@ public static class Scene
 
 		BuildPowerProps(Engine.Add<pInactiveReferences>(new GameObject("InactiveReferences")));
 		Engine.Add<pFireworksReferences>(new GameObject("FireworksReferences"));
-		Engine.Add<pAudioReferences>(new GameObject("AudioReferences"));
+		Engine.Add<pAudioReferences>(new GameObject("AudioReferences")).PigmySpinningSound.SetActive(false);
 		Engine.Add<pSpawnerReferences>(new GameObject("SpawnerReferences"));
 
 		// The table: taps reach cInput through NGUI's fall-through; the drop zone is a box on layer 10.
@@ -309,7 +309,7 @@ public static class Scene
 	// Locked, FreeTry) starts one power on each table; the ocean tornado has an unlocked and a locked button.
 	static void BuildInstantKarma(pUIMainHudReferences hud, pUIHudDialogReferences dialogs)
 	{
-		Engine.Add<eInstantKarmaClick>(hud.karmaBtn).type = eInstantKarmaClick.Type.Open;
+		Engine.Add<eInstantKarmaClick>(hud.karmaBtn).type = eInstantKarmaClick.Type.Use;
 		Engine.Add<eInstantKarmaClick>(hud.karmaPotionBtn).type = eInstantKarmaClick.Type.Open;
 		GameObject group = dialogs.instantKarmaDialogGroup;
 		GameObject[] powers = { dialogs.instantKarmaCannonBtn, dialogs.instantKarmaDozerBtn, dialogs.instantKarmaShieldBtn, dialogs.instantTornadoBtn };
@@ -391,6 +391,8 @@ public static class Scene
 			inactive.umbrellas[i].AddComponent<ScaleUmbrella>();
 			inactive.umbrellas[i].AddComponent<eCannonHit>();
 		}
+		// The pigmies' dummy balls show only while the pigmies are armed.
+		Hide(inactive.leftDummyBalls.Concat(inactive.rightDummyBalls).ToArray());
 	}
 
 	// The shop opens from the HUD and closes with its close button; the free shop's second video pays bucks. The shop's

@@ -65,38 +65,7 @@ public static partial class cInstantKarma {
 				cHud.UpdateKarmaFill (true);
 				cHud.OnOpen ();
 			
-				// This name is only the analytics label; any type that matches no branch is
-				// reported as the cannon.
-				string type = "Coin Cannon";
-				int type_ = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
-				if(type_ == KarmaType.Shield)
-					type = "Coin Shield";
-				else if(type_ == KarmaType.MegaDozer)
-					type = "Mega Doze";
-				else if(type_ == KarmaType.Quake)
-					type = "Coin Quake";
-				else if(type_ == KarmaType.Tornado)
-					type = "Tornado";
-				else if(type_ == KarmaType.GumBalls){
-					Debug.Log(KarmaType.GumBalls);
-					type = "Pigmy Ambush";
-					cTable.DoPigme(); // <3~~<3~~<3~~<3~~<3~~<3~~<3~~<3~~ DO PIGMEES ~~>3~~>3~~>3~~>3~~>3~~>3~~>3
-				}
-				else if(type_ == KarmaType.CandyWalls){
-					type = "Jungle Fence";
-					cTable.DoFence();
-				}
-				else if(type_ == KarmaType.MonkeyMegaDozer){
-					type = "Monkey Mega Dozer";
-					cTable.ActivateAngryMonkeyMegaDozer();
-				}else if(type_ == KarmaType.CoinQuake){
-					type = "Monkey Drum";
-					cTable.DoCoinQuakeEgypt();
-				}
-				else if(type_ == KarmaType.Cocaine){
-					type = "Spirit Call";
-					cTable.DoSpirt();
-				}
+				string type = StartTablePower(cTableCurrentKarmas.GetKarmaTypeForCurrentTable());
 			
 				cHud.ResetKarma ();
 
@@ -111,6 +80,52 @@ public static partial class cInstantKarma {
 			cHudDialogs.showNeedPotionDialog();
 		}
 		
+	}
+
+	// on tapping the lit karma meter: the power that it shows runs and the meter empties; no
+	// potion or free try is spent, and a power of that type that already runs is left alone
+	public static void UseTableKarma(){
+		int karmaType = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
+		if(isPowerUpActive(karmaType))
+			return;
+		cAnalyticsInterface.PlayAreaKarmaSelected(StartTablePower(karmaType));
+		cHud.ResetKarma ();
+	}
+
+	// Starts the table power of this type and returns its analytics name.
+	private static string StartTablePower(int type_){
+		// This name is only the analytics label; any type that matches no branch is
+		// reported as the cannon.
+		string type = "Coin Cannon";
+		if(type_ == KarmaType.Shield)
+			type = "Coin Shield";
+		else if(type_ == KarmaType.MegaDozer)
+			type = "Mega Doze";
+		else if(type_ == KarmaType.Quake)
+			type = "Coin Quake";
+		else if(type_ == KarmaType.Tornado)
+			type = "Tornado";
+		else if(type_ == KarmaType.GumBalls){
+			Debug.Log(KarmaType.GumBalls);
+			type = "Pigmy Ambush";
+			cTable.DoPigme(); // <3~~<3~~<3~~<3~~<3~~<3~~<3~~<3~~ DO PIGMEES ~~>3~~>3~~>3~~>3~~>3~~>3~~>3
+		}
+		else if(type_ == KarmaType.CandyWalls){
+			type = "Jungle Fence";
+			cTable.DoFence();
+		}
+		else if(type_ == KarmaType.MonkeyMegaDozer){
+			type = "Monkey Mega Dozer";
+			cTable.ActivateAngryMonkeyMegaDozer();
+		}else if(type_ == KarmaType.CoinQuake){
+			type = "Monkey Drum";
+			cTable.DoCoinQuakeEgypt();
+		}
+		else if(type_ == KarmaType.Cocaine){
+			type = "Spirit Call";
+			cTable.DoSpirt();
+		}
+		return type;
 	}
 
 	/// <summary>

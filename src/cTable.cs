@@ -1,15 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The karma powers running on the table. A timed power runs for kPowerTime seconds from its
-/// start; gSimulation's Tick ends it (its props are removed) and then lets queued HUD dialogs
+/// The karma powers running on the table. A timed power runs from its start for the seconds that
+/// its karma lab level gives (PowerTime); gSimulation's Tick ends it (its props are removed) and then lets queued HUD dialogs
 /// open. A power that is already running is not started again. The pigmy ambush runs until
 /// PigmeUmbrella has fired its umbrellas (and coins). Pushing powers (dozers, quakes, tornado,
 /// spirit call) make the table push harder (GetPushFactor).
 /// </summary>
 public static class cTable {
-
-	public const float kPowerTime = 10f;
 
 	public static bool pigmyAmbush = false;
 	public static bool isOceanTableEventReward = false;
@@ -58,6 +56,12 @@ public static class cTable {
 	}
 
 	#region POWERS
+	// Seconds a timed power lasts at its karma lab level, as the pigmies' umbrella count reads its level.
+	private static float PowerTime(int karmaType) {
+		int level = cUpgradesData.GetUpgradeLevel(UpgradeType.Karma, karmaType);
+		return gEconomy.upgradesKarma[karmaType + "_" + level].value1;
+	}
+
 	public static void DoPigme() {
 		if (isPigmyAmbushActive()) {
 			return;
@@ -80,7 +84,7 @@ public static class cTable {
 		if (isJungleFenceActive()) {
 			return;
 		}
-		fenceEnd = Time.time + kPowerTime;
+		fenceEnd = Time.time + PowerTime(KarmaType.CandyWalls);
 		fence = new GameObject("JungleFence");
 		AddWall("wallLeft", -4f, 2f, -2.5f);
 		AddWall("wallRight", 4f, -2f, 2.5f);
@@ -102,7 +106,7 @@ public static class cTable {
 		if (isMonkeyMegaDozerActive()) {
 			return;
 		}
-		monkeyMegaDozerEnd = Time.time + kPowerTime;
+		monkeyMegaDozerEnd = Time.time + PowerTime(KarmaType.MonkeyMegaDozer);
 		monkey = new GameObject("AngryMonkey");
 		monkey.transform.position = new Vector3(0f, 0f, 4f);
 		GameObject spawnSource = NewChild(monkey, "spawnSource", new Vector3(0f, 1f, 4f));
@@ -129,14 +133,14 @@ public static class cTable {
 		if (isCoinQuakeEgyptOn()) {
 			return;
 		}
-		coinQuakeEgyptEnd = Time.time + kPowerTime;
+		coinQuakeEgyptEnd = Time.time + PowerTime(KarmaType.CoinQuake);
 	}
 
 	public static void DoSpirt() {
 		if (isSpiritCallActive()) {
 			return;
 		}
-		spiritCallEnd = Time.time + kPowerTime;
+		spiritCallEnd = Time.time + PowerTime(KarmaType.Cocaine);
 	}
 	#endregion
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A button of instant karma: the HUD's karma meter and potion buttons open the dialog; a power
+/// A button of instant karma: the HUD's lit karma meter uses its power, the potion button opens the dialog; a power
 /// button uses its power (karmaType) while its table (tableId) is the current one, and a locked
 /// one shows the locked dialog; the close buttons of the dialog and of its locked dialog.
 /// </summary>
@@ -9,6 +9,7 @@ public class eInstantKarmaClick : MonoBehaviour {
 
 	public enum Type {
 		Open,
+		Use,
 		Power,
 		Locked,
 		Close,
@@ -23,6 +24,9 @@ public class eInstantKarmaClick : MonoBehaviour {
 		switch (type) {
 		case Type.Open:
 			cInstantKarma.ShowInstantKarmaDialog();
+			break;
+		case Type.Use:
+			cInstantKarma.UseTableKarma();
 			break;
 		case Type.Power:
 			if (cMasterPrefs.Instance.TableId == tableId) {

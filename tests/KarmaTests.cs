@@ -19,13 +19,31 @@ public class KarmaTests
 	}
 
 	[Fact]
-	public void TheMeterOpensTheDialogAndAPowerSpendsAFreeTryOrAPotion()
+	public void TheLitMeterUsesItsPowerAndAPotionPowerSpendsAFreeTryOrAPotion()
 	{
 		using (Play play = new Play().Start())
 		{
 			// A new player drops coins until the next-prize bar drops its prize; the tutorial then lights the karma button.
 			play.Run(Taps(11));
-			string dialog = play.Run("click karmaBtn", "dump instantKarmaDialogGroup");
+			Assert.Contains("type_img [sprite Coin_quake]", play.Run("dump UIMainHudReferences"));
+
+			// Its tap starts the coin quake for nothing and empties the meter, which ends the tutorial step.
+			string hud = play.Run("click karmaBtn", "dump UIMainHudReferences");
+			Assert.True(cTable.isCoinQuakeEgyptOn());
+			Assert.Equal(0f, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
+			Assert.DoesNotContain("karmaBtn", hud);
+			Assert.Equal(cTutorial.TutorialSteps.SelectQuest, cTutorial.tutorialStep);
+			Assert.Equal(4, cMasterPrefs.Instance.InstantKarmaFreeTries);
+			Assert.Equal(0, cMasterPrefs.Instance.InstantKarmaCount);
+
+			// While the coin quake runs a lit meter's tap does nothing.
+			cTableCurrentKarmas.SetKarmaFillForCurrentTable(100f);
+			cHud.UpdateKarmaFill(false);
+			play.Run("click karmaBtn", "wait 5");
+			Assert.Equal(100f, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
+			Assert.False(cTable.isCoinQuakeEgyptOn());
+
+			string dialog = play.Run("click karmaPotionBtn", "dump instantKarmaDialogGroup");
 			Assert.Contains("freeInstantKarmaCount [label \"4\"]", dialog);
 			Assert.Contains("instantKarmaBuyBtn", dialog);
 			Assert.Contains("  instantKarmaCannonBtn\n    BG [sprite ]\n      Background [sprite ]\n    FreeTry\n", dialog);
@@ -35,12 +53,11 @@ public class KarmaTests
 			play.Run("click needPotionDlgGroup/closeBtn");
 			Assert.Equal(4, cMasterPrefs.Instance.InstantKarmaFreeTries);
 
-			// The gum balls are locked: a free try starts the pigmy ambush, and the meter empties, which ends the tutorial step.
+			// The gum balls are locked: a free try starts the pigmy ambush, and the meter empties.
 			play.Run("click instantKarmaCannonBtn");
 			Assert.Equal(3, cMasterPrefs.Instance.InstantKarmaFreeTries);
 			Assert.True(cTable.isPigmyAmbushActive());
 			Assert.Equal(0f, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
-			Assert.Equal(cTutorial.TutorialSteps.SelectQuest, cTutorial.tutorialStep);
 			string screen = play.Run("wait 1", "dump");
 			Assert.DoesNotContain("instantKarmaDialogGroup", screen);
 			Assert.DoesNotContain("MainMenuDialog", screen);
@@ -115,7 +132,9 @@ public class KarmaTests
 	{
 		using (Play play = new Play().Start())
 		{
-			// Candy walls slide in from both sides; the monkey walks up and throws coconuts; the spirit call pushes harder.
+			// Candy walls slide in from both sides, researched one level up; the monkey walks up and throws coconuts; the spirit
+			// call pushes harder.
+			cUpgradesData.IncrementUpgradeLevel(UpgradeType.Karma, KarmaType.CandyWalls);
 			play.Run("click karmaPotionBtn", "click instantKarmaShieldBtn", "click karmaPotionBtn", "click instantKarmaDozerBtn",
 				"click karmaPotionBtn", "click instantTornadoBtn", "wait 2");
 			Assert.Equal(1, cMasterPrefs.Instance.InstantKarmaFreeTries);
@@ -125,9 +144,12 @@ public class KarmaTests
 			Assert.Contains("cannonMissile(Clone)", play.Run("dump"));
 			Assert.Equal(3f, cTable.GetPushFactor());
 
-			string table = play.Run("wait 11", "dump");
-			Assert.DoesNotContain("JungleFence", table);
+			// Each lasts what its lab level gives: the monkey 10 seconds, the spirit call 8, the walls at level 1 12.
+			string table = play.Run("wait 9", "dump");
 			Assert.DoesNotContain("AngryMonkey", table);
+			Assert.Contains("JungleFence", table);
+			table = play.Run("wait 2", "dump");
+			Assert.DoesNotContain("JungleFence", table);
 			Assert.DoesNotContain("cannonMissile(Clone)", table);
 			Assert.Equal(1f, cTable.GetPushFactor());
 		}
