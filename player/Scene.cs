@@ -366,6 +366,12 @@ public static class Scene
 			widget.transform.parent = dialog.notEnoughDlg.transform;
 		Object.Destroy(dialog.boxPrefab);
 		dialog.boxPrefab = Engine.NewPrefab("UpcomingPrizeBox");
+		dialog.boxPrefab.AddComponent<Animation>();
+		// A buy plays the prize's tween into the box, which then opens and hides (AnimateBox).
+		TweenPosition prizeTween = dialog.prize.AddComponent<TweenPosition>();
+		prizeTween.eventReceiver = dialog.gameObject;
+		prizeTween.callWhenFinished = "AnimateBox";
+		prizeTween.enabled = false;
 		Engine.Add<eUpcomingPrizeClick>(dialog.topNonQuestPrizeBuyBtn).type = eUpcomingPrizeClick.Type.ChangeBucks;
 		Engine.Add<eUpcomingPrizeClick>(dialog.buyBtnGoldBarE).type = eUpcomingPrizeClick.Type.ChangeToQuestPrize;
 		Engine.Add<eUpcomingPrizeClick>(dialog.FreeBtn).type = eUpcomingPrizeClick.Type.ChangeToFreeQuestPrize;
@@ -440,6 +446,10 @@ public static class Scene
 		Hide(hud.freeCupidBtn, hud.specialOfferBtn, hud.bumberSaleOffer.gameObject, hud.specialSaleOffer.gameObject);
 		dialogs.eventOfferCharacter.transform.parent = dialogs.EventSaleOffer.transform;
 		Engine.Add<eHudDialogCloseClick>(Child(dialogs.EventSaleOffer, "eventSaleClose"));
+		hud.bumberSaleOffer.gameObject.AddComponent<eEventSaleClick>().type = eEventSaleClick.Type.Bumper;
+		hud.specialSaleOffer.gameObject.AddComponent<eEventSaleClick>().type = eEventSaleClick.Type.Special;
+		Engine.Add<eHudDialogCloseClick>(Child(dialogs.bumperSaleOffer, "bumperSaleClose"));
+		Engine.Add<eHudDialogCloseClick>(Child(dialogs.specialSaleOffer, "specialSaleClose"));
 		BuildEventRewardBank(dialogs.scienceEventRewardDialog);
 		BuildEventRewardBank(dialogs.concertEventRewardDialog);
 	}

@@ -36,6 +36,30 @@ public static class cSpawner {
 		collectedCoins = 0;
 		prizesOnTable = new Dictionary<GameObject, mNextPrize>();
 		ShowCurrentTable();
+		RestoreTableItems();
+	}
+
+	/// <summary>
+	/// Puts the current table's items saved at the last quit back where they lay: a coin as a
+	/// coin, a prize (named prize_id_colour) as that prize.
+	/// </summary>
+	private static void RestoreTableItems() {
+		List<mTableItemState> saved = cTable.IsOceanTable() ? cMasterPrefs.Instance.OceanTableItems : cMasterPrefs.Instance.JungleTableItems;
+		foreach (mTableItemState state in saved) {
+			string[] parts = state.name.Split('_');
+			GameObject item;
+			if (parts[0] == "prize") {
+				mNextPrize info = new mNextPrize();
+				info.prizeId = int.Parse(parts[1]);
+				info.prizeColor = int.Parse(parts[2]);
+				item = NewPrize(info);
+			}
+			else {
+				item = new GameObject(state.name);
+			}
+			PlaceOnTable(item, new Vector3(state.posX, state.posY, state.posZ));
+			item.transform.eulerAngles = new Vector3(state.rotX, state.rotY, state.rotZ);
+		}
 	}
 
 	public static void SetEventPrefab() {
@@ -63,7 +87,13 @@ public static class cSpawner {
 		int tableId = cMasterPrefs.Instance.TableId;
 		mNextPrize info = cNextBarPrize.GetNextPrize();
 		cMasterPrefs.Instance.SetNextPrize(tableId, null);
+		PlaceOnTable(NewPrize(info), new Vector3(0f, gSimulation.dropY, gSimulation.dropMaxZ));
+	}
 
+	/// <summary>
+	/// A prize object that the pouch collects as this prize.
+	/// </summary>
+	private static GameObject NewPrize(mNextPrize info) {
 		GameObject prize = new GameObject("prize_" + info.prizeId + "_" + info.prizeColor);
 		prize.tag = (eventPrefabTag != string.Empty) ? eventPrefabTag : "prize";
 		prize.AddComponent<Rigidbody>().isKinematic = true;
@@ -77,7 +107,7 @@ public static class cSpawner {
 		}
 		prize.AddComponent<pOriginalPrizeState>();
 		prizesOnTable[prize] = info;
-		PlaceOnTable(prize, new Vector3(0f, gSimulation.dropY, gSimulation.dropMaxZ));
+		return prize;
 	}
 
 	/// <summary>

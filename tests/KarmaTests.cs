@@ -223,6 +223,12 @@ public class KarmaTests
 			play.Run("click notEnoughDlg/closeBtn", "click buyBtnGoldBarE");
 			Assert.Equal(0, cMasterPrefs.Instance.Dollars);
 			Assert.Equal(1, cNextBarPrize.GetNextPrize().prizeId);
+
+			// The prize flies into the box, which opens and hides; the dialog then shows the bucks left and the new prize.
+			dialog = play.Run("wait 1.5", "dump changeUpcomingPrizeDlg");
+			Assert.Contains("usersBucks [label \"0\"]", dialog);
+			Assert.Contains("topQuestPrizeSprite [sprite prize_jungle_1_0]", dialog);
+			Assert.DoesNotContain("prizeBox", dialog);
 		}
 	}
 }

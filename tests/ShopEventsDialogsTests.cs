@@ -97,6 +97,15 @@ public class ShopEventsDialogsTests
 			Assert.DoesNotContain("scienceEventRewardDialog", play.Run("click scienceEventRewardDialog/okBtn", "dump UIHudDialogReferences"));
 			Assert.False(cHudDialogs.dialogBusy);
 			Assert.DoesNotContain("freeCupidBtn", play.Run("dump UIMainHudReferences"));
+
+			// During an event sale the HUD's two sale offers (shown by UpdateSaleState) open their dialogs, which close again.
+			foreach (string offer in new[] { "bumberSaleOffer", "UIMainHudReferences/specialSaleOffer" })
+				Engine.FindAny(offer).SetActive(true);
+			Assert.Contains("bumperSaleOffer", play.Run("click bumberSaleOffer", "dump UIHudDialogReferences"));
+			Assert.DoesNotContain("bumperSaleOffer", play.Run("click bumperSaleClose", "dump UIHudDialogReferences"));
+			Assert.Contains("specialSaleOffer", play.Run("click UIMainHudReferences/specialSaleOffer", "dump UIHudDialogReferences"));
+			Assert.DoesNotContain("specialSaleOffer", play.Run("click specialSaleClose", "dump UIHudDialogReferences"));
+			Assert.False(cHudDialogs.dialogBusy);
 		}
 	}
 

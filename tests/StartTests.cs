@@ -14,13 +14,22 @@ public class StartTests
 			Assert.Contains("coinText [label \"" + gPlayer.data.coins + "\"]", play.Run("dump"));
 			cMasterPrefs.Instance.Coins = 777;
 			cMasterPrefs.Instance.Level = 3;
+			// Two coins and the bar's prize lie on the table at the quit.
+			play.Run("tap 0 250", "tap 50 260");
+			cSpawner.SpawnPrize();
 			play.Run("quit");
 
 			play.Start();
-			Assert.Equal(777, cMasterPrefs.Instance.Coins);
+			Assert.Equal(775, cMasterPrefs.Instance.Coins);
 			string dump = play.Run("dump UIReferences");
-			Assert.Contains("coinText [label \"777\"]", dump);
+			Assert.Contains("coinText [label \"775\"]", dump);
 			Assert.Contains("levelText [label \"3\"]", dump);
+
+			// They come back where they lay, and the pusher brings them to the pouch.
+			Assert.Contains("jungleTable\n  coin\n  coin\n  prize_1_0\n", play.Run("dump jungleTable"));
+			play.Run("wait 5");
+			Assert.Equal(777, cMasterPrefs.Instance.Coins);
+			Assert.Equal(1, cPrizeData.GetCountForPrizeWithColor(1, 1, 0));
 		}
 	}
 
