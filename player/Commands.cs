@@ -37,6 +37,13 @@ public static class Commands
 					output.WriteLine("usage: tap X Y");
 					break;
 				}
+				// A dialog's blocker covers the screen and catches the tap.
+				GameObject blocker = Scene.DialogBlockers.FirstOrDefault(b => b.activeInHierarchy);
+				if (blocker != null)
+				{
+					output.WriteLine("refused: " + blocker.name + " is up and catches the tap");
+					break;
+				}
 				Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
 				if (UICamera.fallThrough != null)
 					UICamera.fallThrough.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -82,9 +89,19 @@ public static class Commands
 			output.WriteLine("refused: " + words[1] + " is inactive");
 		else if (go.GetComponents<Collider>().Any(c => !c.enabled))
 			output.WriteLine("refused: " + words[1] + " has its collider disabled");
+		else if (Cameras(go.transform).Any(c => c.eventReceiverMask.value == 0))
+			output.WriteLine("refused: " + words[1] + " is served by a camera whose event mask is 0");
 		else
 			return go;
 		return null;
+	}
+
+	// The UI cameras that serve a widget: those on it and on its parents.
+	static System.Collections.Generic.IEnumerable<UICamera> Cameras(Transform t)
+	{
+		for (; t != null; t = t.parent)
+			foreach (UICamera camera in t.gameObject.GetComponents<UICamera>())
+				yield return camera;
 	}
 
 	static float Number(string word)

@@ -8,6 +8,9 @@ using UnityEngine;
 /// </summary>
 public static class Scene
 {
+	// The dialogs' full-screen blockers over the table: while one is up a tap reaches no table.
+	public static GameObject[] DialogBlockers;
+
 	public static void Start(string prefsFile)
 	{
 		Engine.Reset(prefsFile);
@@ -66,6 +69,8 @@ public static class Scene
 		foreach (System.Reflection.FieldInfo field in typeof(pUIHudDialogReferences).GetFields())
 			if (field.FieldType == typeof(GameObject) && new[] { "Group", "Grp", "Dlg", "Dialog", "Blocker", "Offer" }.Any(field.Name.EndsWith))
 				((GameObject)field.GetValue(dialogs)).SetActive(false);
+		DialogBlockers = new[] { dialogs.dialogBlocker, dialogs.freeShopDlgBlocker, dialogs.instantKarmaDlgBlocker, appState.shopDlgBlocker,
+			appState.freeShopDlgBlocker };
 		BuildInstantKarma(hud, dialogs);
 		BuildUpcomingPrize(hud, dialogs);
 		BuildShop(uiRefs.uiShop, hud.gameObject, appState);
@@ -108,6 +113,9 @@ public static class Scene
 		Engine.Add<eCoinLabTabClick>(Child(lab.gameObject, "tabCoinsBtn")).tab = UpgradeType.Chip;
 		Engine.Add<eCoinLabTabClick>(Child(lab.gameObject, "tabKarmaBtn")).tab = UpgradeType.Karma;
 		Engine.Add<eCoinLabTabClick>(Child(lab.gameObject, "tabSpecialBtn")).tab = UpgradeType.Special;
+		// The slots sit under the scrolling camera, which serves their taps.
+		foreach (GameObject slot in lab.coin_slot_set.Concat(lab.karma_slot_set).Concat(lab.special_slot_set))
+			slot.transform.parent = lab.camScroller.transform;
 		BuildLabSlots(lab.coin_slot_set, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, coinInfo);
 		BuildLabSlots(lab.karma_slot_set, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, karmaInfo);
 		BuildLabSlots(lab.special_slot_set, new[] { 1, 2, 4, 5 }, specialInfo);
@@ -156,6 +164,8 @@ public static class Scene
 		{
 			quest.questIslands[i].QuestID = i + 1;
 			quest.questIslands[i].transform.parent = quest.PagesParent[i / 10].transform;
+			// The completed art shows only once RefreshQuestState finds the island completed.
+			quest.questIslands[i].completedSprite.gameObject.SetActive(false);
 		}
 		quest.countQuestReadylbl.transform.parent = quest.CounterQuestReady.transform;
 		// The card's screen: the panel the card is put on, its headers and its back button; hidden until a card opens.
@@ -285,6 +295,8 @@ public static class Scene
 		// The completed stamp takes the claim button's place, beside it.
 		builder.claimRewardBtn.CompletedStamp.transform.parent = card.transform;
 		pQuestCardReferences cardRefs = Engine.Add<pQuestCardReferences>(Child(card, "refs"));
+		// The tutorial's arrows show only when SetTutorialForQuest asks for them.
+		Hide(cardRefs.TutorialArrowQuestStep1, cardRefs.TutorialArrowQuestStep2);
 		for (int i = 0; i < cardRefs.cellsList.Count; i++)
 		{
 			GameObject cell = cardRefs.cellsList[i];
@@ -305,7 +317,7 @@ public static class Scene
 		}
 	}
 
-	// The karma meter's button and the potion button open the instant karma dialog. A power button (children BG/Background,
+	// The lit karma meter's button uses its power; the potion button opens the instant karma dialog. A power button (children BG/Background,
 	// Locked, FreeTry) starts one power on each table; the ocean tornado has an unlocked and a locked button.
 	static void BuildInstantKarma(pUIMainHudReferences hud, pUIHudDialogReferences dialogs)
 	{

@@ -74,6 +74,8 @@ public class CoinLabTests
 			Assert.Contains("dlgNeedRecipeTweenables0", lab);
 			Assert.Equal(0, cUpgradesData.GetUpgradeState(UpgradeType.Chip, 1));
 			Assert.False(cLabNotification.notificationBusy);
+			// Behind the dialog the slots' camera takes no events.
+			Assert.Contains("event mask is 0", play.Run("click coin_slot_set0/unlockStates/btnInstant"));
 			Assert.DoesNotContain("dlgNeedRecipe", play.Run("click dlgNeedRecipeTweenables0/closeBtn", "dump UICoinLabReferences"));
 
 			// The instant upgrade costs 5 bucks; the speed-up of a running research 2.

@@ -51,6 +51,10 @@ public class HudTests
 
 			cMasterPrefs.Instance.Coins = 0;
 			Assert.Contains("dlgNeedCoinsGroup", play.Run("tap 0 200", "dump UIHudDialogReferences"));
+			// While the dialog's blocker is up a tap reaches no table.
+			cMasterPrefs.Instance.Coins = 5;
+			Assert.Contains("refused: dialogBlocker", play.Run("tap 0 200"));
+			Assert.Equal(5, cMasterPrefs.Instance.Coins);
 			Assert.DoesNotContain("dlgNeedCoinsGroup", play.Run("click needCoinsClose", "dump UIHudDialogReferences"));
 
 			cMasterPrefs.Instance.Coins = 10;

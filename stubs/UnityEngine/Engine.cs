@@ -50,7 +50,9 @@ namespace UnityEngine
 			Random.InitState(0);
 			Input.mousePosition = Vector3.zero;
 			Input.multiTouchEnabled = true;
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			// The device's connection: environment variable INTERNET_AVAILABLE ("0" = none; on by default).
+			Application.internetReachability = Environment.GetEnvironmentVariable("INTERNET_AVAILABLE") == "0"
+				? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 			RenderSettings.ambientLight = new Color();
 			PlayerPrefs.Load(prefsFile);
 		}
