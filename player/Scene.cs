@@ -317,8 +317,9 @@ public static class Scene
 		}
 	}
 
-	// The lit karma meter's button uses its power; the potion button opens the instant karma dialog. A power button (children BG/Background,
-	// Locked, FreeTry) starts one power on each table; the ocean tornado has an unlocked and a locked button.
+	// The lit karma meter's button uses its power; the potion button opens the instant karma dialog. A power button
+	// (children BG/Background, Locked, FreeTry) starts one power on each table; the ocean tornado has an unlocked and a
+	// locked button.
 	static void BuildInstantKarma(pUIMainHudReferences hud, pUIHudDialogReferences dialogs)
 	{
 		Engine.Add<eInstantKarmaClick>(hud.karmaBtn).type = eInstantKarmaClick.Type.Use;
