@@ -115,8 +115,15 @@ public static class cData {
 	/// Umbrellas the pigme power opens, from the pigme's karma upgrade level (karma type 7).
 	/// </summary>
 	public static int GetUmbrellaForPigme() {
-		int level = cUpgradesData.GetUpgradeLevel(UpgradeType.Karma, KarmaType.GumBalls);
-		return (int)gEconomy.upgradesKarma[KarmaType.GumBalls + "_" + level].value1;
+		return (int)GetKarmaUpgradeValue(KarmaType.GumBalls);
+	}
+
+	/// <summary>
+	/// What a karma power gives at its karma lab level: the pigmies' umbrellas, a timed power's seconds.
+	/// </summary>
+	public static float GetKarmaUpgradeValue(int karmaType) {
+		int level = cUpgradesData.GetUpgradeLevel(UpgradeType.Karma, karmaType);
+		return gEconomy.upgradesKarma[karmaType + "_" + level].value1;
 	}
 
 	/// <summary>

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The karma powers running on the table. A timed power runs from its start for the seconds that
-/// its karma lab level gives (PowerTime); gSimulation's Tick ends it (its props are removed) and then lets queued HUD dialogs
-/// open. A power that is already running is not started again. The pigmy ambush runs until
+/// its karma lab level gives (cData.GetKarmaUpgradeValue); gSimulation's Tick ends it (its props
+/// are removed) and then lets queued HUD dialogs open. A power that is already running is not started again. The pigmy ambush runs until
 /// PigmeUmbrella has fired its umbrellas (and coins). Pushing powers (dozers, quakes, tornado,
 /// spirit call) make the table push harder (GetPushFactor).
 /// </summary>
@@ -56,12 +56,6 @@ public static class cTable {
 	}
 
 	#region POWERS
-	// Seconds a timed power lasts at its karma lab level, as the pigmies' umbrella count reads its level.
-	private static float PowerTime(int karmaType) {
-		int level = cUpgradesData.GetUpgradeLevel(UpgradeType.Karma, karmaType);
-		return gEconomy.upgradesKarma[karmaType + "_" + level].value1;
-	}
-
 	public static void DoPigme() {
 		if (isPigmyAmbushActive()) {
 			return;
@@ -84,7 +78,7 @@ public static class cTable {
 		if (isJungleFenceActive()) {
 			return;
 		}
-		fenceEnd = Time.time + PowerTime(KarmaType.CandyWalls);
+		fenceEnd = Time.time + cData.GetKarmaUpgradeValue(KarmaType.CandyWalls);
 		fence = new GameObject("JungleFence");
 		AddWall("wallLeft", -4f, 2f, -2.5f);
 		AddWall("wallRight", 4f, -2f, 2.5f);
@@ -106,7 +100,7 @@ public static class cTable {
 		if (isMonkeyMegaDozerActive()) {
 			return;
 		}
-		monkeyMegaDozerEnd = Time.time + PowerTime(KarmaType.MonkeyMegaDozer);
+		monkeyMegaDozerEnd = Time.time + cData.GetKarmaUpgradeValue(KarmaType.MonkeyMegaDozer);
 		monkey = new GameObject("AngryMonkey");
 		monkey.transform.position = new Vector3(0f, 0f, 4f);
 		GameObject spawnSource = NewChild(monkey, "spawnSource", new Vector3(0f, 1f, 4f));
@@ -133,14 +127,14 @@ public static class cTable {
 		if (isCoinQuakeEgyptOn()) {
 			return;
 		}
-		coinQuakeEgyptEnd = Time.time + PowerTime(KarmaType.CoinQuake);
+		coinQuakeEgyptEnd = Time.time + cData.GetKarmaUpgradeValue(KarmaType.CoinQuake);
 	}
 
 	public static void DoSpirt() {
 		if (isSpiritCallActive()) {
 			return;
 		}
-		spiritCallEnd = Time.time + PowerTime(KarmaType.Cocaine);
+		spiritCallEnd = Time.time + cData.GetKarmaUpgradeValue(KarmaType.Cocaine);
 	}
 	#endregion
 
