@@ -164,9 +164,9 @@ public class MonkeyCoconutAnimation : MonoBehaviour {
         ThorwCoconut();
         yield return new WaitForSeconds(0.5f);
         ResetCoconut();
-        // powerValue 10 with the first throw at rotationIndex 0 gives 11 throws, because the index
-        // is only bumped on rotations.
-        if (powerValue != rotationIndex)
+        // The first throw is at rotationIndex 0 and the index is only bumped on rotations, so
+        // powerValue throws are done once it reaches powerValue - 1.
+        if (powerValue != rotationIndex + 1)
         {
             isRotating = true;
         }

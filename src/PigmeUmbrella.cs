@@ -42,11 +42,13 @@ public class PigmeUmbrella : MonoBehaviour
     public static pAudioReferences audioRefs;
 
     /// <summary>
-    /// Fixed local poses for the cannon meshes during coin recoil. The reset restores
-    /// leftOriginalPos and rightOriginalPos, which come from the pigmy meshes.
+    /// Fixed local poses for the cannon meshes during coin recoil. The reset restores the pigmy
+    /// meshes to leftOriginalPos and rightOriginalPos and the cannon meshes to their own poses.
     /// </summary>
     static Vector3 leftRecoilPos = new Vector3(12.92909f, -5.866361f, -11.61481f);
     static Vector3 rightRecoilPos = new Vector3(-10.68366f, -4.584135f, -10.31056f);
+    static Vector3 leftCannonPos = Vector3.zero;
+    static Vector3 rightCannonPos = Vector3.zero;
 
 
     static Vector3 spawnPoint = Vector3.zero;
@@ -66,6 +68,8 @@ public class PigmeUmbrella : MonoBehaviour
         refs = GameObject.Find("InactiveReferences").GetComponent<pInactiveReferences>();
 		leftOriginalPos = refs.pigmyMeshLeft.transform.localPosition;
 		rightOriginalPos = refs.pigmyMeshRight.transform.localPosition;
+        leftCannonPos = refs.cannonLeftMesh.transform.localPosition;
+        rightCannonPos = refs.cannonRightMesh.transform.localPosition;
         leftDummyBalls = refs.leftDummyBalls;
         rightDummyBalls = refs.rightDummyBalls;
     }
@@ -81,6 +85,8 @@ public class PigmeUmbrella : MonoBehaviour
         refs = GameObject.Find("InactiveReferences").GetComponent<pInactiveReferences>();
         leftOriginalPos = refs.pigmyMeshLeft.transform.localPosition;
         rightOriginalPos = refs.pigmyMeshRight.transform.localPosition;
+        leftCannonPos = refs.cannonLeftMesh.transform.localPosition;
+        rightCannonPos = refs.cannonRightMesh.transform.localPosition;
         leftDummyBalls = refs.leftDummyBalls;
         rightDummyBalls = refs.rightDummyBalls;
     }
@@ -90,11 +96,13 @@ public class PigmeUmbrella : MonoBehaviour
         if (leftRecoiled && Time.time - leftRecoilStamp > recoilDelay) {
 			leftRecoiled = false;
 			refs.pigmyMeshLeft.transform.localPosition = leftOriginalPos;
+			refs.cannonLeftMesh.transform.localPosition = leftCannonPos;
         }
 
         if (rightRecoiled && Time.time - rightRecoilStamp > recoilDelay) {
 			rightRecoiled = false;
 			refs.pigmyMeshRight.transform.localPosition = rightOriginalPos;
+			refs.cannonRightMesh.transform.localPosition = rightCannonPos;
         }
 
         // Each branch fires at most one shot per physics step, and only once fireDelay has passed.
@@ -211,8 +219,9 @@ public class PigmeUmbrella : MonoBehaviour
                     shootLeft = false;
                     isRightUmbrellahActivated = false;
                     // On the first right shot the umbrella already came from
-                    // ActivatePigmeUmbrella. It aims from spawnFirstTime and reuses the left
-                    // targetPoint.
+                    // ActivatePigmeUmbrella. It aims from spawnFirstTime at a right target.
+                    targetPoint = refs.umbrellaRightMax.transform.position;
+                    targetPoint.x = Random.Range(targetPoint.x, refs.umbrellaMid.transform.position.x);
                     velocity = (targetPoint - spawnFirstTime).normalized * 27f;
 
                     rightRecoilStamp = Time.time;

@@ -18,8 +18,8 @@ public class TapHereAnim : MonoBehaviour {
 
     void OnDisable()
     {
-        // Stops tweens by name, which affects every "tapFader" tween, not just this object's.
-        iTween.StopByName("tapFader");
+        // Stops this object's "tapFader" tween only.
+        iTween.StopByName(gameObject, "tapFader");
 
     }
 

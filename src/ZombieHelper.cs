@@ -53,4 +53,9 @@ public class ZombieHelper : MonoBehaviour {
          }
           gSimulation.isZombiedlgShownOnTap = false;
     }
+
+	// Disabling or destroying the helper stops its coroutine, so the batch's lock is released here.
+	void OnDisable () {
+		busy = false;
+	}
 }

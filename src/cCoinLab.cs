@@ -35,15 +35,14 @@ public static class cCoinLab
 			Debug.Log (currentTab.ToString() + " :: " + id);
 			if( currentTab == UpgradeType.Karma)
 			{
-				// Karma ids 5 to 14 map to cells 0 to 9 (id 5 stays 0, id 6 becomes 0 too, and so
-				// on), so id 5 and id 6 both land on the first cell.
+				// Karma ids 5 to 14 map to cells 0 to 9.
 				if(id == 5)
 				{
 					id = 0;					
 				}
 				else
 				{
-					id = id-6 ;
+					id = id-5 ;
 				}
 			}
 			// Chip ids above 2 shift down by one cell.
@@ -439,9 +438,8 @@ public static class cCoinLab
 	                oldUpgradeLevel++;
 	                cLabNotification.ShowNotification(currentTab, i, oldUpgradeLevel, false, false, false, 1, 1);
 
-	                // Guarded by refs only; slotCellSet is also null when the lab is not the
-	                // active screen, in which case this index would throw.
-	                if (refs != null)
+	                // slotCellSet is null unless the lab is the open, built screen.
+	                if (slotCellSet != null)
 	                {
 	                    NGUITools.SetActive(slotCellSet[slotId].GetComponent<pSlotReferences>().bgNeon, false);
 	                }
@@ -1062,7 +1060,7 @@ public static class cCoinLab
             cLocalization.SetLabelKey(text, "KEY_XP_CHIP_INFO");
 			break;
 		case 19:
-		    if (cQuestData.IsQuestCardRevealed(51))
+		    if (cQuestData.IsQuestCardRevealed(61))
 		    {
                 cLocalization.SetLabelKey(text, "KEY_SUPER_LOLLY_WALL_INFO");
 		    }

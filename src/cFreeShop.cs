@@ -60,14 +60,14 @@ public static class cFreeShop {
 		if(eWatchVideoClick.offer_type == TvOfferType.coins)
 		{
             cLabNotification.showOfferNotification(kVideoSeenCoinsReward, cLabNotification.OfferType.coins);
+            cAnalyticsInterface.BankFreeEarned("Video Rewards", "Coins", kVideoSeenCoinsReward);
 		}
 		
 		if(eWatchVideoClick.offer_type == TvOfferType.bucks)
 		{
 			cLabNotification.showOfferNotification(kVideoSeenBucksReward, cLabNotification.OfferType.getBucks);
+            cAnalyticsInterface.BankFreeEarned("Video Rewards", "Bucks", kVideoSeenBucksReward);
 		}
-
-        cAnalyticsInterface.BankFreeEarned("Video Rewards", "Coins", kVideoSeenCoinsReward);
 	}
 	
 	public static void NoVideoAvailable()

@@ -541,7 +541,7 @@ public static class cHud {
         if(cQuestData.IsQuestCardRevealed(51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
-      }else if(tableType == 7){
+      }else if(tableType == 7 || tableType == 11){
           	cTableCannon.DisableAllFlares();
           	refs.type_img.spriteName = "pharaoh_magic";
         if(cQuestData.IsQuestCardRevealed(41)) {
@@ -582,7 +582,7 @@ public static class cHud {
         if(cQuestData.IsQuestCardRevealed(51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
-      }else if(tableType == 7){
+      }else if(tableType == 7 || tableType == 11){
         refs.type_img.spriteName = "pharaoh_magic";
         if(cQuestData.IsQuestCardRevealed(41)) {
           refs.type_img.spriteName = "SuperPharaohMagic";

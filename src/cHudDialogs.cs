@@ -694,7 +694,7 @@ public static class cHudDialogs
                 pButton.pressedSprite = "super_coin_shield_IK";
                 refs.instantKarmaShieldBtn.transform.GetChild(0).GetComponent<UISprite>().spriteName = "super_coin_shield_IK";
                 refs.instantKarmaShieldBtn.transform.GetChild(0).GetComponent<UISprite>().MakePixelPerfect();
-                NGUITools.SetActive(refs.instantKarmaShieldBtn, true);
+                NGUITools.SetActive(refs.instantKarmaShieldBtn, false);
                 NGUITools.SetActive(refs.instantKarmaShieldBtn, true);
             }
     }

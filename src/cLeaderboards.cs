@@ -94,13 +94,14 @@ public static class cLeaderboards {
 			Debug.Log("not internet or an other achievement is inprogress........."+submitAchievementInProgress);
 			return;
 		}
-		// Ids 0 to 39 are scanned. Every unlocked id is submitted, so the in-progress flag ends up
-		// true after the first one.
+		// Ids 0 to 39 are scanned and the first unlocked one is submitted; its success callback
+		// scans again for the next.
 		for( int i = 0; i < 40; i++ )
 		{
 			if( IsUnLocked( i ) )
 			{
 				SubmitAchievement( i );
+				return;
 			}				
 		}
 	}
@@ -113,7 +114,8 @@ public static class cLeaderboards {
 	//check if single achievement is not submitted
 	public static void CheckForSingleAchievement( int achievementId )
 	{
-		if( IsUnLocked( achievementId ) )
+		// Offline or behind a pending submission it stays unlocked for the next scan.
+		if( IsUnLocked( achievementId ) && Application.internetReachability != NetworkReachability.NotReachable && !submitAchievementInProgress )
 		{
 			SubmitAchievement( achievementId );
 		}

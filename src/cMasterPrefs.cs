@@ -599,10 +599,8 @@ public class cMasterPrefs : MonoBehaviour {
 					Diamonds = System.Convert.ToInt32(dict [MPK_DIAMONDS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_DIAMONDS_COUNT);
-					// Assigning -1 here fails the setter's non-negative check, so the saved key
-					// stays deleted and the cache keeps its old value. The next getter read only
-					// reseeds if the cache already held -1.
-					Diamonds = INT_NOT_INITIALIZED;
+					// The cache is cleared with the saved key, so the getter below reseeds both.
+					_diamonds = INT_NOT_INITIALIZED;
 					Debug.Log (Diamonds);
 				}
 
@@ -610,9 +608,8 @@ public class cMasterPrefs : MonoBehaviour {
 					IapCoinsCount = System.Convert.ToInt32(dict [MPK_IAP_COINS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_COINS_COUNT);
-					// The IAP setters also reject -1, so after deleting the key, the cached value
-					// from this session remains what the getter returns.
-					IapCoinsCount = INT_NOT_INITIALIZED;
+					// The IAP caches are cleared with their keys, so their getters report 0.
+					_iapCoinsCount = INT_NOT_INITIALIZED;
 					Debug.Log (IapCoinsCount);
 				}
 
@@ -620,7 +617,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapCoinsPrice = System.Convert.ToInt32(dict [MPK_IAP_COINS_PRICE]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_COINS_PRICE);
-					IapCoinsPrice = INT_NOT_INITIALIZED;
+					_iapCoinsPrice = INT_NOT_INITIALIZED;
 					Debug.Log (IapCoinsPrice);
 				}
 
@@ -628,7 +625,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapBucksCount = System.Convert.ToInt32(dict [MPK_IAP_BUCKS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_BUCKS_COUNT);
-					IapBucksCount = INT_NOT_INITIALIZED;
+					_iapBucksCount = INT_NOT_INITIALIZED;
 					Debug.Log (IapBucksCount);
 				}
 
@@ -636,7 +633,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapBucksPrice = System.Convert.ToInt32(dict [MPK_IAP_BUCKS_PRICE]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_BUCKS_PRICE);
-					IapBucksPrice = INT_NOT_INITIALIZED;
+					_iapBucksPrice = INT_NOT_INITIALIZED;
 					Debug.Log (IapBucksPrice);
 				}
 
@@ -644,7 +641,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapTokenCount = System.Convert.ToInt32(dict [MPK_IAP_TOKENS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_TOKENS_COUNT);
-					IapTokenCount = INT_NOT_INITIALIZED;
+					_iapSpinTokensCount = INT_NOT_INITIALIZED;
 					Debug.Log (IapTokenCount);
 				}
 
@@ -652,7 +649,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapTokenPrice = System.Convert.ToInt32(dict [MPK_IAP_TOKENS_PRICE]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_TOKENS_PRICE);
-					IapTokenPrice = INT_NOT_INITIALIZED;
+					_iapSpinTokensPrice = INT_NOT_INITIALIZED;
 					Debug.Log (IapTokenPrice);
 				}
 
@@ -660,7 +657,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapPotionsCount = System.Convert.ToInt32(dict [MPK_IAP_POTIONS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_POTIONS_COUNT);
-					IapPotionsCount = INT_NOT_INITIALIZED;
+					_iapPotionsCount = INT_NOT_INITIALIZED;
 					Debug.Log (IapPotionsCount);
 				}
 
@@ -668,7 +665,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapPotionsPrice = System.Convert.ToInt32(dict [MPK_IAP_POTIONS_PRICE]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_POTIONS_PRICE);
-					IapPotionsPrice = INT_NOT_INITIALIZED;
+					_iapPotionsPrice = INT_NOT_INITIALIZED;
 					Debug.Log (IapPotionsPrice);
 				}
 
@@ -676,7 +673,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapGoldbarsPrice = System.Convert.ToInt32(dict [MPK_IAP_GOLDBARS_PRICE]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_GOLDBARS_PRICE);
-					IapGoldbarsPrice = INT_NOT_INITIALIZED;
+					_iapGoldBarsPrice = INT_NOT_INITIALIZED;
 					Debug.Log (IapGoldbarsPrice);
 				}
 
@@ -684,7 +681,7 @@ public class cMasterPrefs : MonoBehaviour {
 					IapGoldbarsCount = System.Convert.ToInt32(dict [MPK_IAP_GOLDBARS_COUNT]);
 				} else {
 					PlayerPrefs.DeleteKey(MPK_IAP_GOLDBARS_COUNT);
-					IapGoldbarsCount = INT_NOT_INITIALIZED;
+					_iapGoldBarsCount = INT_NOT_INITIALIZED;
 					Debug.Log (IapGoldbarsCount);
 				}
 
@@ -789,9 +786,9 @@ public class cMasterPrefs : MonoBehaviour {
 			{MPK_IAP_TOKENS_COUNT,IapTokenCount},
 			{MPK_IAP_TOKENS_PRICE,IapTokenPrice},
 			{MPK_IAP_POTIONS_COUNT,IapPotionsCount},
-			{MPK_IAP_POTIONS_PRICE,_iapPotionsPrice},
+			{MPK_IAP_POTIONS_PRICE,IapPotionsPrice},
 			{MPK_IAP_GOLDBARS_COUNT,IapGoldbarsCount},
-			{MPK_IAP_GOLDBARS_PRICE,_iapGoldBarsPrice}
+			{MPK_IAP_GOLDBARS_PRICE,IapGoldbarsPrice}
 		});
 		return stateJsonString;
 	}
@@ -929,8 +926,8 @@ public class cMasterPrefs : MonoBehaviour {
 			mPrizeSet set = dict [prizeId];
 			switch (color) {
 			case 0:
-				// The set is updated in place before validation, so the cached dictionary holds
-				// the new count even when the save below is skipped.
+				// The set is updated in place before validation; a rejected count is dropped
+				// with the cache below.
 				set.yellowCount += count;
 				break;
 			case 1:
@@ -950,6 +947,8 @@ public class cMasterPrefs : MonoBehaviour {
 				//This is fetal error. The system must not allow the prize count to be in negative values. Total prize count on that table must be re-evaluated again.
 				string description = "tableId="+tableId+",prizeId="+prizeId+",color="+color+",count="+count;
                 SendErrorLog(gConstants.ErrorCodes.ErrorPrizeNegativeComsume, description,true);
+				// The cache drops the rejected count; the next read takes the saved prizes again.
+				SetPrizesDictForTable(tableId, null);
 			}
 		} else {
             //This condition is possible if the server state doesn't have client consited prize Id.

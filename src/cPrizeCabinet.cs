@@ -90,9 +90,7 @@ public static class cPrizeCabinet
 	{
 		if(tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
 		{
-			// Both tables write into Vodooslots, so a carnival table id still updates the jungle
-			// slot labels.
-			pcRefs.Vodooslots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>().prizeNameLbl.text = gConstants.PrizeNames[slotId];
+			pcRefs.slots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>().prizeNameLbl.text = gConstants.PrizeNames[slotId];
 		}
 		else if(tableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
 		{

@@ -91,8 +91,8 @@ public static class cQuestCard {
 
         cellsList = new List<GameObject>();
         cellsList = refs.cellsList;
-        // The remaining-cell counter is reset here and again in InitializeCells. Nothing in this
-        // class increments it.
+        // The remaining-cell counter is reset here and again in InitializeCells, which counts the
+        // locked cells.
         remainingCellsCount = 0;
 
         questRefs.questCardUI.SetActive(true);
@@ -234,6 +234,7 @@ public static class cQuestCard {
         // object stops the setup, and the cells after it are left as they were.
         for (int i = 0; i < cardData.questCells; i++) {
             bool cellLocked = cQuestData.IsQuestCellLocked(questTier, i);
+            if (cellLocked) remainingCellsCount++;
 
             GameObject cellGameObject = cellsList[i];
 
@@ -681,8 +682,6 @@ public static class cQuestCard {
         cellRevealedObj.GetComponent<BoxCollider>().enabled = false;
         mQuestCell cellData = gEconomy.questCardsList[gSimulation.currentTier].cellsList[cellRevealedId - 1];
 
-		cAnalyticsInterface.QuestCellunlocked (cellRevealedId);
-
         PlayCompleteCellAnimation();
 
         // BUCKS OR GOLD BARS COLLECTED         CONSUME THEM  
@@ -730,7 +729,7 @@ public static class cQuestCard {
             {
                 count = 3;
             }
-        } else if (cellData.type == 8) // Diamond Condition
+        } else if (cellData.type == 8 && !isCellPurchased) // Diamond Condition
         {
             cMasterPrefs.Instance.Diamonds -= cellData.quantity;
         }

@@ -71,6 +71,7 @@ public class cUpcomingPrizeAnim : MonoBehaviour
 	{
 		cAudio.PlaySound (cAudio.Sound.upcomingPrizeEnd);
 		spriteObj.spriteName = nextPrizeSprite;
+		spriteObj.MakePixelPerfect();
 		endAnim.ResetToBeginning();
 		endAnim.enabled = true;
 		currentRun = 0;

@@ -248,9 +248,9 @@ public static class cWheel {
 		spinTransform.Rotate(new Vector3(0, 0, spinSpeed * Time.deltaTime));
 		spinDistance += spinSpeed * Time.deltaTime;
 		// play sound
-		if(spinLastAudioTickDistance == 0.0f || (-1.0f * spinDistance) - spinLastAudioTickDistance > settings.spinAudioTickDistance) {
+		if(spinLastAudioTickDistance == 0.0f || spinDistance - spinLastAudioTickDistance > settings.spinAudioTickDistance) {
 			cAudio.PlaySound(cAudio.Sound.slotTing);
-			spinLastAudioTickDistance = -1.0f * spinDistance;
+			spinLastAudioTickDistance = spinDistance;
 		}
 	}
 	
@@ -352,8 +352,8 @@ public static class cWheel {
 			
 			cPrizeData.AddPrize(cMasterPrefs.Instance.TableId, winningPrize.id, winningPrize.color);
 			
-			// The sprite name always uses the jungle prefix here, whatever the TableId.
-			string prizeString = "prize_jungle_" + winningPrize.id + "_" + winningPrize.color;
+			// The sprite name follows the table, as in AddPrize.
+			string prizeString = (cMasterPrefs.Instance.TableId == 1 ? "prize_jungle_" : "prize_") + winningPrize.id + "_" + winningPrize.color;
 			
 			refs.starAnimator.PlayTrailAnim(String.Empty, eStarsTrailWheel.PrizeType.Prize, prizeString);
 		}

@@ -36,6 +36,7 @@ public class iTween : MonoBehaviour
 
 	public static void Stop() { foreach (iTween t in tweens.ToArray()) t.Kill(); }
 	public static void StopByName(string name) { foreach (iTween t in tweens.ToArray()) if (t.tweenName == name) t.Kill(); }
+	public static void StopByName(GameObject target, string name) { foreach (iTween t in tweens.ToArray()) if (t.gameObject == target && t.tweenName == name) t.Kill(); }
 
 	static void Launch(GameObject target, Hashtable given, bool fade)
 	{

@@ -156,6 +156,25 @@ public class KarmaTests
 	}
 
 	[Fact]
+	public void TheMonkeyThrowsItsPowerValueOfCoconutsThenWalksBack()
+	{
+		using (Play play = new Play().Start())
+		{
+			MonkeyCoconutAnimation.powerValue = 1;
+			try
+			{
+				// One throw at the monkey's first pose, then it turns back without a second throw and walks home.
+				play.Run("click karmaPotionBtn", "click instantKarmaDozerBtn", "wait 3");
+				Assert.True(Engine.FindAny("AngryMonkey").transform.position.z < 5f);
+			}
+			finally
+			{
+				MonkeyCoconutAnimation.powerValue = 10;
+			}
+		}
+	}
+
+	[Fact]
 	public void TheFullBarDropsAPrizeAndTheDialogChangesTheNextOneForBucks()
 	{
 		using (Play play = new Play().Start())

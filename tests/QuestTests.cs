@@ -46,10 +46,12 @@ public class QuestTests
 			Assert.Contains("costLabel [label \"195/195\"]", cell);
 			Assert.Contains("greenTick", cell);
 			Assert.False(UnityEngine.Engine.FindAny("claimRewardBtn").activeSelf);
+			Assert.Equal(1, cQuestCard.GetUnrevealedCellsCount());
 
 			play.Run("click cellsList2", "wait 1.5");
 			Assert.Contains("CompeltedImage [sprite 完成]", play.Run("dump cellsList2"));
 			Assert.Equal(7, cMasterPrefs.Instance.currentQuestCardState);
+			Assert.Equal(0, cQuestCard.GetUnrevealedCellsCount());
 
 			play.Run("click claimRewardBtn", "wait 0.6");
 			Assert.Equal(4, cMasterPrefs.Instance.CurrentQuestCard);

@@ -86,6 +86,14 @@ public class StartTests
 			Assert.Equal("local and server facebook Ids mismatch.", prefs.SetStateFromServerJson(JsonConvert.SerializeObject(other)));
 			Assert.Equal(123, prefs.Coins);
 
+			// A state without diamonds resets them in the game as in the saved prefs.
+			prefs.Diamonds = 7;
+			Dictionary<string, object> noDiamonds = JsonConvert.DeserializeObject<Dictionary<string, object>>(state);
+			noDiamonds.Remove("MPK_DIAMONDS_COUNT");
+			Assert.Equal(string.Empty, prefs.SetStateFromServerJson(JsonConvert.SerializeObject(noDiamonds)));
+			Assert.Equal(0, prefs.Diamonds);
+			Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("MPK_DIAMONDS_COUNT", -5));
+
 			Assert.StartsWith("Exception:", prefs.SetStateFromServerJson("{}"));
 
 			GameServer.badDataReports.Clear();

@@ -61,6 +61,8 @@ public class WheelCabinetTests
 				float into = ((z - slot.startAngle - 8f) % 360f + 360f) % 360f;
 				Assert.True(into <= slot.endAngle - slot.startAngle, "stopped " + z + " outside " + slot.startAngle + ".." + slot.endAngle);
 			}
+			// The wheel ticks about every 30 degrees of the 4 spins' turn of about 765 degrees each.
+			Assert.True(System.Text.RegularExpressions.Regex.Matches(play.Log, "sound: slotTing").Count >= 4 * 20);
 		}
 	}
 
