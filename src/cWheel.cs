@@ -353,7 +353,7 @@ public static class cWheel {
 			cPrizeData.AddPrize(cMasterPrefs.Instance.TableId, winningPrize.id, winningPrize.color);
 			
 			// The sprite name follows the table, as in AddPrize.
-			string prizeString = (cMasterPrefs.Instance.TableId == 1 ? "prize_jungle_" : "prize_") + winningPrize.id + "_" + winningPrize.color;
+			string prizeString = cQuestCard.GetPrizeSpriteName(cMasterPrefs.Instance.TableId, winningPrize.id, winningPrize.color);
 			
 			refs.starAnimator.PlayTrailAnim(String.Empty, eStarsTrailWheel.PrizeType.Prize, prizeString);
 		}
