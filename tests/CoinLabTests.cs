@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: the coin lab and its notifications.</summary>
+/// <summary>The coin lab and its notifications.</summary>
 public class CoinLabTests
 {
 	// One of every prize, in every colour, on the table the lab takes its recipes from.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3: the start and the HUD, dropping coins (with the tutorial's first steps), level up.</summary>
+/// <summary>The start and the HUD, dropping coins (with the tutorial's first steps), level up.</summary>
 public class HudTests
 {
 	// What a reward of the level-up dialog adds to.

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 4 (karma and instant karma) and job 5 (the upcoming prize).</summary>
+/// <summary>Karma and instant karma, and the upcoming prize.</summary>
 public class KarmaTests
 {
 	static string[] Taps(int count)

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 6 (the quest map) and job 7 (the quest cards).</summary>
+/// <summary>The quest map and the quest cards.</summary>
 public class QuestTests
 {
 	// A player past the tutorial on quest card 3 (cells: a yellow prize 4, a blue prize 6, 195 coins collected), the two

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 14: the free shop and video rewards, events, queued HUD dialogs, achievements.</summary>
+/// <summary>The free shop and video rewards, events, queued HUD dialogs, achievements.</summary>
 public class ShopEventsDialogsTests
 {
 	// A player past the tutorial (which holds back the welcome back dialog and the HUD's event buttons), with these prefs.

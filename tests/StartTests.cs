@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1 (start and saved progress), job 15 (the server's JSON) and job 16 (cXTester).</summary>
+/// <summary>The start and saved progress, the server's JSON and cXTester.</summary>
 public class StartTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9 (grand wheel) and job 10 (prize cabinet).</summary>
+/// <summary>The grand wheel and the prize cabinet.</summary>
 public class WheelCabinetTests
 {
 	const string Cabinet = "ScenePrizeCabinet/UIPrizeCabinetReferences/";
