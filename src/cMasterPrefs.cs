@@ -206,10 +206,10 @@ public class cMasterPrefs : MonoBehaviour {
     #region AWARAKE_AND_OLD_PREFS_RELATED_METHODS
     public bool HaveOldPrefsConvertedToMaster() {
 		//For aware clients this will be false, so on InItializeAllMasterPrefs we will initialize all the prefs ourselves. Invalid states will be replaced with server state.
-		string hasOldPrefConverted = PlayPrefs.GetString (kOldPrefsConverted, STRING_NOT_SAVED);
+		string convertedMarker = PlayPrefs.GetString (kOldPrefsConverted, STRING_NOT_SAVED);
 		// Any stored value other than the marker itself, including the default, means conversion
 		// has not happened yet.
-		return hasOldPrefConverted == kOldPrefsConverted;
+		return convertedMarker == kOldPrefsConverted;
 	}
 
     
@@ -339,9 +339,7 @@ public class cMasterPrefs : MonoBehaviour {
 		_notificationsOn = STRING_NOT_INITIALIZED;
 		_notificationInfo = null;
 
-		// _loginDailogShownTime is a float, but INT_NOT_INITIALIZED has the same -1 value as
-		// FLOAT_NOT_INITIALIZED, so the getter's check still matches.
-		_loginDailogShownTime = INT_NOT_INITIALIZED;
+		_loginDailogShownTime = FLOAT_NOT_INITIALIZED;
 		_loginDailogCanceled = INT_NOT_INITIALIZED;
 		_goldBars = INT_NOT_INITIALIZED;
 		_coinScore = INT_NOT_INITIALIZED;
@@ -554,7 +552,7 @@ public class cMasterPrefs : MonoBehaviour {
 
 				// This flag is only raised for next prizes and tutorial info. Those two keys
 				// decide whether the caller is told the server copy is stale.
-				bool flagShouldUpdateServer = false;
+				bool serverStateOutdated = false;
 				if (dict.ContainsKey(MPK_NEXT_PRIZES)) {
 					NextPrizes = JsonConvert.DeserializeObject<Dictionary<int, mNextPrize>> (dict [MPK_NEXT_PRIZES].ToString ());
 				}
@@ -563,7 +561,7 @@ public class cMasterPrefs : MonoBehaviour {
 					PlayerPrefs.DeleteKey(MPK_NEXT_PRIZES);
 					_nextPrizes = null;
 					Debug.Log (NextPrizes);
-					flagShouldUpdateServer = true;
+					serverStateOutdated = true;
 				}
 
 				if (dict.ContainsKey(MPK_TUTORIAL_INFO)) {
@@ -574,7 +572,7 @@ public class cMasterPrefs : MonoBehaviour {
 					PlayerPrefs.DeleteKey(MPK_TUTORIAL_INFO);
 					_tutorialInfo = INT_NOT_INITIALIZED;
 					Debug.Log (TutorialInfo);
-					flagShouldUpdateServer = true;
+					serverStateOutdated = true;
 				}
 
 				if (dict.ContainsKey(MPK_OCEAN_HUD_PRIZE_VISIBLE)) {
@@ -685,7 +683,7 @@ public class cMasterPrefs : MonoBehaviour {
 					Debug.Log (IapGoldbarsCount);
 				}
 
-				if (flagShouldUpdateServer)
+				if (serverStateOutdated)
 					return "Server State Outdated.";
 				else
 					return string.Empty;
@@ -732,7 +730,7 @@ public class cMasterPrefs : MonoBehaviour {
     
     public string GetStateJsonForServer() {
 		//Note:: Serializes everything into a single json string.
-		string stateJsonString = JsonConvert.SerializeObject (new Dictionary<string, object>() {
+		return JsonConvert.SerializeObject (new Dictionary<string, object>() {
 			{MPK_USER_FB_ID,UserFbId},
 			{MPK_XP_COUNT,XP},
 			{MPK_LEVEL_COUNT,Level},
@@ -790,7 +788,6 @@ public class cMasterPrefs : MonoBehaviour {
 			{MPK_IAP_GOLDBARS_COUNT,IapGoldbarsCount},
 			{MPK_IAP_GOLDBARS_PRICE,IapGoldbarsPrice}
 		});
-		return stateJsonString;
 	}
     #endregion
     
@@ -877,20 +874,20 @@ public class cMasterPrefs : MonoBehaviour {
 		List<mTableInstance> tableItems = null;
 		// Table 0 reads the ocean items. Every other id reads the jungle items, though
 		// SaveTableItems below rejects ids other than 0 and 1.
-		if (Instance.TableId == 0) {
+		if (Instance.TableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) {
 			tableItems = gSimulation.tableItems_Ocean;
 		} else {
 			tableItems = gSimulation.tableItems_Jungle;
 		}
 
-		foreach (mTableInstance mTI in tableItems) {
+		foreach (mTableInstance tableItem in tableItems) {
 			// Entries whose instance has gone are skipped, so the saved list can be shorter than
 			// the simulation list.
-			if (mTI != null && mTI.instance != null) {
+			if (tableItem != null && tableItem.instance != null) {
 
-				mTableItemState tStatItem = new mTableItemState ();
-				tStatItem.Populate (mTI);
-				items.Add (tStatItem);
+				mTableItemState itemState = new mTableItemState ();
+				itemState.Populate (tableItem);
+				items.Add (itemState);
 			}
 		}
 		SaveTableItems (TableId,items);
@@ -923,25 +920,25 @@ public class cMasterPrefs : MonoBehaviour {
 		Dictionary<int, mPrizeSet> dict = GetTablePrizes (tableId);
 
 		if (dict != null && dict.ContainsKey (prizeId)) {
-			mPrizeSet set = dict [prizeId];
+			mPrizeSet prizeSet = dict [prizeId];
 			switch (color) {
 			case 0:
 				// The set is updated in place before validation; a rejected count is dropped
 				// with the cache below.
-				set.yellowCount += count;
+				prizeSet.yellowCount += count;
 				break;
 			case 1:
-				set.blueCount += count;
+				prizeSet.blueCount += count;
 				break;
 			case 2:
-				set.redCount += count;
+				prizeSet.redCount += count;
 				break;
 			default:
 				Debug.Log ("tried to update invalid color :" + color);
 				return;
 			}
 			// A negative count in any color blocks the save and is reported with a stack trace.
-			if (IsValidPrizeUpdate (set)) {
+			if (IsValidPrizeUpdate (prizeSet)) {
 				SaveTablePrizes (tableId, dict);
 			} else {
 				//This is fetal error. The system must not allow the prize count to be in negative values. Total prize count on that table must be re-evaluated again.
@@ -992,11 +989,11 @@ public class cMasterPrefs : MonoBehaviour {
         return null;
     }
 
-    private void SetPrizesDictForTable(int tableId,Dictionary<int,mPrizeSet> serializedDict) {
+    private void SetPrizesDictForTable(int tableId,Dictionary<int,mPrizeSet> prizes) {
         if (tableId == 0)
-            _oceanTablePrizes = serializedDict;
+            _oceanTablePrizes = prizes;
         else if (tableId == 1)
-            _jungleTablePrizes = serializedDict;
+            _jungleTablePrizes = prizes;
         else{
             string description = "Invalid tableId passed on SetPrizesDict tableId="+tableId;
             SendErrorLog(gConstants.ErrorCodes.ErrorPrizeInvalidTableId,description,true);
@@ -1157,8 +1154,7 @@ public class cMasterPrefs : MonoBehaviour {
 
     private int InitCardState(int tierId)
     {
-        int initState=InitializeCardStates(tierId);
-            return initState;
+        return InitializeCardStates(tierId);
     }
 
     private int InitializeCardStates(int tierId) {
@@ -1176,9 +1172,8 @@ public class cMasterPrefs : MonoBehaviour {
 		for (int i = 0; i < 12; i++) {
 			if (cardStates [i]) {
 				// Each true flag sets bit i of the result, so flags 0 and 2 true would give 1 + 4
-				// = 5. The "& 31" keeps the shift count inside an int's 32 bits. Because every
-				// flag above is false, the value returned here is always 0.
-				cardState = cardState | (1 << ((i) & 31));
+				// = 5. Because every flag above is false, the value returned here is always 0.
+				cardState = cardState | (1 << i);
 			}
 		}
 		return cardState;
@@ -1908,36 +1903,36 @@ public class cMasterPrefs : MonoBehaviour {
         //This method obsulated saving data to master prefs internally presisting data std primitives.
         //Prefs will be populated on first tut only once per lifetime. That means if this proeprty contains this prefKey, this method will be ...
         //called only when the game is installed newly. So we will prepopulate with the default data from dlass and save to primitive prefs.
-        int val = PlayPrefs.GetInt(prefKey, INT_NOT_SAVED);
-        if (val == INT_NOT_SAVED) {
+        int savedValue = PlayPrefs.GetInt(prefKey, INT_NOT_SAVED);
+        if (savedValue == INT_NOT_SAVED) {
             switch (prefKey) {
                 case MPK_DOLLARS_COUNT:
-                    val = gPlayer.data.dollars;
+                    savedValue = gPlayer.data.dollars;
                     break;
                 case MPK_COINS_COUNT:
-                    val = gPlayer.data.coins;
+                    savedValue = gPlayer.data.coins;
                     break;
                 case MPK_SPIN_TOKEN_COUNT:
-                    val = gPlayer.data.spinTokens;
+                    savedValue = gPlayer.data.spinTokens;
                     break;
                 case MPK_LEVEL_COUNT:
-                    val = gPlayer.data.level;
+                    savedValue = gPlayer.data.level;
                     break;
                 case MPK_XP_COUNT:
-                    val = gPlayer.data.xp;
+                    savedValue = gPlayer.data.xp;
                     break;
                 case MPK_DIAMONDS_COUNT:
-                    val = INT_NON_TOTURIAL_SHOWN;
+                    savedValue = INT_NON_TOTURIAL_SHOWN;
                     break;
-                // For a key not listed here, val is still the not-saved marker, and that marker is
+                // For a key not listed here, savedValue is still the not-saved marker, and that marker is
                 // what gets saved and returned.
                 default:
                     Debug.LogError("Error! Given key is not handled in GetMPlayerPrimitiveSavedValue() yet.");
                     break;
             }
-            PlayPrefs.SetInt(prefKey, val);
+            PlayPrefs.SetInt(prefKey, savedValue);
         }
-        return val;
+        return savedValue;
     }
 	#endregion
 
@@ -2020,7 +2015,7 @@ public class cMasterPrefs : MonoBehaviour {
                 if (_tableId == INT_NOT_SAVED) {
                     // A fresh install starts on table 1. SetStateFromServerJson and
                     // GetHudPrizeVisible treat 1 as the jungle table.
-                    _tableId = 1;
+                    _tableId = ConstantInfo.PRIZE_CABINET_VODOO_TABLE;
                     PlayPrefs.SetInt (MPK_TABLE_ID, _tableId);
                 }
             }
@@ -2312,17 +2307,17 @@ public class cMasterPrefs : MonoBehaviour {
     #region HUD
     public bool GetHudPrizeVisible(int tableId) {
         // Table 0 is ocean. Every other id reads the jungle flag.
-        if (tableId == 0)
+        if (tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
             return Instance.OceanHudPrizeVisible;
         else
             return Instance.JungleHudPrizeVisible;
     }
 
-    public void SetHudPrizeVisible(int tableId,bool val) {
-        if (tableId == 0)
-            Instance.OceanHudPrizeVisible = val;
+    public void SetHudPrizeVisible(int tableId,bool visible) {
+        if (tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
+            Instance.OceanHudPrizeVisible = visible;
         else
-            Instance.JungleHudPrizeVisible = val;
+            Instance.JungleHudPrizeVisible = visible;
     }
 
     private bool OceanHudPrizeVisible {
@@ -2452,30 +2447,30 @@ public class cMasterPrefs : MonoBehaviour {
 	#endregion
 
 	#region HELPER_METHODS_NEW
-	private int[] DeserialiseToIntArray(string jsonTypes) {
+	private int[] DeserialiseToIntArray(string jsonArray) {
 		//Note:: To convert json array string from prefs to int[].
-		List<object>  types = JSON.Instance.Parse(jsonTypes) as List<object>;
-		object[] objArr = types.ToArray ();
-		int[] iArr = new int[objArr.Length];
+		List<object>  values = JSON.Instance.Parse(jsonArray) as List<object>;
+		object[] items = values.ToArray ();
+		int[] result = new int[items.Length];
 
-		for (int i = 0; i < objArr.Length; i++) {
-			iArr [i] = int.Parse (objArr [i].ToString ());
+		for (int i = 0; i < items.Length; i++) {
+			result [i] = int.Parse (items [i].ToString ());
 		}
-		return iArr;
+		return result;
 	}
 
-	private float[] DeserialiseToFloatArray(string jsonTypes) {
+	private float[] DeserialiseToFloatArray(string jsonArray) {
 		//Note:: To convert json array string from prefs to float[].
-		List<object>  types = JSON.Instance.Parse(jsonTypes) as List<object>;
-		object[] objArr = types.ToArray ();
-		float[] iArr = new float[objArr.Length];
+		List<object>  values = JSON.Instance.Parse(jsonArray) as List<object>;
+		object[] items = values.ToArray ();
+		float[] result = new float[items.Length];
 
-		for (int i = 0; i < objArr.Length; i++) {
+		for (int i = 0; i < items.Length; i++) {
 			// float.Parse uses the current culture. The text produced from each parsed number must
 			// match that culture's decimal separator.
-			iArr [i] = float.Parse (objArr [i].ToString ());
+			result [i] = float.Parse (items [i].ToString ());
 		}
-		return iArr;
+		return result;
 	}
 	#endregion
 	#endregion

@@ -21,12 +21,12 @@ public static class cMasterPrefsConverter {
 	/// are skipped.
 	/// </summary>
 	public static List<mTableItemState> GetConvertedTableItems(int tableId) {
-		List<mTableInstance> tableItems = (tableId == 0) ? gSimulation.tableItems_Ocean : gSimulation.tableItems_Jungle;
+		List<mTableInstance> tableItems = (tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) ? gSimulation.tableItems_Ocean : gSimulation.tableItems_Jungle;
 		List<mTableItemState> items = new List<mTableItemState>();
-		foreach (mTableInstance mTI in tableItems) {
-			if (mTI != null && mTI.instance != null) {
+		foreach (mTableInstance tableItem in tableItems) {
+			if (tableItem != null && tableItem.instance != null) {
 				mTableItemState state = new mTableItemState();
-				state.Populate(mTI);
+				state.Populate(tableItem);
 				items.Add(state);
 			}
 		}
