@@ -226,12 +226,12 @@ public static class cHud {
   /// Zero-pads one-digit seconds, so 7 shows as 00:07. The minutes are always 00, so values of 60
   /// or more show as 00:60 and up.
   /// </summary>
-  public static void SetCounterText(int number) {
-    if(number < 10) {
-      regenText.text = "00:0" + number;
+  public static void SetCounterText(int seconds) {
+    if(seconds < 10) {
+      regenText.text = "00:0" + seconds;
     }
     else {
-      regenText.text = "00:" + number;
+      regenText.text = "00:" + seconds;
     }
   }
 
@@ -240,7 +240,7 @@ public static class cHud {
     // The coins are rescaled right after the level changes, before the dialog shows 1.5 seconds
     // later.
     AdjustPrizeCoins();
-    refs.StartCoroutine(wait());
+    refs.StartCoroutine(ShowLevelUpDialogAfterDelay());
 
     cAnalyticsInterface.PlayAreaLevelUp();
   }
@@ -249,7 +249,7 @@ public static class cHud {
   /// The delay lets the level-up finish before the dialog and the tutorial arrows appear. The
   /// arrows are only switched on here, never off.
   /// </summary>
-  static IEnumerator wait() {
+  static IEnumerator ShowLevelUpDialogAfterDelay() {
     yield return new WaitForSeconds(1.5f);
     cHudDialogs.ShowLevelUpDialog(cMasterPrefs.Instance.Level);
     // Tutorial Arrows UI
@@ -294,7 +294,7 @@ public static class cHud {
   public static void UpdateLimiterIcons(int limiterCount) {
     // Shows the first limiterCount icons and hides the rest. 0 or less hides all, and 5 or more
     // shows all five.
-    for(int i = 0; i < 5; i++) {
+    for(int i = 0; i < limiters.Length; i++) {
       if(i <= (limiterCount-1)) {
         NGUITools.SetActive(limiters[i], true);
       }
@@ -327,52 +327,52 @@ public static class cHud {
   /// "Super" art. Only types 1 to 5 set the name label.
   /// </summary>
   public static void SetKarma() {
-		int tableType = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
+		int karmaType = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
     
-    if(tableType == 1) {
+    if(karmaType == KarmaType.Shield) {
       refs.type_img.spriteName = "shield";
       refs.typeName.text = "COIN SHIELD";
     }
-    else if(tableType == 4) {
+    else if(karmaType == 4) {
       refs.type_img.spriteName = "canon";
       refs.typeName.text = "COIN CANNON";
     }
-    else if(tableType == 2) {
+    else if(karmaType == KarmaType.Quake) {
       refs.type_img.spriteName = "quake";
       refs.typeName.text = "COIN QUAKE";
     }
-    else if(tableType == 5) {
+    else if(karmaType == KarmaType.Tornado) {
       refs.type_img.spriteName = "tornado";
       refs.typeName.text = "TORNADO";
     }
-    else if(tableType == 3) {
+    else if(karmaType == KarmaType.MegaDozer) {
       refs.type_img.spriteName = "mega_dozer";
       if(cQuestData.IsQuestCardRevealed(51)){
         refs.type_img.spriteName = "SuperMegaDozer";
       }
       refs.typeName.text = "MEGA DOZER";
-    }else if(tableType == 9){
+    }else if(karmaType == KarmaType.CandyWalls){
 		refs.type_img.spriteName = "Dozer_wall";
       if(cQuestData.IsQuestCardRevealed(61)){
         refs.type_img.spriteName = "SuperDozerWall";
       }
-    }else if(tableType == 6){
+    }else if(karmaType == KarmaType.CoinQuake){
 		refs.type_img.spriteName = "Coin_quake";
     }
-	else if(tableType == 8){
+	else if(karmaType == KarmaType.MonkeyMegaDozer){
 		refs.type_img.spriteName = "mega_dozer";
 	  if(cQuestData.IsQuestCardRevealed(51)) {
         refs.type_img.spriteName = "SuperMegaDozer";
       }
     }
-	else if (tableType == 7 ||
-	  tableType == 11) {
+	else if (karmaType == KarmaType.GumBalls ||
+	  karmaType == 11) {
         refs.type_img.spriteName = "pharaoh_magic";
       if(cQuestData.IsQuestCardRevealed(41)){
            refs.type_img.spriteName = "SuperPharaohMagic";
       }
       PigmeUmbrella.Initilize();
-    }else if(tableType == 10){
+    }else if(karmaType == KarmaType.Cocaine){
       refs.type_img.spriteName = "sand_storm";
     }
     refs.type_img.MakePixelPerfect();
@@ -387,81 +387,81 @@ public static class cHud {
     
     List<int> unlockedTypes = new List<int>();
     if(cTable.IsOceanTable()) {
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(0) != 1) {
-        unlockedTypes.Add(1); // Shield
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) != KarmaType.Shield) {
+        unlockedTypes.Add(KarmaType.Shield);
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(0) != 4) {
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) != 4) {
         unlockedTypes.Add(4); // Cannon
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(0) != 2) {
-        unlockedTypes.Add(2); // Quake
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) != KarmaType.Quake) {
+        unlockedTypes.Add(KarmaType.Quake);
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(0) != 3) {
-        unlockedTypes.Add(3); // MegaDozer
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) != KarmaType.MegaDozer) {
+        unlockedTypes.Add(KarmaType.MegaDozer);
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(0) != 5 && cQuestData.IsQuestCardRevealed(4)) {
-        unlockedTypes.Add(5); // Tornado
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) != KarmaType.Tornado && cQuestData.IsQuestCardRevealed(4)) {
+        unlockedTypes.Add(KarmaType.Tornado);
       }
       
       // Random.Range with int bounds excludes the upper bound, so every list index can be picked.
       // Shield, cannon, quake and megadozer are added unless one of them is the current type, so
       // the list always has at least three entries and never repeats the current type.
       int chooseKarma = unlockedTypes[Random.Range(0, unlockedTypes.Count)];
-      int selectedKarma = cTableCurrentKarmas.GetKarmaTypeForTable(0);
-      if(chooseKarma == 1) {
-        selectedKarma = 1;
+      int selectedKarma = cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE);
+      if(chooseKarma == KarmaType.Shield) {
+        selectedKarma = KarmaType.Shield;
       }
       else if(chooseKarma == 4) {
         selectedKarma = 4;
       }
-      else if(chooseKarma == 2) {
-        selectedKarma = 2;
+      else if(chooseKarma == KarmaType.Quake) {
+        selectedKarma = KarmaType.Quake;
       }
-      else if(chooseKarma == 3) {
-        selectedKarma = 3;
+      else if(chooseKarma == KarmaType.MegaDozer) {
+        selectedKarma = KarmaType.MegaDozer;
       }
       else {
         // Anything not matched above can only be 5 (tornado), since that is the only other value
         // the list can hold.
-        selectedKarma = 5;
+        selectedKarma = KarmaType.Tornado;
       }
-      cTableCurrentKarmas.SetKarmaTypeForTable(0, selectedKarma);
+      cTableCurrentKarmas.SetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE, selectedKarma);
     }
     else if(cTable.IsJungleTable()) {
       // Coin quake (6) is always added, even if it is the current type, so the list is never
       // empty. That means 6 can repeat, while the other jungle types never repeat.
-      unlockedTypes.Add(6); // coin_quake - 6
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(1) != 9 && cQuestData.IsQuestCardRevealed(31)) {
-        unlockedTypes.Add(9); // dozer_wall - 9
+      unlockedTypes.Add(KarmaType.CoinQuake);
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.CandyWalls && cQuestData.IsQuestCardRevealed(31)) {
+        unlockedTypes.Add(KarmaType.CandyWalls); // dozer_wall - 9
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(1) != 8 && cQuestData.IsQuestCardRevealed(21)) {
-        unlockedTypes.Add(8); // mega_dozer - 8
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.MonkeyMegaDozer && cQuestData.IsQuestCardRevealed(21)) {
+        unlockedTypes.Add(KarmaType.MonkeyMegaDozer); // mega_dozer - 8
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(1) != 7 && cQuestData.IsQuestCardRevealed(11)) {
-        unlockedTypes.Add(7); // pig_umbrella - 7       
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.GumBalls && cQuestData.IsQuestCardRevealed(11)) {
+        unlockedTypes.Add(KarmaType.GumBalls); // pig_umbrella - 7       
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(1) != 10 && cQuestData.IsQuestCardRevealed(71)) {
-        unlockedTypes.Add(10); // sand_storm - 10
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.Cocaine && cQuestData.IsQuestCardRevealed(71)) {
+        unlockedTypes.Add(KarmaType.Cocaine); // sand_storm - 10
       }
       int chooseKarma = unlockedTypes[Random.Range(0, unlockedTypes.Count)];
       // The final else maps to 10. The list holds only 6 to 10, so every pick is kept unchanged.
-      int selectedKarma = 10;
-      if(chooseKarma == 9) {
-        selectedKarma = 9;
+      int selectedKarma = KarmaType.Cocaine;
+      if(chooseKarma == KarmaType.CandyWalls) {
+        selectedKarma = KarmaType.CandyWalls;
       }
-      else if(chooseKarma == 8) {
-        selectedKarma = 8;
+      else if(chooseKarma == KarmaType.MonkeyMegaDozer) {
+        selectedKarma = KarmaType.MonkeyMegaDozer;
       }
-      else if(chooseKarma == 6) {
-        selectedKarma = 6;
+      else if(chooseKarma == KarmaType.CoinQuake) {
+        selectedKarma = KarmaType.CoinQuake;
       }
-      else if(chooseKarma == 7) {
-        selectedKarma = 7;
+      else if(chooseKarma == KarmaType.GumBalls) {
+        selectedKarma = KarmaType.GumBalls;
       }
       else {
-        selectedKarma = 10;
+        selectedKarma = KarmaType.Cocaine;
       }
-      cTableCurrentKarmas.SetKarmaTypeForTable(1, selectedKarma);
+      cTableCurrentKarmas.SetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE, selectedKarma);
     }
     
     //set to false
@@ -509,45 +509,45 @@ public static class cHud {
       karmaFill3.fillAmount = karmaFillValue;
     }
     
-		int tableType = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
+		int karmaType = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
 	if(karmaFillAmount >= gEconomy.generalSettings.minKarma) {
       EnableKarmaBtn();
-      if(tableType == 1) {
+      if(karmaType == KarmaType.Shield) {
 				cTableCannon.DisableAllFlares();
         refs.type_img.spriteName = "shield";
       }
-      else if(tableType == 4) {
+      else if(karmaType == 4) {
         refs.type_img.spriteName = "canon";
       }
-      else if(tableType == 3) {
+      else if(karmaType == KarmaType.MegaDozer) {
 				cTableCannon.DisableAllFlares();
         refs.type_img.spriteName = "mega_dozer";
       }
-	  else if(tableType == 5) {
+	  else if(karmaType == KarmaType.Tornado) {
 				cTableCannon.DisableAllFlares();
         refs.type_img.spriteName = "tornado";
-      }else if(tableType == 9){
+      }else if(karmaType == KarmaType.CandyWalls){
 			cTableCannon.DisableAllFlares();
 			refs.type_img.spriteName = "Dozer_wall";
         if(cQuestData.IsQuestCardRevealed(61)) {
           refs.type_img.spriteName = "SuperDozerWall";
         }
-      }else if(tableType == 6){
+      }else if(karmaType == KarmaType.CoinQuake){
 			cTableCannon.DisableAllFlares();
 			refs.type_img.spriteName = "Coin_quake";
-      }else if(tableType == 8){
+      }else if(karmaType == KarmaType.MonkeyMegaDozer){
         	cTableCannon.DisableAllFlares();
 			refs.type_img.spriteName = "mega_dozer";
         if(cQuestData.IsQuestCardRevealed(51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
-      }else if(tableType == 7 || tableType == 11){
+      }else if(karmaType == KarmaType.GumBalls || karmaType == 11){
           	cTableCannon.DisableAllFlares();
           	refs.type_img.spriteName = "pharaoh_magic";
         if(cQuestData.IsQuestCardRevealed(41)) {
           refs.type_img.spriteName = "SuperPharaohMagic";
 			}
-      }else if(tableType == 10){
+      }else if(karmaType == KarmaType.Cocaine){
         	cTableCannon.DisableAllFlares();
         	refs.type_img.spriteName = "sand_storm";
       }else
@@ -556,83 +556,83 @@ public static class cHud {
       refs.type_img.spriteName = "quake";
       }
     } else {
-      if(tableType == 1) {
+      if(karmaType == KarmaType.Shield) {
         refs.type_img.spriteName = "shield_deactive";
       }
-      else if(tableType == 4) {
+      else if(karmaType == 4) {
         refs.type_img.spriteName = "canon_deactive";
       }
-      else if(tableType == 3) {
+      else if(karmaType == KarmaType.MegaDozer) {
         refs.type_img.spriteName = "mega_dozer_deactive";
       }
-      else if(tableType == 5) {
+      else if(karmaType == KarmaType.Tornado) {
         refs.type_img.spriteName = "tornado_deactive";
       }
-      else if(tableType == 2) {
+      else if(karmaType == KarmaType.Quake) {
         refs.type_img.spriteName = "quake_deactive";
-      }else if(tableType == 9){
+      }else if(karmaType == KarmaType.CandyWalls){
 		refs.type_img.spriteName = "Dozer_wall";
         if(cQuestData.IsQuestCardRevealed(61)) {
           refs.type_img.spriteName = "SuperDozerWall";
         }
-      }else if(tableType == 6){
+      }else if(karmaType == KarmaType.CoinQuake){
 		refs.type_img.spriteName = "Coin_quake";
-      }else if(tableType == 8){
+      }else if(karmaType == KarmaType.MonkeyMegaDozer){
 		refs.type_img.spriteName = "mega_dozer";
         if(cQuestData.IsQuestCardRevealed(51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
-      }else if(tableType == 7 || tableType == 11){
+      }else if(karmaType == KarmaType.GumBalls || karmaType == 11){
         refs.type_img.spriteName = "pharaoh_magic";
         if(cQuestData.IsQuestCardRevealed(41)) {
           refs.type_img.spriteName = "SuperPharaohMagic";
 	 }
-      }else if(tableType == 10){
+      }else if(karmaType == KarmaType.Cocaine){
         refs.type_img.spriteName = "sand_storm";
       }
     }
     
     bool startFx = false;
-    int flat = 0;
+    int band = 0;
     // The shine flags make each threshold fire its effect once per meter cycle. Only the highest
     // newly crossed band fires per call, so a jump from 0 to max fires only band 3, and later
     // calls fire bands 2 and 1. ResetKarma clears the flags. karmaShine0 is never read here.
     if(karmaFillAmount >= gEconomy.generalSettings.maxKarma && !karmaShine3) {
       startFx = true;
       karmaShine3 = true;
-      flat = 3;
+      band = 3;
       cAudio.PlaySound(cAudio.Sound.karmaUp);
       refs.karmaNeon.SetActive(true);
     }
     else if(karmaFillAmount >= gEconomy.generalSettings.midKarma && !karmaShine2) {
       startFx = true;
       karmaShine2 = true;
-      flat = 2;
+      band = 2;
     }
     else if(karmaFillAmount >= gEconomy.generalSettings.minKarma && !karmaShine1) {
       startFx = true;
       karmaShine1 = true;
-      flat = 1;
+      band = 1;
     }
     if(startFx) {
       NGUITools.AddChild(refs.karmaBtn, inactiveReferences.pfx_karmaShine);
-      // Only the cannon type (4) has flares. flat gives the band just reached, 1 to 3.
+      // Only the cannon type (4) has flares. band gives the band just reached, 1 to 3.
       if(cTableCurrentKarmas.GetKarmaTypeForCurrentTable() == 4) {
-        cTableCannon.UpdateFlares(flat);
+        cTableCannon.UpdateFlares(band);
       }
     }
     
     // On the jungle table, types 7 and 11 trigger the pigme effect whenever the fill is at or
     // above minKarma. This runs on every call, not only when a band is first crossed.
     if(cTable.IsJungleTable() && karmaFillAmount >= gEconomy.generalSettings.minKarma) {
-    	if(cTableCurrentKarmas.GetKarmaTypeForTable(1) == 7
-    		|| cTableCurrentKarmas.GetKarmaTypeForTable(1) == 11) {
+    	if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) == KarmaType.GumBalls
+    		|| cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) == 11) {
 				PigmeUmbrella.ActivePigme();
 			}
     }
     // Band 3 has its own karmaUp sound, so the collect sound and blink are skipped for it. Passing
     // useFx as false silences them, as SetKarma does when the HUD opens.
-    if(flat < 3 && useFx) {
+    if(band < 3 && useFx) {
       cAudio.PlaySound(cAudio.Sound.karmaCollect);
       refs.karmaBlink.StartAlpha();
     }
@@ -680,9 +680,7 @@ public static class cHud {
 
         // The fill is coins divided by the rate: 100 / 200 = 0.5. A rate of 0 gives an infinite or
         // NaN fill.
-        float fillAmount = 1f / maxCoins * cMasterPrefs.Instance.PrizeDropperCoins;
-
-		refs.prizeDropperFill.fillAmount = fillAmount;
+        refs.prizeDropperFill.fillAmount = 1f / maxCoins * cMasterPrefs.Instance.PrizeDropperCoins;
 	}
 
 	public static void UpdatePrizeDropperBar() 
@@ -922,13 +920,13 @@ public static class cHud {
     }
   }
 
-  public static void PlayHammerSound(bool Play) {
+  public static void PlayHammerSound(bool play) {
     // With sound off this returns early, so the hammer object keeps whatever state it already had.
     if(!cMasterPrefs.Instance.AfxSoundOn) {
       return;
     }
 
-    if(Play) {
+    if(play) {
       NGUITools.SetActive(refs.HammerSound, true);
     }
     else {

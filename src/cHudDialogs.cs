@@ -106,9 +106,7 @@ public static class cHudDialogs
         refs = GameObject.Find("UIHudDialogReferences").GetComponent<pUIHudDialogReferences>();
         cMainMenu.Initialize(refs);
         activeElements = new List<GameObject>();
-        // The loop bound must match the array length of 12 set where levelupRewardList is
-        // declared.
-        for(int i=0; i<12;i++) {
+        for(int i=0; i<levelupRewardList.Length;i++) {
             levelupRewardList[i] = new mlevelupReward();
         }
 
@@ -139,14 +137,14 @@ public static class cHudDialogs
 
     }
 
-    public static void ShowLevelUpDialog(int plevel)
+    public static void ShowLevelUpDialog(int level)
     {
         // Queues the dialog instead of showing it when another dialog is open or the main menu is
         // not the active UI; OpenQuedDlgIfAny replays it with the same level once a dialog closes.
         if (dialogBusy || cUI.activeId != cUI.UI.mainMenu)
         {
             mHudDialogs info = new mHudDialogs();
-            info.level = plevel;
+            info.level = level;
             info.id = mHudDialogs.DialogId.levelUp;
             qDialogs.Add(info);
             return;
@@ -157,13 +155,13 @@ public static class cHudDialogs
         ActivateTween(refs.dlgLevelUpGroup);
 
         int offlineTimeMins = cData.GetOfflineRegenRate();
-        refs.lblLevel.text = "" + plevel;
+        refs.lblLevel.text = "" + level;
         // offlineTimeMins is split as hours:minutes for display, e.g. 75 gives "01:15"; the
         // leading "0" is always prepended, so 600 or more minutes shows three hour digits such as
         // "010:00".
-        int secs = offlineTimeMins % 60;
-        string secstr = (secs < 10) ? "0" + secs : secs.ToString();
-        refs.offlineRegen.text = "0" + offlineTimeMins / 60 + ":" + secstr;
+        int minutes = offlineTimeMins % 60;
+        string minutesText = (minutes < 10) ? "0" + minutes : minutes.ToString();
+        refs.offlineRegen.text = "0" + offlineTimeMins / 60 + ":" + minutesText;
         refs.regenMax.text = "" + cData.GetRegenMax();
         NGUITools.SetActive(refs.reward1Potion, false);
         NGUITools.SetActive(refs.reward1Token, false);
@@ -176,8 +174,8 @@ public static class cHudDialogs
 
         // Random.Range with int arguments excludes the upper bound, so the first reward slot draws
         // from entries 0 to 3 only: token, coins25, potion, or chip 8.
-        int rnd = Random.Range(0, 4);
-        mlevelupReward reward = levelupRewardList[rnd];
+        int rewardIndex = Random.Range(0, 4);
+        mlevelupReward reward = levelupRewardList[rewardIndex];
         if (reward.rewardType == mlevelupReward.RewardType.potion)
         {
             NGUITools.SetActive(refs.reward1Potion, true);
@@ -203,8 +201,8 @@ public static class cHudDialogs
 
         // Upper bound is exclusive, so the second slot draws from entries 5 to 10, always a chip
         // reward; entries 4 and 11 are never picked here.
-        rnd = Random.Range(5, 11);
-        reward = levelupRewardList[rnd];
+        rewardIndex = Random.Range(5, 11);
+        reward = levelupRewardList[rewardIndex];
         if (reward.rewardType == mlevelupReward.RewardType.potion)
         {
             NGUITools.SetActive(refs.reward2Potion, true);
@@ -463,44 +461,43 @@ public static class cHudDialogs
             return;
         }
 
-        // Shadows the static refs with a fresh scene lookup for the rest of this method.
-        pUIHudDialogReferences refs = GameObject.Find ("UIHudDialogReferences").GetComponent<pUIHudDialogReferences> ();
+        pUIHudDialogReferences sceneRefs = GameObject.Find ("UIHudDialogReferences").GetComponent<pUIHudDialogReferences> ();
         dialogBusy = true;
-        NGUITools.SetActiveSelf(refs.dialogBlocker, true);
-        ActivateTween(refs.welcomeDialogGroup);
+        NGUITools.SetActiveSelf(sceneRefs.dialogBlocker, true);
+        ActivateTween(sceneRefs.welcomeDialogGroup);
 
-        refs.currentCoins.text = info.currentCoins.ToString();
-        refs.goldbarsWelcomeBack.text = cMasterPrefs.Instance.GoldBars.ToString ();
-        refs.bucksWelcomeBack.text = cMasterPrefs.Instance.Dollars.ToString();
+        sceneRefs.currentCoins.text = info.currentCoins.ToString();
+        sceneRefs.goldbarsWelcomeBack.text = cMasterPrefs.Instance.GoldBars.ToString ();
+        sceneRefs.bucksWelcomeBack.text = cMasterPrefs.Instance.Dollars.ToString();
 
-        refs.regenLimit.text = info.regenLimit.ToString();
+        sceneRefs.regenLimit.text = info.regenLimit.ToString();
 
         // The UILocalize key is cleared so that localization does not overwrite the numeric text
         // set next.
-        refs.earnedCoins.GetComponent<UILocalize>().key = string.Empty;
-        refs.earnedCoins.text = info.earnedCoins.ToString ();
+        sceneRefs.earnedCoins.GetComponent<UILocalize>().key = string.Empty;
+        sceneRefs.earnedCoins.text = info.earnedCoins.ToString ();
 
         // Zero or negative earned coins shows the maxed label instead of a number.
         if (info.earnedCoins <= 0) {
-			cLocalization.SetLabelKey (refs.earnedCoins, "KEY_WELCOME_DLG_MAXED");
+			cLocalization.SetLabelKey (sceneRefs.earnedCoins, "KEY_WELCOME_DLG_MAXED");
 		}
 
-        refs.xpToNextLevel.GetComponent<UILocalize>().key = string.Empty;
-        refs.xpToNextLevel.text = info.xpToNextLevel.ToString ();
+        sceneRefs.xpToNextLevel.GetComponent<UILocalize>().key = string.Empty;
+        sceneRefs.xpToNextLevel.text = info.xpToNextLevel.ToString ();
 
 		// Level 999 is treated as the cap and shows the maxed label instead of the XP count.
 		if (cMasterPrefs.Instance.Level == 999) {
-			cLocalization.SetLabelKey (refs.xpToNextLevel, "KEY_WELCOME_DLG_MAXED");
+			cLocalization.SetLabelKey (sceneRefs.xpToNextLevel, "KEY_WELCOME_DLG_MAXED");
 		}
-        refs.level.text = info.level.ToString();
+        sceneRefs.level.text = info.level.ToString();
 
         if (info.spinTokensToAward > 0) {
-            refs.spin_reward.SetActive(true);
-            refs.spinCountLbl.text = " X " + info.spinTokensToAward;
-            NGUITools.SetActive(refs.spin_no_reward, false);
+            sceneRefs.spin_reward.SetActive(true);
+            sceneRefs.spinCountLbl.text = " X " + info.spinTokensToAward;
+            NGUITools.SetActive(sceneRefs.spin_no_reward, false);
         } else {
-            NGUITools.SetActive(refs.spin_reward, false);
-            NGUITools.SetActive(refs.spin_no_reward, true);
+            NGUITools.SetActive(sceneRefs.spin_reward, false);
+            NGUITools.SetActive(sceneRefs.spin_no_reward, true);
         }
 
         // Clears incentiveCoins when the welcome-back dialog opens; a queued call returns before
@@ -608,10 +605,10 @@ public static class cHudDialogs
         // the buttons left as they were.
         switch (cMasterPrefs.Instance.TableId)
         {
-            case 0:
+            case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE:
                 ShowCarnivalTablePowers();
                 break;
-            case 1:
+            case ConstantInfo.PRIZE_CABINET_VODOO_TABLE:
                 ShowVodoTablePowers();
                 SetPowerupInstantKarmaButton();
                 break;
@@ -740,19 +737,19 @@ public static class cHudDialogs
         // locked states set above.
         if (cQuestData.IsQuestCardRevealed(11))
         {
-             UpdateBtnLockState(refs.instantKarmaCannonBtn);
+             UpdateBtnUnlockedState(refs.instantKarmaCannonBtn);
         }
         if (cQuestData.IsQuestCardRevealed(21))
         {
-            UpdateBtnLockState(refs.instantKarmaDozerBtn);
+            UpdateBtnUnlockedState(refs.instantKarmaDozerBtn);
         }
         if (cQuestData.IsQuestCardRevealed(31))
         {
-            UpdateBtnLockState(refs.instantKarmaShieldBtn);
+            UpdateBtnUnlockedState(refs.instantKarmaShieldBtn);
         }
         if (cQuestData.IsQuestCardRevealed(71))
         {
-            UpdateBtnLockState(refs.instantTornadoBtn);
+            UpdateBtnUnlockedState(refs.instantTornadoBtn);
         }
 
     }
@@ -783,21 +780,20 @@ public static class cHudDialogs
     /// Expects the button to have a child "BG" with a child "Background" that holds a UISprite; a
     /// missing child throws.
     /// </summary>
-    private static void SetSuperPowerBtns(GameObject btnRef, string SpriteName)
+    private static void SetSuperPowerBtns(GameObject btnRef, string spriteName)
     {
         Debug.Log("SetSuperPowerBtns");
         GameObject pBtnBG = btnRef.transform.FindChild("BG").gameObject;
-        pBtnBG.transform.FindChild("Background").GetComponent<UISprite>().spriteName = SpriteName;
+        pBtnBG.transform.FindChild("Background").GetComponent<UISprite>().spriteName = spriteName;
         pBtnBG.transform.FindChild("Background").GetComponent<UISprite>().MakePixelPerfect();
     }
 
     /// <summary>
     /// Unlocked state: both the Locked and FreeTry markers are hidden.
     /// </summary>
-    private static void UpdateBtnLockState(GameObject btnRef)
+    private static void UpdateBtnUnlockedState(GameObject btnRef)
     {
 
-        UIImageButton pButton = btnRef.GetComponent<UIImageButton>();
         btnRef.transform.Find("Locked").gameObject.SetActive(false);
         btnRef.transform.Find("FreeTry").gameObject.SetActive(false);
 
@@ -805,7 +801,6 @@ public static class cHudDialogs
 
     private static void UpdateBtnFreeTryState(GameObject btnRef)
     {
-        UIImageButton pButton = btnRef.GetComponent<UIImageButton>();
         if (cMasterPrefs.Instance.InstantKarmaFreeTries > 0)
         {
             btnRef.transform.Find("FreeTry").gameObject.SetActive(true);
@@ -816,7 +811,6 @@ public static class cHudDialogs
     private static void UpdateBtnLockedState(GameObject btnRef)
     {
 
-        UIImageButton pButton = btnRef.GetComponent<UIImageButton>();
         btnRef.transform.Find("Locked").gameObject.SetActive(true);
         btnRef.transform.Find("FreeTry").gameObject.SetActive(false);
     }
@@ -888,7 +882,7 @@ public static class cHudDialogs
 
     public static void DisableWaiter()
     {
-        if (Application.loadedLevelName == "SceneQuest") {
+        if (Application.loadedLevelName == cUI.kQuestScene) {
             // Restores the jigsaw camera so it receives input on the UIQuest layer only, e.g.
             // layer 8 gives mask 256.
             cQuest.refs.jigsawCam.eventReceiverMask = 1 << LayerMask.NameToLayer("UIQuest");
@@ -1058,7 +1052,7 @@ public static class cHudDialogs
         ResetTween(permaRefs.purchaseDlgGroup);
         NGUITools.SetActive(permaRefs.shopDlgBlocker, false);
         NGUITools.SetActive(permaRefs.purchaseDlgGroup, false);
-        if (Application.loadedLevelName == "SceneQuest") {
+        if (Application.loadedLevelName == cUI.kQuestScene) {
             cQuest.refs.jigsawCam.eventReceiverMask = 1 << LayerMask.NameToLayer("UIQuest");
         }
         cLoadingView.Hide();
@@ -1150,9 +1144,9 @@ public static class cHudDialogs
     /// Rewinds the scale tween and re-enables it so the group animates again the next time it is
     /// shown.
     /// </summary>
-    private static void ResetTween(GameObject obj)
+    private static void ResetTween(GameObject dlgItem)
     {
-        TweenScale tween = obj.GetComponent<TweenScale>();
+        TweenScale tween = dlgItem.GetComponent<TweenScale>();
         tween.ResetToBeginning();
         tween.enabled = true;
     }
