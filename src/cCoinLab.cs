@@ -25,11 +25,11 @@ public static class cCoinLab
 	/// Opens the lab pre-scrolled to a given slot; the id is turned into a cell index and each cell
 	/// is 248 units tall, so index 3 scrolls to -744.
 	/// </summary>
-	public static void SetTabToOpen(UpgradeType tab_,int id)
+	public static void SetTabToOpen(UpgradeType tab,int id)
 	{
 		// Stops OnOpen from resetting the scroll offset for the Jungle table.
 		isNormalNavigation = false;
-		currentTab = tab_;	
+		currentTab = tab;	
 		if(currentTab !=UpgradeType.Special)
 		{
 			Debug.Log (currentTab.ToString() + " :: " + id);
@@ -46,7 +46,7 @@ public static class cCoinLab
 				}
 			}
 			// Chip ids above 2 shift down by one cell.
-			if( (int) currentTab == (int) UpgradeType.Chip)
+			if( currentTab == UpgradeType.Chip)
 			{
 				if( id > 2)
 				{
@@ -117,21 +117,21 @@ public static class cCoinLab
 	/// </summary>
 	private static void setKarmaTextandLabels()
 	{
-		if(cQuestData.IsQuestCardRevealed(41))
+		if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
 		{
 			refs.karmaSprite_7.spriteName ="karma_super_magic_pharaoh";
 			refs.karmaLabel_7.text ="Super Gums";
 			refs.karmaLabel_7.MakePixelPerfect();	
 		}
 		
-		if(cQuestData.IsQuestCardRevealed(51))
+		if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51))
 		{
 			refs.karmaSprite_8.spriteName	="karma_super_mega_dozer";
 			refs.karmaLabel_8.text 	="Super Dozer";
 			refs.karmaLabel_8.MakePixelPerfect();	
 		}
 		
-		if(cQuestData.IsQuestCardRevealed(61))
+		if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61))
 		{
 			refs.karmaSprite_9.spriteName	= "karma_super_dozer_wall";
 			refs.karmaLabel_9.text= "Super Walls";
@@ -154,13 +154,13 @@ public static class cCoinLab
 		refs.dollars.text = cMasterPrefs.Instance.Dollars.ToString();		
 
 		List<GameObject> slotSetList = null;
-		switch ((int)type)
+		switch (type)
 		{
-		    case (int)UpgradeType.Chip:
+		    case UpgradeType.Chip:
 		        UpdateCoinCellsBgNeon();
 		        slotSetList = refs.coin_slot_set;		        
 		        break;
-		    case (int)UpgradeType.Karma:
+		    case UpgradeType.Karma:
 		        UpdateKarmaCellsBgNeon();
 		        slotSetList = refs.karma_slot_set;
 		        break;
@@ -198,11 +198,10 @@ public static class cCoinLab
 		        NGUITools.SetActive(slotRefs.levelStars[i], true);
 		    }
 
-		    int elementsAmount = 1;
 		    mRecipe currentRecipe = cData.GetRecipeForUpgrade(type, upgradeSlotId, currentLevel);
-		    int prize1Total = cPrizeData.GetCountForPrizeWithColor(elementsAmount, currentRecipe.prize1, 0);
-		    int prize2Total = cPrizeData.GetCountForPrizeWithColor(elementsAmount, currentRecipe.prize2, 1);
-		    int prize3Total = cPrizeData.GetCountForPrizeWithColor(elementsAmount, currentRecipe.prize3, 2);
+		    int prize1Total = cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE, currentRecipe.prize1, 0);
+		    int prize2Total = cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE, currentRecipe.prize2, 1);
+		    int prize3Total = cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE, currentRecipe.prize3, 2);
 
 		    // State 0 is idle and 1 is researching, as used by the branches below.
 		    int upgradeResearchState = cUpgradesData.GetUpgradeState(type, upgradeSlotId);
@@ -278,43 +277,42 @@ public static class cCoinLab
 	/// </summary>
 	private static void UpdateBtnTextures(pSlotReferences slotRefs)
 	{		
-		string interaction_btn = string.Empty;
-		string instant_interaction_btn = string.Empty;
-		string instant_speedup_btn = string.Empty;
+		string researchBtnSprite = string.Empty;
+		string instantBtnSprite = string.Empty;
+		string speedUpBtnSprite = string.Empty;
 		
 		switch (cMasterPrefs.Instance.TableId)
 		{
-		case 0://Shine Table
+		case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE://Shine Table
 			return;
 			
-		case 1://Jungle Table
-			interaction_btn = "j.upgrade_btn";
-			instant_interaction_btn = "j.instant_upgrade_btn";
-			instant_speedup_btn = "j.speedup_btn";
+		case ConstantInfo.PRIZE_CABINET_VODOO_TABLE://Jungle Table
+			researchBtnSprite = "j.upgrade_btn";
+			instantBtnSprite = "j.instant_upgrade_btn";
+			speedUpBtnSprite = "j.speedup_btn";
 			break;
 		default:
 			break;
 		}
 		
-		UISprite sprite = null;
-		sprite = slotRefs.btnResearch.GetComponentInChildren<UISprite>();
+		UISprite sprite = slotRefs.btnResearch.GetComponentInChildren<UISprite>();
 		if(sprite != null)
 		{
-			sprite.spriteName = interaction_btn;
+			sprite.spriteName = researchBtnSprite;
 			slotRefs.btnResearch.GetComponentInChildren<UISprite>().MakePixelPerfect();
 		}
 		
 		sprite = slotRefs.btnInstant.GetComponentInChildren<UISprite>();
 		if(sprite != null)
 		{
-			sprite.spriteName = instant_interaction_btn;
+			sprite.spriteName = instantBtnSprite;
 			slotRefs.btnInstant.GetComponentInChildren<UISprite>().MakePixelPerfect();
 		}
 		
 		sprite = slotRefs.btnSpeedUp.GetComponentInChildren<UISprite>();
 		if(sprite != null)
 		{
-			sprite.spriteName = instant_speedup_btn;
+			sprite.spriteName = speedUpBtnSprite;
 			slotRefs.btnSpeedUp.GetComponentInChildren<UISprite>().MakePixelPerfect();
 		}
 		
@@ -322,32 +320,32 @@ public static class cCoinLab
 	
 	private static void UpdateFillBarTextures(pSlotReferences slotRefs)
 	{		
-		string fillbarane_sprite_prefix = string.Empty;
-		string fillbarane_sprite_cover = string.Empty;
+		string fillBarSpritePrefix = string.Empty;
+		string fillBarCoverSprite = string.Empty;
 		
 		switch (cMasterPrefs.Instance.TableId)
 		{
-		case 0://Shine Table
+		case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE://Shine Table
 			return;
 			
-		case 1://Jungle Table
-			fillbarane_sprite_prefix = "j.anim_";
-			fillbarane_sprite_cover = "j.upgrading_bar";
+		case ConstantInfo.PRIZE_CABINET_VODOO_TABLE://Jungle Table
+			fillBarSpritePrefix = "j.anim_";
+			fillBarCoverSprite = "j.upgrading_bar";
 			break;
 		default:
 			break;
 		}
 		
-		UISpriteAnimation fillBar = (UISpriteAnimation) slotRefs.fillBar.GetComponent<UISpriteAnimation>();
+		UISpriteAnimation fillBar = slotRefs.fillBar.GetComponent<UISpriteAnimation>();
 		if(fillBar!=null)
 		{
-			fillBar.namePrefix = fillbarane_sprite_prefix;
+			fillBar.namePrefix = fillBarSpritePrefix;
 		}
 		
-		UISprite cover_sprite = (UISprite)slotRefs.fillBarCover.GetComponent<UISprite>();
+		UISprite cover_sprite = slotRefs.fillBarCover.GetComponent<UISprite>();
 		if(cover_sprite!=null)
 		{
-			cover_sprite.spriteName = fillbarane_sprite_cover;
+			cover_sprite.spriteName = fillBarCoverSprite;
 			cover_sprite.MakePixelPerfect();
 		}
 				
@@ -392,9 +390,9 @@ public static class cCoinLab
 	            // closed and a clock change shifts the remaining time.
 	            var currentTime = System.DateTime.Now;
 
-	            var researchTime = currentUpgradeState.GetResearchTime();
+	            var researchStartTime = currentUpgradeState.GetResearchTime();
 
-	            var elapsedTime = currentTime.Subtract(researchTime);
+	            var elapsedTime = currentTime.Subtract(researchStartTime);
 
 	            // Research length is looked up by the level being researched (current level + 1),
 	            // so the table must have an entry for every level from 1 to 10.
@@ -404,7 +402,7 @@ public static class cCoinLab
 	            // goes negative once the period has passed, and completion is handled below.
 	            var timeLeft = researchPeriod - elapsedTime.TotalSeconds;
 
-	            int slotId = i - 1;
+	            int cellIndex = i - 1;
 
 	            if (currentTab == UpgradeType.Chip)
 	            {
@@ -416,14 +414,14 @@ public static class cCoinLab
 	                // Special tab has no upgrade id 3, so the cell list is one shorter than the
 	                // ids: ids 1 and 2 map to cells 0 and 1, id 4 maps to cell 2 and id 5 to cell
 	                // 3.
-	                slotId = (i >= 4) ? i - 2 : i - 1;
+	                cellIndex = (i >= 4) ? i - 2 : i - 1;
 	            }
 
 	            // Bar and timer are only drawn while the lab screen is open and built; otherwise
 	            // slotCellSet is null and indexing it would throw.
 	            if (cUI.activeId == cUI.UI.coinLab && uiInitialized)
 	            {
-	                pSlotReferences slotRefs = slotCellSet[slotId].GetComponent<pSlotReferences>();
+	                pSlotReferences slotRefs = slotCellSet[cellIndex].GetComponent<pSlotReferences>();
 	                UpdateResearchBar(slotRefs, elapsedTime, researchPeriod, timeLeft);
 	            }
 
@@ -441,7 +439,7 @@ public static class cCoinLab
 	                // slotCellSet is null unless the lab is the open, built screen.
 	                if (slotCellSet != null)
 	                {
-	                    NGUITools.SetActive(slotCellSet[slotId].GetComponent<pSlotReferences>().bgNeon, false);
+	                    NGUITools.SetActive(slotCellSet[cellIndex].GetComponent<pSlotReferences>().bgNeon, false);
 	                }
 	                if (cUI.activeId == cUI.UI.coinLab && uiInitialized)
 	                {
@@ -460,11 +458,11 @@ public static class cCoinLab
         {
             if (refs != null)
             {
-                switch ((int) currentTab)
+                switch (currentTab)
                 {
-                        case (int) UpgradeType.Chip:
+                        case UpgradeType.Chip:
                             return refs.coin_slot_set;
-                    case (int)UpgradeType.Karma:
+                    case UpgradeType.Karma:
                         return refs.karma_slot_set;
                     default:
                         return refs.special_slot_set;
@@ -476,11 +474,11 @@ public static class cCoinLab
 
     private static int GetTotalCellsForTab()
     {
-        switch ((int)currentTab)
+        switch (currentTab)
         {
-            case (int) UpgradeType.Chip:
+            case UpgradeType.Chip:
                 return 10;
-            case (int) UpgradeType.Karma:
+            case UpgradeType.Karma:
                 return 10 ;
         }
 
@@ -548,16 +546,16 @@ public static class cCoinLab
 	/// <summary>
 	/// A repeat click on the open tab does nothing unless forced.
 	/// </summary>
-	public static void SetTab(UpgradeType id, bool forceTab = false)
+	public static void SetTab(UpgradeType tab, bool forceTab = false)
 	{		
-		if (currentTab == id && !forceTab)
+		if (currentTab == tab && !forceTab)
 		    return;
 
-	    currentTab = id;
+	    currentTab = tab;
         
-        if((int) id == (int)UpgradeType.Chip)
+        if(tab == UpgradeType.Chip)
             SetCoinTab();        
-        else if(id == UpgradeType.Karma)
+        else if(tab == UpgradeType.Karma)
             SetKarmaTab();        
         else
         {
@@ -593,8 +591,8 @@ public static class cCoinLab
 
         foreach (GameObject GO in refs.coin_slot_set)
         {
-            bool extraPanelActive = cUpgradesData.IsUpgradeReady(UpgradeType.Chip, upgradeId);
-            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, extraPanelActive);            
+            bool isReady = cUpgradesData.IsUpgradeReady(UpgradeType.Chip, upgradeId);
+            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, isReady);            
             upgradeId++;
         }
     }
@@ -619,16 +617,16 @@ public static class cCoinLab
 				UpdateLockedCellUI(slot, true);
 				break;
 			case 6:
-				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed(11));
+				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card11));
 				break;
 			case 7:
-				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed(21));
+				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card21));
 				break;
 			case 8:
-				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed(31));
+				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card31));
 				break;
 			case 9:
-				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed(71));
+				UpdateLockedCellUI(slot, cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card71));
 		        break;
 			}
 			karmaId++;
@@ -652,8 +650,8 @@ public static class cCoinLab
         int upgradeId = 1;
         foreach (GameObject GO in refs.karma_slot_set)
         {
-            bool extraPanelActive = cUpgradesData.IsUpgradeReady(UpgradeType.Karma, upgradeId);
-            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, extraPanelActive);
+            bool isReady = cUpgradesData.IsUpgradeReady(UpgradeType.Karma, upgradeId);
+            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, isReady);
             upgradeId++;
         }
     }
@@ -690,15 +688,15 @@ public static class cCoinLab
             if (upgradeId == 3)
                 upgradeId++;
 
-            bool extraPanelActive = cUpgradesData.IsUpgradeReady(UpgradeType.Special, upgradeId);
-            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, extraPanelActive);
+            bool isReady = cUpgradesData.IsUpgradeReady(UpgradeType.Special, upgradeId);
+            NGUITools.SetActive(GO.GetComponent<pSlotReferences>().bgNeon, isReady);
             upgradeId++;
         }
     }
 
     private static void UpdateBackground()
 	{
-		if((int)currentTab == (int) UpgradeType.Chip)
+		if(currentTab == UpgradeType.Chip)
 		{
 			refs.camBackground.GetComponent<Camera>().backgroundColor = new Color(24/255f,58/255f,111/255f);
 			refs.bgGlowLeft.color = new Color(49/255f,106/255f,167/255f,50/255f);
@@ -717,7 +715,7 @@ public static class cCoinLab
 
     private static void HideOtherTabWidgets()
 	{
-		if((int)currentTab == (int) UpgradeType.Chip)
+		if(currentTab == UpgradeType.Chip)
 		{
 			foreach(GameObject GO in refs.karma_slot_set)
 			{
@@ -775,13 +773,12 @@ public static class cCoinLab
 	/// Spends the recipe's prizes and starts the timer for the next level; if anything is missing
 	/// only the dialog is shown and nothing is consumed.
 	/// </summary>
-	public static void StartResearch(int upgradedId)
+	public static void StartResearch(int upgradeId)
 	{
-		int upgradeLevel = cUpgradesData.GetUpgradeLevel(currentTab, upgradedId);
-		mRecipe recipe = cData.GetRecipeForUpgrade(currentTab,upgradedId,upgradeLevel);
+		int upgradeLevel = cUpgradesData.GetUpgradeLevel(currentTab, upgradeId);
+		mRecipe recipe = cData.GetRecipeForUpgrade(currentTab,upgradeId,upgradeLevel);
 	
 		bool checkJungleRecipe = false;
-		int elementsAmount = 1;
 		
 		if(!PlayerHasItems(recipe,checkJungleRecipe))
 		{
@@ -791,40 +788,39 @@ public static class cCoinLab
 		
 		
 		//consume items
-		cPrizeData.ConsumePrizeWithRecipe(elementsAmount,recipe);
+		cPrizeData.ConsumePrizeWithRecipe(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,recipe);
 		
-		int slotId = upgradedId -1;
+		int cellIndex = upgradeId -1;
 		
-		cUpgradesData.StartUpgradeResearch(currentTab,upgradedId);
+		cUpgradesData.StartUpgradeResearch(currentTab,upgradeId);
 
         if (currentTab == UpgradeType.Chip)
 		{
-			NGUITools.SetActive(refs.coin_slot_set[slotId].GetComponent<pSlotReferences>().bgNeon, false);
+			NGUITools.SetActive(refs.coin_slot_set[cellIndex].GetComponent<pSlotReferences>().bgNeon, false);
 		}
 		else if (currentTab == UpgradeType.Karma)
 		{
-			NGUITools.SetActive(refs.karma_slot_set[slotId].GetComponent<pSlotReferences>().bgNeon, false);
+			NGUITools.SetActive(refs.karma_slot_set[cellIndex].GetComponent<pSlotReferences>().bgNeon, false);
 		}
 		else
 		{
 			// Converts Special ids to cell indices, skipping the missing id 3.
-			slotId = (slotId >= 3)? slotId - 1 : slotId;
-			NGUITools.SetActive(refs.special_slot_set[slotId].GetComponent<pSlotReferences>().bgNeon, false);		
+			cellIndex = (cellIndex >= 3)? cellIndex - 1 : cellIndex;
+			NGUITools.SetActive(refs.special_slot_set[cellIndex].GetComponent<pSlotReferences>().bgNeon, false);		
 		}
 		
 		LoadSlots(currentTab);		
 		// Runs one tick at once so the bar and timer show without waiting for the next second.
 		TickSlots();
 		
-		cLabNotification.ShowNotification(currentTab,upgradedId, upgradeLevel+1, true, false ,false,1,1);
+		cLabNotification.ShowNotification(currentTab,upgradeId, upgradeLevel+1, true, false ,false,1,1);
 	}
 	
 	public static bool PlayerHasItems(mRecipe recipe, bool checkJungleRecipe = false)
 	{
-		int elementsAmount = 1;
-		bool reachPrize1 =  (cPrizeData.GetCountForPrizeWithColor(elementsAmount,recipe.prize1,0) >= recipe.prize1Count);
-		bool reachPrize2 =	(cPrizeData.GetCountForPrizeWithColor(elementsAmount,recipe.prize2,1) >= recipe.prize2Count);
-		bool reachPrize3 =	(cPrizeData.GetCountForPrizeWithColor(elementsAmount,recipe.prize3,2) >= recipe.prize3Count);
+		bool reachPrize1 =  (cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,recipe.prize1,0) >= recipe.prize1Count);
+		bool reachPrize2 =	(cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,recipe.prize2,1) >= recipe.prize2Count);
+		bool reachPrize3 =	(cPrizeData.GetCountForPrizeWithColor(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,recipe.prize3,2) >= recipe.prize3Count);
 		
 		return (reachPrize1 && reachPrize2 && reachPrize3);
 	}
@@ -985,123 +981,123 @@ public static class cCoinLab
 	/// </summary>
 	public static void ShowInfoDialog(int buttonIndex)
 	{
-		UILabel text = refs.infoText.GetComponent<UILabel>();
+		UILabel infoLabel = refs.infoText.GetComponent<UILabel>();
 		GameObject background = refs.infoDlgBg;
 		
 		switch (buttonIndex) 
 		{
 		case 0:
-            cLocalization.SetLabelKey(text, "KEY_GOLD_BAR_CHIP_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_GOLD_BAR_CHIP_INFO");
 			break;
 		case 1:
-            cLocalization.SetLabelKey(text, "KEY_XP_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_XP_CHIP_INFO");            
 			break;
 		case 2:
-            cLocalization.SetLabelKey(text, "KEY_KARMA_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_KARMA_CHIP_INFO");            
 			break;
 		case 3:
-            cLocalization.SetLabelKey(text, "KEY_BLITZ_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_BLITZ_CHIP_INFO");            
 			break;
 		case 4:
-            cLocalization.SetLabelKey(text, "KEY_COMET_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_COMET_CHIP_INFO");            
 			break;
 		case 5:
-            cLocalization.SetLabelKey(text, "KEY_PORTAL_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_PORTAL_CHIP_INFO");            
 			break;
 		case 6:
-            cLocalization.SetLabelKey(text, "KEY_PRIZE_CHIP_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_PRIZE_CHIP_INFO");            
 			break;
 		case 7:
-            cLocalization.SetLabelKey(text, "KEY_BUCK_CHIP_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_BUCK_CHIP_INFO");
             break;
 		case 8:
-            cLocalization.SetLabelKey(text, "KEY_JOKER_CHIP_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_JOKER_CHIP_INFO");
 			break;
 
 		case 9:
-		    text.text = "The Coin Shield summons shields onto the table that prevent coins from falling off the sides. " +
+		    infoLabel.text = "The Coin Shield summons shields onto the table that prevent coins from falling off the sides. " +
 		                "Upgrading this power increases the time that the shield stays on the table.";
 		    break;
 		    
 		case 10:
-		    text.text = "The Coin Quake shakes the table and helps you bank coins. Upgrading this power increases the " +
+		    infoLabel.text = "The Coin Quake shakes the table and helps you bank coins. Upgrading this power increases the " +
                         "duration of the quake and banks more coins.";
 		    break;
 
 		case 11:
-		    text.text = "The Mega Dozer pushes the dozer out to a greater distance." +
+		    infoLabel.text = "The Mega Dozer pushes the dozer out to a greater distance." +
 		                "Upgrading this power increases the distance that the dozer is pushed out.";
 		    break;
 
 		case 12:
-		    text.text = "The Coin Cannon shoots cannon balls that help bank coins. Upgrading this power increases the " +
+		    infoLabel.text = "The Coin Cannon shoots cannon balls that help bank coins. Upgrading this power increases the " +
                         "number of cannon balls that shoot out.";
 		    break;
 
 		case 13:
-		    text.text = "The Tornado calls forth a powerful swirling wind that helps bank coins. Upgrading this power " +
+		    infoLabel.text = "The Tornado calls forth a powerful swirling wind that helps bank coins. Upgrading this power " +
                         "increases the size of the tornado and banks more coins.";
 		    break;
 
 		case 14:
-            cLocalization.SetLabelKey(text, "KEY_OFFLINE_REGEN_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_OFFLINE_REGEN_INFO");
 			break;
 		case 15:
-            cLocalization.SetLabelKey(text, "KEY_MAX_REGEN_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_MAX_REGEN_INFO");
 			break;
 		case 16:
-		    text.text = "Prize Luck decides how often prizes appear on the table. Upgrading this ability increases the " +
+		    infoLabel.text = "Prize Luck decides how often prizes appear on the table. Upgrading this ability increases the " +
                         "chance for prizes to spawn on the table.";
 		    break;
 		case 17:
-            cLocalization.SetLabelKey(text, "KEY_CHIPS_LUCK_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_CHIPS_LUCK_INFO");
 			break;
 		case 18:
-            cLocalization.SetLabelKey(text, "KEY_XP_CHIP_INFO");
+            cLocalization.SetLabelKey(infoLabel, "KEY_XP_CHIP_INFO");
 			break;
 		case 19:
-		    if (cQuestData.IsQuestCardRevealed(61))
+		    if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61))
 		    {
-                cLocalization.SetLabelKey(text, "KEY_SUPER_LOLLY_WALL_INFO");
+                cLocalization.SetLabelKey(infoLabel, "KEY_SUPER_LOLLY_WALL_INFO");
 		    }
 		    else
 		    {
-                cLocalization.SetLabelKey(text, "KEY_LOLLY_WALL_INFO");                
+                cLocalization.SetLabelKey(infoLabel, "KEY_LOLLY_WALL_INFO");                
 		    }
 		    break;
 		case 20:
-            cLocalization.SetLabelKey(text, "KEY_CANDY_HAMMER_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_CANDY_HAMMER_INFO");            
 			break;
 		case 21:
-		    if (cQuestData.IsQuestCardRevealed(51))
+		    if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51))
 		    {
-                cLocalization.SetLabelKey(text, "KEY_SUPER_MEGA_DOZER_INFO");
+                cLocalization.SetLabelKey(infoLabel, "KEY_SUPER_MEGA_DOZER_INFO");
 		    }
 		    else
 		    {
-                cLocalization.SetLabelKey(text, "KEY_MEGA_DOZER_INFO");                
+                cLocalization.SetLabelKey(infoLabel, "KEY_MEGA_DOZER_INFO");                
 		    }
 		    break;
 		case 22:
-		    if (cQuestData.IsQuestCardRevealed(41))
+		    if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
 		    {
-                cLocalization.SetLabelKey(text, "KEY_SUPER_GUM_BALLS_INFO");
+                cLocalization.SetLabelKey(infoLabel, "KEY_SUPER_GUM_BALLS_INFO");
 		    }
 		    else
 		    {
-                cLocalization.SetLabelKey(text, "KEY_GUM_BALLS_INFO");
+                cLocalization.SetLabelKey(infoLabel, "KEY_GUM_BALLS_INFO");
 		    }
 		    break;
 		case 23:
-            cLocalization.SetLabelKey(text, "KEY_COCA_WIND_INFO");            
+            cLocalization.SetLabelKey(infoLabel, "KEY_COCA_WIND_INFO");            
 			break;
 		default:
 			Debug.Log("Invalid Lab Slot (inc)");
 			break;
 		}
 		
-		text.maxLineCount = 7;
-		text.lineWidth = 420;
+		infoLabel.maxLineCount = 7;
+		infoLabel.lineWidth = 420;
 		
 		NGUITools.SetActive(refs.infoDialog, true );
 		

@@ -47,7 +47,7 @@ public static class cLabNotification {
 	/// The offer tween is swapped into refs.tween for one banner, and this field keeps the upgrade
 	/// tween so it can be put back afterwards.
 	/// </summary>
-	private static TweenPosition tempTween;							// to save tween one for a while we are using the same tween for both the notifications and after finishing the offer notification i asssign it back
+	private static TweenPosition savedUpgradeTween;							// to save tween one for a while we are using the same tween for both the notifications and after finishing the offer notification i asssign it back
 	public static AppstateHelper permanentRefs;
 
 	public static bool notificationBusy = false;
@@ -145,11 +145,11 @@ public static class cLabNotification {
 		if(type == OfferType.coins){
 			Debug.Log("Type coins");
 
-			float someRandomValue = Random.Range(0f,1f);
-			Debug.Log(someRandomValue);
+			float bonusRoll = Random.Range(0f,1f);
+			Debug.Log(bonusRoll);
 			// A coins offer has about a one-in-ten chance of also giving 2 bucks or 1 spin token,
 			// each with even odds.
-			if(someRandomValue <= 0.1f){
+			if(bonusRoll <= 0.1f){
 				int whichItemToSpawn = Random.Range(0,2);
 				// spawn bucks or spinToken
 				if(whichItemToSpawn == 0){
@@ -184,7 +184,7 @@ public static class cLabNotification {
 		// coins, spintokens and getBucks branches.
 		if(type == OfferType.bucks){
 			Debug.Log("Type bucks");
-			ShowNotification (UpgradeType.Chip, 0, 0, false, false, true,count,2);
+			ShowNotification (UpgradeType.Chip, 0, 0, false, false, true,count,kOfferTypeBucks);
 			
 			if(cUI.activeId == cUI.UI.shop){
 				cShop.RefreshLabels();												// update label in shop
@@ -193,7 +193,7 @@ public static class cLabNotification {
 			}
 		}
 		if(type == OfferType.tokens){
-			ShowNotification (UpgradeType.Chip, 0, 0, false, false, true,count,3);
+			ShowNotification (UpgradeType.Chip, 0, 0, false, false, true,count,kOfferTypeTokens);
 
 			Debug.Log("Type tokens");
 			if(cUI.activeId == cUI.UI.shop){
@@ -228,7 +228,7 @@ public static class cLabNotification {
 			cAudio.PlaySound(cAudio.Sound.upgradeStarted);												// reusing same sound as the one on started, no need for complete
 			
 			NGUITools.SetActive(refs.tween.gameObject,false);
-			tempTween = refs.tween;
+			savedUpgradeTween = refs.tween;
 			refs.tween = refs.tweenOfferNotification;
 
 
@@ -267,7 +267,7 @@ public static class cLabNotification {
 			}
 		}else{
 		// if item is a upgrade notification
-			tempTween = refs.tween;
+			savedUpgradeTween = refs.tween;
 			NGUITools.SetActive( refs.tweenOfferNotification.gameObject, false );	// making sure the correct tween is active
 			NGUITools.SetActive( refs.tween.gameObject, true );
 					
@@ -344,7 +344,7 @@ public static class cLabNotification {
 		
 		// The busy flag is cleared before the next item starts; that coroutine sets the flag again
 		// on its first line.
-		refs.tween = tempTween;
+		refs.tween = savedUpgradeTween;
 		NGUITools.SetActive(uiLabNotification, false);
 		notificationBusy = false;
 		
@@ -364,19 +364,19 @@ public static class cLabNotification {
 	/// Upgrade ids 7, 8 and 9 get a super icon and label once their quest card is revealed; the
 	/// title set just before is replaced.
 	/// </summary>
-	private static void SetKarma(int karmaType, UISprite karmaSprite, UILabel karmaLabel){
+	private static void SetKarma(int upgradeId, UISprite karmaSprite, UILabel karmaLabel){
 		//yellow lollypot line
-		if(karmaType == 7 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41)){
+		if(upgradeId == 7 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41)){
 			karmaSprite.spriteName = "img_icon_karma_11";
 			karmaLabel.text = "SUPER\nBALLS";
 		}
 		//red lollypot line
-		if(karmaType == 8 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)){
+		if(upgradeId == 8 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)){
 			karmaSprite.spriteName = "img_icon_karma_12";
 			karmaLabel.text = "SUPER\nDOZER";
 		}
 		//blue lollypot line
-		if(karmaType == 9 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61)){
+		if(upgradeId == 9 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61)){
 			karmaSprite.spriteName = "img_icon_karma_13";
 			karmaLabel.text = "SUPER\nWALLS";
 		}

@@ -89,7 +89,6 @@ public static class cQuestCard {
             cTutorial.ShowSpinQuestDialog();
         }
 
-        cellsList = new List<GameObject>();
         cellsList = refs.cellsList;
         // The remaining-cell counter is reset here and again in InitializeCells, which counts the
         // locked cells.
@@ -298,11 +297,11 @@ public static class cQuestCard {
 					// 1. prizeId is 1-based and prizeColor indexes 0 to 2: prizeId 2 with color 1
 					// gives the sprite at row 1, column 1.
 					cellRefs.prizeImage.spriteName = prizeCollectionJungle[cellData.prizeId - 1, cellData.prizeColor];
-                    cardsTableId = 1;
+                    cardsTableId = ConstantInfo.PRIZE_CABINET_VODOO_TABLE;
                 } else
 				{
 					cellRefs.prizeImage.spriteName = prizeCollection[cellData.prizeId - 1, cellData.prizeColor];
-                    cardsTableId = 0;
+                    cardsTableId = ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE;
                 }
                 cellRefs.prizeImage.MakePixelPerfect();
 
@@ -585,7 +584,7 @@ public static class cQuestCard {
     }
 
     public static string GetPrizeSpriteName(int tableId, int prizeId, int colorId) {
-        if (tableId == 0) {
+        if (tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE) {
             return prizeCollection[prizeId-1, colorId];
         } else {
             return prizeCollectionJungle [prizeId - 1, colorId];
@@ -660,7 +659,7 @@ public static class cQuestCard {
         cQuest.refs.StartCoroutine(WaitAndCompleteCell(cellRevealedObj, start, end));
     }
 
-    public static void RevealCell(int cardsTableId)
+    public static void RevealCell(int tableId)
     {
         // The cell is unlocked before the null check below. Its unlocked state is therefore saved
         // even when there is no cell object to animate.
@@ -695,13 +694,12 @@ public static class cQuestCard {
         }
         else if (cellData.type == 3 && !isCellPurchased) // PRIZE CONSUME IT  
         {
-            cPrizeData.ConsumePrizeWithAmount(cardsTableId, cellData.prizeId, cellData.prizeColor, cellData.quantity);
+            cPrizeData.ConsumePrizeWithAmount(tableId, cellData.prizeId, cellData.prizeColor, cellData.quantity);
 		} else if (cellData.type == 4) // UPGRADE CHIP
         {
 
             int upgradeLevel = cUpgradesData.GetUpgradeLevel(UpgradeType.Chip, cellData.prizeId);
-            int coinId = cellData.prizeId;
-            mRecipe chipRecipe = cData.GetRecipeForCoinUpgrade(coinId, upgradeLevel);
+            mRecipe chipRecipe = cData.GetRecipeForCoinUpgrade(cellData.prizeId, upgradeLevel);
             int count = 1;
             if (cellData.quantity == 3)
             {
@@ -722,8 +720,7 @@ public static class cQuestCard {
         {
             DebugUtility.Debug.Log("Special upgrade cell revealed......");
             int upgradeLevel = cUpgradesData.GetUpgradeLevel(UpgradeType.Special, cellData.prizeId);
-            int specialId = cellData.prizeId;
-            mRecipe chipRecipe = cData.GetRecipeForSpecialUpgrade(specialId, upgradeLevel);
+            mRecipe chipRecipe = cData.GetRecipeForSpecialUpgrade(cellData.prizeId, upgradeLevel);
             int count = 1;
             if (cellData.quantity == 3)
             {
@@ -740,8 +737,7 @@ public static class cQuestCard {
 
         // The card-finished path runs only once the last cell is unlocked. It counts on
         // UnlockQuestCell having run first, above.
-        bool cardRevealed = cQuestData.IsQuestCardRevealed(gSimulation.currentTier);
-        if (cardRevealed) {
+        if (cQuestData.IsQuestCardRevealed(gSimulation.currentTier)) {
             cAnalyticsInterface.QuestCardCompleted();
 			cLeaderboards.ValidateQuestCardsAchievement ();
 			RevealCard ();
@@ -763,8 +759,7 @@ public static class cQuestCard {
 
 	private static void UpdatePrizesPool()
 	{
-		int jungleId = 1;
-		cPool.InitializeNeededPool (jungleId);
+		cPool.InitializeNeededPool (ConstantInfo.PRIZE_CABINET_VODOO_TABLE);
 	}
 
     public static IEnumerator WaitAndCompleteCell(GameObject cell, GameObject start, GameObject end)
@@ -873,7 +868,7 @@ public static class cQuestCard {
 			} else if (gSimulation.currentTier == 4) {
 				karmaId = 5;
 			}
-			cTableCurrentKarmas.SetKarmaTypeForTable(0,karmaId);
+			cTableCurrentKarmas.SetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE,karmaId);
 		} else if (cTable.IsJungleTable()) {
 			karmaId = 6;
 			if (gSimulation.currentTier == 31) {
@@ -885,7 +880,7 @@ public static class cQuestCard {
 			} else if (gSimulation.currentTier == 71) {
 				karmaId = 10;
 			}
-			cTableCurrentKarmas.SetKarmaTypeForTable(1,karmaId);
+			cTableCurrentKarmas.SetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE,karmaId);
 		}
 	}
 
@@ -895,8 +890,7 @@ public static class cQuestCard {
         // entries.
         for (int i = 0; i < 12; i++)
         {
-            bool cellLocked = cQuestData.IsQuestCellLocked(gSimulation.currentTier, i);
-            if (cellLocked)
+            if (cQuestData.IsQuestCellLocked(gSimulation.currentTier, i))
             {
                 mQuestCell cellData = gEconomy.questCardsList[gSimulation.currentTier].cellsList[i];
                 if (cellData.type == 2)
