@@ -38,7 +38,7 @@ public class PigmeUmbrella : MonoBehaviour
 
     static float coinFireVelocityFactor = 5.0f;
     static bool isRightUmbrellahActivated = false;
-    static Vector3 spawnFirstTime = Vector3.zero;
+    static Vector3 firstRightSpawnPoint = Vector3.zero;
     public static pAudioReferences audioRefs;
 
     /// <summary>
@@ -112,13 +112,13 @@ public class PigmeUmbrella : MonoBehaviour
         }
         // Coins only fire while quest card 41 is revealed. Otherwise the ambush flag is cleared on
         // every step.
-        if (coinsLeft > 0 && Time.time - fireStamp > fireDelay && cQuestData.IsQuestCardRevealed(41))
+        if (coinsLeft > 0 && Time.time - fireStamp > fireDelay && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
         {
             FireCoins();
         }
         else
         {
-            if(!cQuestData.IsQuestCardRevealed(41))
+            if(!cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
             {
                 cTable.pigmyAmbush = false;
             }
@@ -132,10 +132,9 @@ public class PigmeUmbrella : MonoBehaviour
 
     public void PigmyKarmaEnded()
     {
-        // The karma fill is capped at 100 before it is compared with minKarma. This is table 1
-        // with karma type 7.
-        float karmaPercentage = Mathf.Min(100f, cTableCurrentKarmas.GetKarmaFillForTable(1));
-        if (cTable.IsJungleTable() && karmaPercentage >= gEconomy.generalSettings.minKarma && cTableCurrentKarmas.GetKarmaTypeForTable(1) == 7)
+        // The karma fill is capped at 100 before it is compared with minKarma.
+        float karmaPercentage = Mathf.Min(100f, cTableCurrentKarmas.GetKarmaFillForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE));
+        if (cTable.IsJungleTable() && karmaPercentage >= gEconomy.generalSettings.minKarma && cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) == KarmaType.GumBalls)
         {
             ActivePigme();
         }
@@ -219,10 +218,10 @@ public class PigmeUmbrella : MonoBehaviour
                     shootLeft = false;
                     isRightUmbrellahActivated = false;
                     // On the first right shot the umbrella already came from
-                    // ActivatePigmeUmbrella. It aims from spawnFirstTime at a right target.
+                    // ActivatePigmeUmbrella. It aims from firstRightSpawnPoint at a right target.
                     targetPoint = refs.umbrellaRightMax.transform.position;
                     targetPoint.x = Random.Range(targetPoint.x, refs.umbrellaMid.transform.position.x);
-                    velocity = (targetPoint - spawnFirstTime).normalized * 27f;
+                    velocity = (targetPoint - firstRightSpawnPoint).normalized * 27f;
 
                     rightRecoilStamp = Time.time;
                     rightRecoiled = true;
@@ -237,7 +236,8 @@ public class PigmeUmbrella : MonoBehaviour
 
      /// <summary>
      /// Fires one small coin, alternating cannons through the same shootLeft flag used by
-     /// umbrellas. It uses local spawn and velocity values, not the static ones.
+     /// umbrellas. Its spawn point, target and velocity are locals; the static umbrella ones stay
+     /// untouched.
      /// </summary>
      public static void FireCoins() {
 
@@ -252,39 +252,39 @@ public class PigmeUmbrella : MonoBehaviour
             cTable.OpenQuedDlgs();
         }
 
-        Vector3 velocity = Vector3.zero;
-        Vector3 spawnPoint = Vector3.zero;
-        GameObject obj = null;
-        Vector3 targetPoint = Vector3.zero;
+        Vector3 coinVelocity = Vector3.zero;
+        Vector3 coinSpawnPoint = Vector3.zero;
+        GameObject coin = null;
+        Vector3 coinTargetPoint = Vector3.zero;
 
         if (shootLeft) {
 
-            spawnPoint = refs.cannonLeftSource.transform.position;
+            coinSpawnPoint = refs.cannonLeftSource.transform.position;
             shootLeft = false;
-            targetPoint = refs.cannonLeftMax.transform.position;
-            targetPoint.x = Random.Range(refs.cannonMid.transform.position.x, targetPoint.x);
-            obj = (GameObject)Instantiate(refs.coinSmall, spawnPoint, Quaternion.Euler(0f, 0f, 0f));
+            coinTargetPoint = refs.cannonLeftMax.transform.position;
+            coinTargetPoint.x = Random.Range(refs.cannonMid.transform.position.x, coinTargetPoint.x);
+            coin = (GameObject)Instantiate(refs.coinSmall, coinSpawnPoint, Quaternion.Euler(0f, 0f, 0f));
             // The speed is always coinFireVelocityFactor (5) after normalizing.
-            velocity = (targetPoint - spawnPoint).normalized * coinFireVelocityFactor;
+            coinVelocity = (coinTargetPoint - coinSpawnPoint).normalized * coinFireVelocityFactor;
             refs.cannonLeftMesh.transform.localPosition = leftRecoilPos;
             leftRecoilStamp = Time.time;
             leftRecoiled = true;
             Object.Instantiate (refs.cannonCoinFireEffect, new Vector3 (-.75f, 1.75f, -1f), Quaternion.Euler (0f, 0f, 0f));
         }
         else {
-            spawnPoint = refs.cannonRightSource.transform.position;
+            coinSpawnPoint = refs.cannonRightSource.transform.position;
             shootLeft = true;
-            targetPoint = refs.cannonRightMax.transform.position;
-            targetPoint.x = Random.Range(targetPoint.x, refs.cannonMid.transform.position.x);
-            obj = (GameObject)Instantiate(refs.coinSmall, spawnPoint, Quaternion.Euler(0f, 0f, 0f));
-            velocity = (targetPoint - spawnPoint).normalized * coinFireVelocityFactor;
+            coinTargetPoint = refs.cannonRightMax.transform.position;
+            coinTargetPoint.x = Random.Range(coinTargetPoint.x, refs.cannonMid.transform.position.x);
+            coin = (GameObject)Instantiate(refs.coinSmall, coinSpawnPoint, Quaternion.Euler(0f, 0f, 0f));
+            coinVelocity = (coinTargetPoint - coinSpawnPoint).normalized * coinFireVelocityFactor;
             refs.cannonRightMesh.transform.localPosition = rightRecoilPos;
             rightRecoilStamp = Time.time;
             rightRecoiled = true;
             Object.Instantiate (refs.cannonCoinFireEffect, new Vector3 (-4.53f, 1.75f, -1f), Quaternion.Euler (70f, 0f, 0f));
         }
 
-        obj.GetComponent<Rigidbody>().velocity = velocity;
+        coin.GetComponent<Rigidbody>().velocity = coinVelocity;
 
         cAudio.PlaySound(cAudio.Sound.CannonCoinShoot);
         cOptions.Vibrate();    
@@ -297,7 +297,7 @@ public class PigmeUmbrella : MonoBehaviour
 
         umbrellaRemaining = cData.GetUmbrellaForPigme(); DebugUtility.Debug.Log(umbrellaRemaining);
 
-        if (cQuestData.IsQuestCardRevealed(41))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
         {
             // With card 41 revealed, one coin is fired per umbrella.
             coinsLeft = umbrellaRemaining;
@@ -335,8 +335,8 @@ public class PigmeUmbrella : MonoBehaviour
              velocity = (targetPoint - spawnPoint).normalized * 27f;
              isRightUmbrellahActivated = true;
 
-             spawnFirstTime = refs.umbrellaRightSource.transform.position;
-             umbrellaRight = (GameObject)Instantiate(refs.umbrellas[rightBallColorId], spawnFirstTime, Quaternion.Euler(-10, 0f, 0f));
+             firstRightSpawnPoint = refs.umbrellaRightSource.transform.position;
+             umbrellaRight = (GameObject)Instantiate(refs.umbrellas[rightBallColorId], firstRightSpawnPoint, Quaternion.Euler(-10, 0f, 0f));
          }
      }
 
@@ -399,7 +399,7 @@ public class PigmeUmbrella : MonoBehaviour
 
         // Builds the upgrade key from karma type 7 and the level, for example level 3 gives "7_3".
         // The dictionary lookup throws if the key is absent.
-        string key = 7 + "_" + level;
+        string key = KarmaType.GumBalls + "_" + level;
         umbrellaRemaining = (int)gEconomy.upgradesKarma[key].value1;  
 
         isActivated = true;

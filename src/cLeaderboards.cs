@@ -13,7 +13,6 @@ public static class cLeaderboards {
 	
 	public static void Initialize (){
 		
-		GameObject gameServices = GameObject.Find("GameServices");
 		GameServices.unlockAchievementSucceeded = unlockAchievementSucceededEvent;
 		GameServices.unlockAchievementFailed = unlockAchievementFailedEvent;
 		
@@ -301,28 +300,23 @@ public static class cLeaderboards {
 		
 		// Thresholds of 1, 3, 5 and 9 maxed chips; nine chips are counted, so the fourth tier
 		// needs every chip at level 10.
-		bool first = ( totalMaxedOutUpgrades >= 1 ) ? true : false;
-		bool second = ( totalMaxedOutUpgrades >= 3 ) ? true : false;
-		bool third = ( totalMaxedOutUpgrades >= 5 ) ? true : false;
-		bool fourth = ( totalMaxedOutUpgrades >= 9 ) ? true : false;
-		
 		if( IsPlatinumComplete() )
 			if( IsNotProcessed ( (int)gSimulation.Achivements.UpgradeFunctionality ) )
 				MarkUnlockedAndSubmit( (int)gSimulation.Achivements.UpgradeFunctionality );
 		
-		if( first )
+		if( totalMaxedOutUpgrades >= 1 )
 			if( IsNotProcessed ( (int)gSimulation.Achivements.UpgradeFirstExpert   ) )
 				MarkUnlockedAndSubmit( (int)gSimulation.Achivements.UpgradeFirstExpert   );
 		
-		if( second )
+		if( totalMaxedOutUpgrades >= 3 )
 			if( IsNotProcessed ( (int)gSimulation.Achivements.UpgradeSecondExpert ) )
 				MarkUnlockedAndSubmit( (int)gSimulation.Achivements.UpgradeSecondExpert );
 		
-		if( third )
+		if( totalMaxedOutUpgrades >= 5 )
 			if( IsNotProcessed ( (int)gSimulation.Achivements.UpgradeThirdExpert) )
 				MarkUnlockedAndSubmit( (int)gSimulation.Achivements.UpgradeThirdExpert);
 		
-		if( fourth )
+		if( totalMaxedOutUpgrades >= 9 )
 			if( IsNotProcessed ( (int)gSimulation.Achivements.UpgradeMasterBuilder ) )
 				MarkUnlockedAndSubmit( (int)gSimulation.Achivements.UpgradeMasterBuilder );
 	}
@@ -471,7 +465,7 @@ public static class cLeaderboards {
 		if ( currentAchievementStatus == -1 )
 			return false;
 		
-		return ( currentAchievementStatus == (int)gSimulation.achivementStatus.Unlocked ) ? true : false;
+		return currentAchievementStatus == (int)gSimulation.achivementStatus.Unlocked;
 	}
 	
 	private static bool IsLocked( int achvId )
@@ -481,7 +475,7 @@ public static class cLeaderboards {
 		if ( currentAchievementStatus == -1 )
 			return false;
 		
-		return ( currentAchievementStatus == (int)gSimulation.achivementStatus.Locked ) ? true : false;		
+		return currentAchievementStatus == (int)gSimulation.achivementStatus.Locked;		
 	}
 	
 	private static bool IsProcessed( int achvId )
@@ -491,7 +485,7 @@ public static class cLeaderboards {
 		if ( currentAchievementStatus == -1 )
 			return true;
 		
-		return ( currentAchievementStatus == (int)gSimulation.achivementStatus.Processed ) ? true : false;		
+		return currentAchievementStatus == (int)gSimulation.achivementStatus.Processed;		
 	}
 	
 	private static bool IsNotProcessed( int achvId )

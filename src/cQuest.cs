@@ -258,7 +258,7 @@ public static class cQuest
 	
 	private static void UpdateBackBtnTexture()
 	{
-		string hfTxtr = string.Empty;
+		string backButtonSprite = string.Empty;
 		
 		switch(cMasterPrefs.Instance.TableId)
 		{
@@ -268,11 +268,11 @@ public static class cQuest
 			
 		case ConstantInfo.PRIZE_CABINET_VODOO_TABLE:
 			
-			hfTxtr = "back_button_jungle";
+			backButtonSprite = "back_button_jungle";
 			break;
 		}
 		
-		refs.backBtnQuest.GetComponentsInChildren<UISprite>()[0].spriteName = hfTxtr;
+		refs.backBtnQuest.GetComponentsInChildren<UISprite>()[0].spriteName = backButtonSprite;
 	}
 			
 	private static void CheckAndUlockJungleTable()
@@ -327,12 +327,12 @@ public static class cQuest
 	public static void OpenCard()
 	{
 		gSimulation.isRedirectedToQuest = false;
-		eQuestIslandClick.LoadCard("QuestCard",cMasterPrefs.Instance.CurrentQuestCard);
+		eQuestIslandClick.LoadCard(eQuestIslandClick.QUESTCARDPREFAB,cMasterPrefs.Instance.CurrentQuestCard);
 	}
 	public static void OpenCard(int questID)
 	{
 		gSimulation.isRedirectedToQuest = false;
-		eQuestIslandClick.LoadCard("QuestCard", questID);
+		eQuestIslandClick.LoadCard(eQuestIslandClick.QUESTCARDPREFAB, questID);
 	}
 	
 	
@@ -431,17 +431,17 @@ public static class cQuest
 		{
 			int pageCard = currentCardId;
 			
-			bool isLastPortion = false;
+			bool isLastCardOfPage = false;
 			// Multiples of ten belong to the page before: card 20 gives 20/10 = 2, minus 1, so
 			// page 1.
 			if(pageCard%10 == 0)
 			{
-				isLastPortion = true;
+				isLastCardOfPage = true;
 			}
 			
 			pageCard = pageCard/10;
 			
-			if(isLastPortion)
+			if(isLastCardOfPage)
 			{
 				pageCard--;
 			}
@@ -473,8 +473,8 @@ public static class cQuest
 				// scale of 0.875. Cards ending in 0 or 1 stay at full size.
 				if (currentCardId % 10 > 1)
 				{
-					float quest = (float)((float)currentCardId % 10);
-					scale = quest * 0.025f;
+					float cardInPage = (float)currentCardId % 10;
+					scale = cardInPage * 0.025f;
 				}
 		
 				refs.FishObject.transform.parent = parent.transform;

@@ -73,9 +73,9 @@ public static class cWheel {
 	public static void OnOpen(GameObject wheelKit) {
 		// The wheel kit must have a direct child named UIGrandWheelReferences carrying both
 		// components, or this throws.
-		GameObject refsgo = wheelKit.transform.FindChild("UIGrandWheelReferences").gameObject;
-		cWheel.refs = refsgo.GetComponent<pUIGrandWheelReferences>();
-		cWheel.settings = refsgo.GetComponent<pWheelSettings>();
+		GameObject referencesObject = wheelKit.transform.FindChild("UIGrandWheelReferences").gameObject;
+		cWheel.refs = referencesObject.GetComponent<pUIGrandWheelReferences>();
+		cWheel.settings = referencesObject.GetComponent<pWheelSettings>();
 		
 		cUI.DeactivateList(refs.defaultDeactivationList);
 		standardWheelTransform = refs.imgWheelSpinner.transform;
@@ -118,9 +118,9 @@ public static class cWheel {
 	private static void UpdateHeaderFooterTextures(){
 
 		switch(cMasterPrefs.Instance.TableId){
-            case 0:
+            case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE:
 				return;
-            case 1:
+            case ConstantInfo.PRIZE_CABINET_VODOO_TABLE:
 				refs.jungleHeaderFooterParent.SetActive(true);
 				refs.oceanHeaderFooterParent.SetActive(false);
 				break;
@@ -134,14 +134,14 @@ public static class cWheel {
 		string swipeToSpinMsg = String.Empty;
 		string tokenUia = String.Empty;
 		string getMoreInfoBg = String.Empty;
-		bool OceanFlag = false;
+		bool isOceanTable = false;
 
 		switch(cMasterPrefs.Instance.TableId){
-			case 0:
+			case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE:
 				refs.wheelJungle.SetActive(false);
-				OceanFlag = true;
+				isOceanTable = true;
 				return;
-			case 1:
+			case ConstantInfo.PRIZE_CABINET_VODOO_TABLE:
 				refs.wheelJungle.SetActive(true);
 				refs.wheelOcean.SetActive(false);
 				buyMoreUia = "buy_more_btn_vodoo";
@@ -159,8 +159,8 @@ public static class cWheel {
 		refs.swipeToSpin.spriteName       = swipeToSpinMsg;
 		refs.tokenIcon.spriteName         = tokenUia;
 		refs.getMoreInforBg.spriteName    = getMoreInfoBg;
-		refs.oceanTableBgElements.SetActive(OceanFlag);
-		refs.jungleTableBgElements.SetActive(!OceanFlag);
+		refs.oceanTableBgElements.SetActive(isOceanTable);
+		refs.jungleTableBgElements.SetActive(!isOceanTable);
 		refs.lblCoins.effectColor = new Color(0.2f, 0.72941f, 0.48235f);
 		refs.lblBucks.effectColor = new Color(0.2f, 0.72941f, 0.48235f);
 		refs.lblGoldBar.effectColor = new Color(0.2f, 0.72941f, 0.48235f);
@@ -227,8 +227,7 @@ public static class cWheel {
 			return;
 		}
 		
-		var t = Time.time;
-		var spinElapsedTime = t - spinStartTime;
+		var spinElapsedTime = Time.time - spinStartTime;
 		var spinSpeed = 0.0f;		
 		
 		// Speed follows the same two phases that StartSpin used for its distances, so the stop
@@ -379,7 +378,7 @@ public static class cWheel {
 		NGUITools.SetActive(refs.dlg_lbl_item_title, true);
 		refs.dlg_lbl_item_title.transform.localPosition = new Vector3(0f, -130f, 0f);
 		GameObject.Destroy(box);
-		if (cMasterPrefs.Instance.TableId == 1) {
+		if (cMasterPrefs.Instance.TableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE) {
 			refs.prizeSprite.spriteName = "prize_jungle_" + winningPrize.id + "_" + winningPrize.color;
 			SetJunglePrizeText(winningPrize.id);
 		} else {

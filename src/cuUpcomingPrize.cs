@@ -100,8 +100,7 @@ public class cuUpcomingPrize : MonoBehaviour
 		// Puts the prize back at its start spot, because a previous buy tweened it away.
 		prize.transform.localPosition =  new Vector3 (-149f, 90, 0);
 
-		bool isPrizeAvailable = cPool.IsNeededPrizeAvailable ();
-		if (isPrizeAvailable)
+		if (cPool.IsNeededPrizeAvailable ())
 		{
 			int price = GetPrice ();
 			// GetPrice never returns below 10, so this branch only matters if the formula changes.
@@ -156,10 +155,10 @@ public class cuUpcomingPrize : MonoBehaviour
 
 	void PrizeChangeAnimCB()
 	{
-		mNextPrize p = cNextBarPrize.GetNextPrize ();
+		mNextPrize nextPrize = cNextBarPrize.GetNextPrize ();
 		// A quest prize shows in the quest widget and disables the bottom buy button, since it is
 		// already the prize the player needs.
-		bool isPrizeQuestPrize = cPrizeData.IsImportantPrize(cMasterPrefs.Instance.TableId,p.prizeId, p.prizeColor);
+		bool isPrizeQuestPrize = cPrizeData.IsImportantPrize(cMasterPrefs.Instance.TableId,nextPrize.prizeId, nextPrize.prizeColor);
 		if (isPrizeQuestPrize)
 		{
 			topQuestPrizeWidParent.SetActive(true);
@@ -220,8 +219,8 @@ public class cuUpcomingPrize : MonoBehaviour
 
 	void UpdateUI()
 	{
-		mNextPrize p = cNextBarPrize.GetNextPrize ();
-		string spriteName = cQuestCard.GetPrizeSpriteName(cMasterPrefs.Instance.TableId, p.prizeId, p.prizeColor);
+		mNextPrize nextPrize = cNextBarPrize.GetNextPrize ();
+		string spriteName = cQuestCard.GetPrizeSpriteName(cMasterPrefs.Instance.TableId, nextPrize.prizeId, nextPrize.prizeColor);
 		nextQuestPrizeBottom.GetComponent<UISprite> ().spriteName = spriteName;
 	}
 
@@ -242,8 +241,8 @@ public class cuUpcomingPrize : MonoBehaviour
 
 	string GetNextPrizeSprite()
 	{
-		mNextPrize p = cNextBarPrize.GetNextPrize ();
-		return cQuestCard.GetPrizeSpriteName(cMasterPrefs.Instance.TableId, p.prizeId, p.prizeColor);
+		mNextPrize nextPrize = cNextBarPrize.GetNextPrize ();
+		return cQuestCard.GetPrizeSpriteName(cMasterPrefs.Instance.TableId, nextPrize.prizeId, nextPrize.prizeColor);
 	}
 
 	bool CanUserBuy(int price)
@@ -254,20 +253,19 @@ public class cuUpcomingPrize : MonoBehaviour
 	//Get New Quest Prize Already
 	void ChangeBucksClicked()
 	{
-		// A reroll always costs 3 party bucks; the same number is subtracted below, so both must
-		// change together.
+		// A reroll always costs 3 party bucks.
 		int price = 3;
 		if (cMasterPrefs.Instance.Dollars >= price)
 		{
-			cMasterPrefs.Instance.Dollars -= 3;
+			cMasterPrefs.Instance.Dollars -= price;
 			cNextBarPrize.ChangeNextToRandomOnBuy();
 			UpdateTopUIWidgets(true);
 		}
 		else
 		{
 			// Shows how many bucks are missing, for example 1 when the player has 2.
-			int amount = price-cMasterPrefs.Instance.Dollars;
-			ShowNotEnoughDlg(false, amount);
+			int missingBucks = price-cMasterPrefs.Instance.Dollars;
+			ShowNotEnoughDlg(false, missingBucks);
 		}
 	}
 
@@ -277,8 +275,7 @@ public class cuUpcomingPrize : MonoBehaviour
 		int price = GetPrice ();
 		if (CanUserBuy (price))
 		{
-			bool isPrizeAvailable = cPool.IsNeededPrizeAvailable ();
-			if (isPrizeAvailable)
+			if (cPool.IsNeededPrizeAvailable ())
 			{
 				// The needed prize is set before the bucks are taken, and only when the pool still
 				// holds it.
@@ -287,8 +284,7 @@ public class cuUpcomingPrize : MonoBehaviour
 				//change fill bar next prize sprite
 				cHud.ShowNextPrizeOnFillBar2D ();
 
-				int amount = cMasterPrefs.Instance.Dollars;
-				cMasterPrefs.Instance.Dollars = amount - price;
+				cMasterPrefs.Instance.Dollars -= price;
 				NGUITools.SetActive (QuestIcon, false);
 				NGUITools.SetActive (Arrow, false);
 
@@ -312,8 +308,8 @@ public class cuUpcomingPrize : MonoBehaviour
 		}
 		else
 		{
-			int amount = price-cMasterPrefs.Instance.Dollars;
-			ShowNotEnoughDlg(false,amount);
+			int missingBucks = price-cMasterPrefs.Instance.Dollars;
+			ShowNotEnoughDlg(false,missingBucks);
 		}
 	}
 
@@ -326,8 +322,7 @@ public class cuUpcomingPrize : MonoBehaviour
 		// The free tutorial buy marks the step done first, so the free button is never shown
 		// again.
 		cTutorialData.MarkTutorialStepComplete (TutorialSteps.tStepUpcomingPrizeChange);
-		bool isPrizeAvailable = cPool.IsNeededPrizeAvailable ();
-		if (isPrizeAvailable)
+		if (cPool.IsNeededPrizeAvailable ())
 		{
 			cNextBarPrize.ChangeNextToNeeded ();
 
@@ -356,7 +351,7 @@ public class cuUpcomingPrize : MonoBehaviour
 	}
 
 	//when the player doesnt have enough amount of the payment currency
-	void ShowNotEnoughDlg(bool isGoldBarDlg, int amount)
+	void ShowNotEnoughDlg(bool isGoldBarDlg, int missingAmount)
 	{
 		if(isGoldBarDlg)
 		{
@@ -370,7 +365,7 @@ public class cuUpcomingPrize : MonoBehaviour
 			needMoreDlgTitleLabel.text = NOT_ENOUGH_BUCKS;
 			needMoreDlgItemSprite.spriteName= "bucks";
 		}
-		requiredLabel.text = amount.ToString ();
+		requiredLabel.text = missingAmount.ToString ();
 		notEnoughDlg.SetActive (true);
 	}
 
@@ -380,11 +375,11 @@ public class cuUpcomingPrize : MonoBehaviour
 	/// </summary>
 	int GetPrice()
 	{
-		int questNum = cQuestData.GetCurrentQuestCardInProgressId (cMasterPrefs.Instance.TableId)-1;
-		questNum /= 10;
-		questNum++;
+		int priceTier = cQuestData.GetCurrentQuestCardInProgressId (cMasterPrefs.Instance.TableId)-1;
+		priceTier /= 10;
+		priceTier++;
 
-		return 5 + (5*questNum);
+		return 5 + (5*priceTier);
 	}
 
 	public void AnimateBox()

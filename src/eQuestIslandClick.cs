@@ -42,16 +42,14 @@ public class eQuestIslandClick : MonoBehaviour
 
 	public void RefreshQuestState()
 	{
-		mQuestCard questLevel = gEconomy.questCardsList[QuestID];
-		bool isItemUnlocked = false;
-		bool isItemCompleted  =false;
+		mQuestCard questCard = gEconomy.questCardsList[QuestID];
 
 		// Removes earlier scale tweens so repeated refreshes do not stack pulses.
-		TweenScale[] allComponents = gameObject.GetComponents<TweenScale>();
+		TweenScale[] scaleTweens = gameObject.GetComponents<TweenScale>();
 		
-		if(allComponents != null) {
-			for(int i=0; i < allComponents.Length; i++) {
-				Destroy(allComponents[i]);
+		if(scaleTweens != null) {
+			for(int i=0; i < scaleTweens.Length; i++) {
+				Destroy(scaleTweens[i]);
 			}
 		}
 		
@@ -63,8 +61,6 @@ public class eQuestIslandClick : MonoBehaviour
 			QuestLocked.gameObject.SetActive(false);
 			QuestNumber.gameObject.SetActive(true);
 			QuestNumber.text = QuestID.ToString();
-			isItemUnlocked = true;
-			isItemCompleted  =true;
 			// Completed islands 11, 21, 31 and so on show the background sprite instead of the
 			// completed one.
 			if(QuestID % 10 == 1 && QuestID > 10)
@@ -84,24 +80,21 @@ public class eQuestIslandClick : MonoBehaviour
 			QuestLocked.gameObject.SetActive(false);
 			QuestNumber.gameObject.SetActive(true);
 			QuestNumber.text = QuestID.ToString();
-			isItemUnlocked = true;
-			isItemCompleted  =false;
-			TweenScale ts = gameObject.AddComponent<TweenScale>();
+			TweenScale scaleTween = gameObject.AddComponent<TweenScale>();
 			
 			//Setting values for Tween Scale
-			ts.from = gameObject.transform.localScale; //return to initial localscale
+			scaleTween.from = gameObject.transform.localScale; //return to initial localscale
 			// Pulses 0.05 larger in x and y; z is fixed at 1.
-			ts.to = new Vector3(gameObject.transform.localScale.x + 0.05f,gameObject.transform.localScale.y + 0.05f,1f);
-			ts.duration = 0.45f;
-			ts.style =  UITweener.Style.PingPong;
-			ts.Play(true);
+			scaleTween.to = new Vector3(gameObject.transform.localScale.x + 0.05f,gameObject.transform.localScale.y + 0.05f,1f);
+			scaleTween.duration = 0.45f;
+			scaleTween.style =  UITweener.Style.PingPong;
+			scaleTween.Play(true);
 		}
 		else
 		{
 			QuestLocked.gameObject.SetActive(true);
 			QuestNumber.gameObject.SetActive(false);
 			QuestNumber.text = QuestID.ToString();
-			isItemCompleted  =false;
 		}
 
 		// Islands 11, 21, 31 and so on hide both number and lock in every state; island 1 does
@@ -129,11 +122,11 @@ public class eQuestIslandClick : MonoBehaviour
 	{
 
 		// Always targets the last island in questIslands, not this one.
-		GameObject qIsland = cQuest.refs.questIslands[(cQuest.refs.questIslands.Length)-1].gameObject;
+		GameObject lastIsland = cQuest.refs.questIslands[(cQuest.refs.questIslands.Length)-1].gameObject;
 
 		if(this.gameObject!=null)
 		{
-			TweenScale scaleTween =  qIsland.GetComponent<TweenScale>();
+			TweenScale scaleTween =  lastIsland.GetComponent<TweenScale>();
 
 			if(scaleTween!=null)
 			{
@@ -144,24 +137,24 @@ public class eQuestIslandClick : MonoBehaviour
 	}
 	public void CompleteQuest()
 	{
-		mQuestCard questLevel = gEconomy.questCardsList[QuestID];
+		mQuestCard questCard = gEconomy.questCardsList[QuestID];
 		
 		if (QuestID < cMasterPrefs.Instance.CurrentQuestCard) 
 		{
 			QuestLocked.gameObject.SetActive(false);
 			// Completed quests show full progress, such as 12/12 for a 12-cell card.
-			QuestNumber.text = questLevel.questCells + "/" +questLevel.questCells;
+			QuestNumber.text = questCard.questCells + "/" +questCard.questCells;
 		} 
 		else if(QuestID == cMasterPrefs.Instance.CurrentQuestCard)
 		{
 			QuestLocked.gameObject.SetActive(false);
-			QuestNumber.text = cQuestData.GetUnlockedQuestCellsCount(QuestID) + "/" + questLevel.questCells;
+			QuestNumber.text = cQuestData.GetUnlockedQuestCellsCount(QuestID) + "/" + questCard.questCells;
 		}
 		else
 		{
 			QuestLocked.gameObject.SetActive(true);
 			// Locked quests show zero progress, such as 0/12.
-			QuestNumber.text = 0 + "/" + questLevel.questCells;
+			QuestNumber.text = 0 + "/" + questCard.questCells;
 		}
     }
     // Loads the quest card.
@@ -192,44 +185,44 @@ public class eQuestIslandClick : MonoBehaviour
 		// The current island already pulses, so no click tween plays.
 		if (QuestID == cMasterPrefs.Instance.CurrentQuestCard)
 		return;
-		TweenScale[] allComponents = target.GetComponents<TweenScale>();
+		TweenScale[] scaleTweens = target.GetComponents<TweenScale>();
 		
-		if(allComponents != null) 
+		if(scaleTweens != null) 
 		{
-			for(int i=0; i < allComponents.Length; i++) 
+			for(int i=0; i < scaleTweens.Length; i++) 
 			{
-				Destroy(allComponents[i]);
+				Destroy(scaleTweens[i]);
 			}
 		}		
 		//Setting Tween Scale
-		TweenScale ts = target.AddComponent<TweenScale>();
-		ts.duration = 0.1f;
-		ts.from = target.transform.localScale;  //return to initial localscale
-        ts.to = new Vector3(target.transform.localScale.x+0.05f, target.transform.localScale.y + 0.05f, 1f);
-		ts.style =  UITweener.Style.Once ;
-		ts.method = UITweener.Method.EaseInOut;
-		ts.Play(true);
+		TweenScale scaleTween = target.AddComponent<TweenScale>();
+		scaleTween.duration = 0.1f;
+		scaleTween.from = target.transform.localScale;  //return to initial localscale
+        scaleTween.to = new Vector3(target.transform.localScale.x+0.05f, target.transform.localScale.y + 0.05f, 1f);
+		scaleTween.style =  UITweener.Style.Once ;
+		scaleTween.method = UITweener.Method.EaseInOut;
+		scaleTween.Play(true);
 	}
 	
     void playBackScale (UITweener target)
     {
-		TweenScale[] allComponents = target.gameObject.GetComponents<TweenScale>();
+		TweenScale[] scaleTweens = target.gameObject.GetComponents<TweenScale>();
 		
-		if(allComponents != null) 
+		if(scaleTweens != null) 
 		{
-			for(int i=0; i < allComponents.Length; i++) 
+			for(int i=0; i < scaleTweens.Length; i++) 
 			{
-				Destroy(allComponents[i]);
+				Destroy(scaleTweens[i]);
 			}
 		}		
 		//Setting Tween Scale
-		TweenScale ts = target.gameObject.AddComponent<TweenScale>();
-		ts.duration = 0.1f;
-		ts.from = target.transform.localScale;  //return to initial localscale
-        ts.to = new Vector3(target.transform.localScale.x-0.05f, target.transform.localScale.y - 0.05f, 1f);
-		ts.style =  UITweener.Style.Once ;
-		ts.method = UITweener.Method.EaseInOut;
-		ts.Play(true);        
+		TweenScale scaleTween = target.gameObject.AddComponent<TweenScale>();
+		scaleTween.duration = 0.1f;
+		scaleTween.from = target.transform.localScale;  //return to initial localscale
+        scaleTween.to = new Vector3(target.transform.localScale.x-0.05f, target.transform.localScale.y - 0.05f, 1f);
+		scaleTween.style =  UITweener.Style.Once ;
+		scaleTween.method = UITweener.Method.EaseInOut;
+		scaleTween.Play(true);        
     }
 
 	// Usable Method for Route to MAin Menu
@@ -240,8 +233,6 @@ public class eQuestIslandClick : MonoBehaviour
 		// Reset custome redirection settings
 		gSimulation.isMenuRedirected = false;
 		
-		//Before assigning new TableId Check whether current Table and New Table are different
-		bool isCurrTableAndNewTableAreDifferent  = (cMasterPrefs.Instance.TableId != newTableId);
 		// Set Table
 		cMasterPrefs.Instance.TableId = newTableId;
 
@@ -275,13 +266,13 @@ public class eQuestIslandClick : MonoBehaviour
 	/// <summary>
 	/// Marks the quest card as the active UI before building it from the Resources prefab.
 	/// </summary>
-	public static void LoadCard(string cardPrefab, int currentCard)
+	public static void LoadCard(string cardPrefab, int questId)
 	{
 		cUI.activeId = cUI.UI.questCard;
 
 		GameObject questCard = Instantiate(Resources.Load(cardPrefab)) as GameObject;
-		questCard.GetComponent<cQuestCardBuilder>().SetQuestCard( currentCard );
-		cQuestCard.OnOpen ( questCard, /* goBackName */null, currentCard);
+		questCard.GetComponent<cQuestCardBuilder>().SetQuestCard( questId );
+		cQuestCard.OnOpen ( questCard, /* goBackName */null, questId);
 	}
 	
 	
