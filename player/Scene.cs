@@ -28,8 +28,7 @@ public static class Scene
 			widget.transform.parent = banner.tweenOfferNotification.transform;
 		appState.LoadingUI.SetActive(false);
 
-		GameObject ui = new GameObject("UIReferences");
-		pUIReferences uiRefs = Engine.Add<pUIReferences>(ui);
+		pUIReferences uiRefs = Engine.Add<pUIReferences>(new GameObject("UIReferences"));
 		pUIMainHudReferences hud = Engine.Add<pUIMainHudReferences>(Child(uiRefs.uiMainHud, "UIMainHudReferences"));
 		Engine.Add<ePlusOneUpdate>(hud.plusOne);
 		Engine.Add<ePlusOneUpdate>(hud.plusOneMax);
@@ -339,15 +338,15 @@ public static class Scene
 			Child(power, "Locked").SetActive(false);
 			Child(power, "FreeTry").SetActive(false);
 		}
-		PowerButton(dialogs.instantKarmaCannonBtn, 0, cInstantKarma.InsantKarmaType.Cannon);
-		PowerButton(dialogs.instantKarmaCannonBtn, 1, cInstantKarma.InsantKarmaType.GumBalls);
-		PowerButton(dialogs.instantKarmaDozerBtn, 0, cInstantKarma.InsantKarmaType.MegaDozer);
-		PowerButton(dialogs.instantKarmaDozerBtn, 1, cInstantKarma.InsantKarmaType.MonkeyMegaDozer);
-		PowerButton(dialogs.instantKarmaShieldBtn, 0, cInstantKarma.InsantKarmaType.Shield);
-		PowerButton(dialogs.instantKarmaShieldBtn, 1, cInstantKarma.InsantKarmaType.CandyWalls);
-		PowerButton(dialogs.instantTornadoBtn, 1, cInstantKarma.InsantKarmaType.Cocaine);
-		PowerButton(dialogs.tornadoUnLockBtn, 0, cInstantKarma.InsantKarmaType.Tornado);
-		PowerButton(Child(group, "instantCoinQuakeBtn"), 1, cInstantKarma.InsantKarmaType.CoinQuake);
+		PowerButton(dialogs.instantKarmaCannonBtn, ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE, cInstantKarma.InsantKarmaType.Cannon);
+		PowerButton(dialogs.instantKarmaCannonBtn, ConstantInfo.PRIZE_CABINET_VODOO_TABLE, cInstantKarma.InsantKarmaType.GumBalls);
+		PowerButton(dialogs.instantKarmaDozerBtn, ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE, cInstantKarma.InsantKarmaType.MegaDozer);
+		PowerButton(dialogs.instantKarmaDozerBtn, ConstantInfo.PRIZE_CABINET_VODOO_TABLE, cInstantKarma.InsantKarmaType.MonkeyMegaDozer);
+		PowerButton(dialogs.instantKarmaShieldBtn, ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE, cInstantKarma.InsantKarmaType.Shield);
+		PowerButton(dialogs.instantKarmaShieldBtn, ConstantInfo.PRIZE_CABINET_VODOO_TABLE, cInstantKarma.InsantKarmaType.CandyWalls);
+		PowerButton(dialogs.instantTornadoBtn, ConstantInfo.PRIZE_CABINET_VODOO_TABLE, cInstantKarma.InsantKarmaType.Cocaine);
+		PowerButton(dialogs.tornadoUnLockBtn, ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE, cInstantKarma.InsantKarmaType.Tornado);
+		PowerButton(Child(group, "instantCoinQuakeBtn"), ConstantInfo.PRIZE_CABINET_VODOO_TABLE, cInstantKarma.InsantKarmaType.CoinQuake);
 		Engine.Add<eInstantKarmaClick>(dialogs.tornadoLockBtn).type = eInstantKarmaClick.Type.Locked;
 		dialogs.tornadoLockBtn.SetActive(false);
 		dialogs.tornadoUnLockBtn.SetActive(false);

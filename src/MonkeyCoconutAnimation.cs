@@ -137,21 +137,16 @@ public class MonkeyCoconutAnimation : MonoBehaviour {
     void ThorwCoconut()
     {
         coconutRef.SetActive(false);
-        Vector3 velocity = Vector3.zero;
-        Vector3 spawnPoint = Vector3.zero;
-        GameObject obj = null;
-        Vector3 targetPoint = Vector3.zero;
-
-        spawnPoint = spawnSource.transform.position;
-        targetPoint = targetSource.transform.position;
+        Vector3 spawnPoint = spawnSource.transform.position;
+        Vector3 targetPoint = targetSource.transform.position;
 
         // The thrown coconut is refs.cannonMissile, not the coconut field. coconutRef is only the
         // prop in the basket.
-        obj = (GameObject)Instantiate(refs.cannonMissile, spawnPoint, Quaternion.Euler(0f, 0f, 0f));        
+        GameObject missile = (GameObject)Instantiate(refs.cannonMissile, spawnPoint, Quaternion.Euler(0f, 0f, 0f));        
         // The speed is always velocityFactor (25) whatever the distance, because the direction is
         // normalized first.
-        velocity = (targetPoint - spawnPoint).normalized * velocityFactor;
-        obj.GetComponent<Rigidbody>().velocity = velocity;      
+        Vector3 velocity = (targetPoint - spawnPoint).normalized * velocityFactor;
+        missile.GetComponent<Rigidbody>().velocity = velocity;      
     }
 
     /// <summary>

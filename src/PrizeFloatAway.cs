@@ -17,7 +17,7 @@ public class PrizeFloatAway : MonoBehaviour
 		//Destroying the gameObject after 5 secs to make sure that the object is not in pool.               
 		// On prize object to remaing static so the prezeRot and floatup function will work.
 
-        if (gameObject.tag == "concertEventTag")
+        if (gameObject.tag == cEventsManager.concertPrefaTag)
         {
            // Concert-event prizes carry a BoxCollider. Others are assumed to have a MeshCollider,
            // and the GetComponent call throws if it is missing.
@@ -32,10 +32,8 @@ public class PrizeFloatAway : MonoBehaviour
         }
        
 		
-		Quaternion rotation = Quaternion.Euler(0f, 0f, 0f);
-		Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		GameObject go = (GameObject) GameObject.Instantiate (cSpawner.coinRefData.pfx_prizeCollect, pos, rotation);
-		go.transform.parent = this.transform;
+		GameObject collectEffect = (GameObject) GameObject.Instantiate (cSpawner.coinRefData.pfx_prizeCollect, transform.position, Quaternion.Euler(0f, 0f, 0f));
+		collectEffect.transform.parent = this.transform;
 		transform.rotation = GetComponent<pOriginalPrizeState>().originalRotation; //reset prize rotation for next spawn
 		// Destroyed after 5 s whatever happens. The rotation was reset just before.
 		Destroy (gameObject, 5);

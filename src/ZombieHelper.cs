@@ -35,8 +35,7 @@ public class ZombieHelper : MonoBehaviour {
 				// very rarely, some zombie coins really equal to null, we ignore them
 			} else {
 				zombieCoin.GetComponent<MeshCollider>().enabled = false; // instantly prohibit collider, preventing coins from collecting into pouch
-				Transform coinTransform = zombieCoin.transform;
-				GameObject smokefx = (GameObject) Instantiate(pfx_zombie_smoke, coinTransform.position, Quaternion.Euler(0f, 0f, 0f));
+				GameObject smokefx = (GameObject) Instantiate(pfx_zombie_smoke, zombieCoin.transform.position, Quaternion.Euler(0f, 0f, 0f));
 				smokefx.transform.parent = zombieCoin.transform; // this makes the smoke effect follow the zombie coin
 				Destroy(zombieCoin, 1.5f);
 				// The 0.1 s stagger only applies to coins that exist. Null entries are skipped

@@ -232,27 +232,27 @@ public static class cAnalyticsInterface
 	public static void PUUpgrade(string chipId, int chipLevel)
 	{
 		Dictionary<string,object> apsalarDict = new Dictionary<string, object>();
-		apsalarDict.Add(chipId.ToString(), cMasterPrefs.Instance.Level.ToString());
+		apsalarDict.Add(chipId, cMasterPrefs.Instance.Level.ToString());
 		cAnalytics.LogEventWithParameters("PU:Upgrade", apsalarDict);
-		cAnalytics.LogGADesignEvent("PU:Upgrade", chipId.ToString(), cMasterPrefs.Instance.Level);
+		cAnalytics.LogGADesignEvent("PU:Upgrade", chipId, cMasterPrefs.Instance.Level);
 	}
 
 	public static void BucksConsTry(string chipId, int price)
 	{
 		Dictionary<string,object> apsalarDict = new Dictionary<string, object>();
-		apsalarDict.Add("PU_Item", chipId.ToString());
+		apsalarDict.Add("PU_Item", chipId);
 		apsalarDict.Add("Cost", price.ToString());
 		cAnalytics.LogEventWithParameters("BucksCons:Try", apsalarDict);
-		cAnalytics.LogGADesignEvent("BucksCons:Try", chipId.ToString(), price);
+		cAnalytics.LogGADesignEvent("BucksCons:Try", chipId, price);
 	}
 
 	public static void BucksConsSuccess(string chipId, int price)
 	{
 		Dictionary<string,object> apsalarDict = new Dictionary<string, object>();
-		apsalarDict.Add("PU_Item", chipId.ToString());
+		apsalarDict.Add("PU_Item", chipId);
 		apsalarDict.Add("Cost", price.ToString());
 		cAnalytics.LogEventWithParameters("BucksCons:Success", apsalarDict);
-		cAnalytics.LogGADesignEvent("BucksCons:Success", chipId.ToString(), price);
+		cAnalytics.LogGADesignEvent("BucksCons:Success", chipId, price);
 	}
 
 	public static void BucksConsSpeedTry(string chipId, int price)
@@ -261,7 +261,7 @@ public static class cAnalyticsInterface
 		apsalarDict.Add("PU_Item", chipId);
 		apsalarDict.Add("Cost", price.ToString());
 		cAnalytics.LogEventWithParameters("BucksCons:Speed:Try", apsalarDict);
-		cAnalytics.LogGADesignEvent("BucksCons:Speed:Try", chipId.ToString(), price);
+		cAnalytics.LogGADesignEvent("BucksCons:Speed:Try", chipId, price);
 	}
 
 	public static void BucksConsSpeedSuccess(string chipId, int price)
@@ -270,7 +270,7 @@ public static class cAnalyticsInterface
 		apsalarDict.Add("PU_Item", chipId);
 		apsalarDict.Add("Cost", price.ToString());
 		cAnalytics.LogEventWithParameters("BucksCons:Speed:Success", apsalarDict);
-		cAnalytics.LogGADesignEvent("BucksCons:Speed:Success", chipId.ToString(), price);
+		cAnalytics.LogGADesignEvent("BucksCons:Speed:Success", chipId, price);
 	}
 
 	public static void PrizeSold(int prizeId)
@@ -293,8 +293,8 @@ public static class cAnalyticsInterface
 		deltaAmount = Mathf.Abs(deltaAmount);
 		Dictionary<string, object> apsalarDict = new Dictionary<string, object> ();
 		apsalarDict.Add(currenctyType.ToString(), deltaAmount);
-		cAnalytics.LogEventWithParameters(eventName.ToString(), apsalarDict);
-		cAnalytics.LogGADesignEvent (eventName.ToString () + ":" + currenctyType.ToString (), deltaAmount);
+		cAnalytics.LogEventWithParameters(eventName, apsalarDict);
+		cAnalytics.LogGADesignEvent (eventName + ":" + currenctyType.ToString (), deltaAmount);
 	}
 
 	public static void PlayAreaNextPrizeOpen()

@@ -88,23 +88,23 @@ public static class cData {
 	/// </summary>
 	public static string GetNameStringForId(int karmaIndex, UpgradeType upgradeType) {
 		switch (karmaIndex + 1) {
-		case 1:
+		case KarmaType.Shield:
 			return "KEY_COIN_SHIELD";
-		case 2:
+		case KarmaType.Quake:
 			return "KEY_COIN_QUAKE";
-		case 3:
+		case KarmaType.MegaDozer:
 			return "KEY_MEGA_DOZER";
 		case 4:
 			return "KEY_COIN_CANNON";
-		case 5:
+		case KarmaType.Tornado:
 			return "KEY_TORNADO";
-		case 6:
+		case KarmaType.CoinQuake:
 			return "KEY_CANDY_HAMMER";
-		case 7:
+		case KarmaType.GumBalls:
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41) ? "KEY_SUPER_GUM_BALLS" : "KEY_GUM_BALLS";
-		case 8:
+		case KarmaType.MonkeyMegaDozer:
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51) ? "KEY_SUPER_MEGA_DOZER" : "KEY_MEGA_DOZER";
-		case 9:
+		case KarmaType.CandyWalls:
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61) ? "KEY_SUPER_LOLLY_WALL" : "KEY_LOLLY_WALL";
 		default:
 			return "KEY_COCA_WIND";

@@ -58,18 +58,18 @@ public class cEventRewardBankDlg : MonoBehaviour
 		rewardSelectUI.SetActive (false);
 		rewardTitle.SetActive (true);
 		okBtn.SetActive (true);
-		// Random.Range with int arguments excludes the upper bound, so randRew is 1 or 2, giving
+		// Random.Range with int arguments excludes the upper bound, so rewardRoll is 1 or 2, giving
 		// an even split between the small and large amount.
-		int randRew = Random.Range(1, 3);
+		int rewardRoll = Random.Range(1, 3);
 		if(rewardType == SelectedRewardType.Coins)
 		{
-			if(randRew == 1)
+			if(rewardRoll == 1)
 			{
 				coinReward25.SetActive(true);
 				cData.AddCoins(25);
 				cHud.SetCoinText (cMasterPrefs.Instance.Coins.ToString ());
 			}
-			else if(randRew >= 2)
+			else if(rewardRoll >= 2)
 			{
 				coinReward50.SetActive(true);
 				cData.AddCoins(50);
@@ -78,12 +78,12 @@ public class cEventRewardBankDlg : MonoBehaviour
 		}
 		else
 		{
-			if(randRew == 1)
+			if(rewardRoll == 1)
 			{
 				goldBarReward10.SetActive(true);
 				cData.AddGoldbars(10);
 			}
-			else if(randRew >= 2)
+			else if(rewardRoll >= 2)
 			{
 				goldBarReward20.SetActive(true);
 				cData.AddGoldbars(20);

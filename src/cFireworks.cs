@@ -85,13 +85,13 @@ public static class cFireworks
                     pos = new Vector3(Random.Range(-1.8f, 1.8f), Random.Range(-3.5f, 1.4f), -1.5f);
                     // The int Random.Range excludes the upper bound, so the index is always 0 to
                     // 2.
-                    GameObject quest_fxGo = GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+                    GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0));
                 } else if (isSlotFireWork) {
                     pos = new Vector3(Random.Range(-0.5f, 0.7f), Random.Range(-0.9f, 0.5f), -1.5f);
-                    GameObject slot_fxGo = GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+                    GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0));
                 } else {
                     pos = new Vector3(Random.Range(-16f, -5f), Random.Range(-10f, 5f), 0);
-                    GameObject fxGo = GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+                    GameObject.Instantiate(explosions[Random.Range(0, explosions.Length)], pos, Quaternion.Euler(0, 0, 0));
                 }
 
                 cAudio.PlaySound(cAudio.Sound.fireWork);

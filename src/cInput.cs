@@ -78,7 +78,7 @@ public class cInput : MonoBehaviour {
 					cHud.BuzzCoinShop();
 					// The need-coins dialog appears only when the limiter still holds five or
 					// more, so an empty wallet is the real cause.
-					if ( gSimulation.limiterCount >= 5 ) {
+					if ( gSimulation.limiterCount >= gSimulation.limiterMax ) {
 						cHudDialogs.ShowNeedCoinsDialog();
 					}
 

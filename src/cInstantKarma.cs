@@ -18,7 +18,7 @@ public static partial class cInstantKarma {
 		// A locked power can still run if its one-time free try is unused; otherwise the locked
 		// dialog is shown and nothing is spent.
 		if(!isPowerUnlocked(karmaType)){
-			if(!CanTryFree((int)karmaType)){
+			if(!CanTryFree(karmaType)){
 				cHudDialogs.ShowKarmaPowerLockedDialog();
 				return;
 			}
@@ -65,12 +65,12 @@ public static partial class cInstantKarma {
 				cHud.UpdateKarmaFill (true);
 				cHud.OnOpen ();
 			
-				string type = StartTablePower(cTableCurrentKarmas.GetKarmaTypeForCurrentTable());
+				string analyticsName = StartTablePower(cTableCurrentKarmas.GetKarmaTypeForCurrentTable());
 			
 				cHud.ResetKarma ();
 
 
-				cAnalyticsInterface.PlayAreaKarmaSelected(type);
+				cAnalyticsInterface.PlayAreaKarmaSelected(analyticsName);
  
 				cLeaderboards.ValidateInstantKarmaAchievement();
 				
@@ -93,98 +93,98 @@ public static partial class cInstantKarma {
 	}
 
 	// Starts the table power of this type and returns its analytics name.
-	private static string StartTablePower(int type_){
+	private static string StartTablePower(int karmaType){
 		// This name is only the analytics label; any type that matches no branch is
 		// reported as the cannon.
-		string type = "Coin Cannon";
-		if(type_ == KarmaType.Shield)
-			type = "Coin Shield";
-		else if(type_ == KarmaType.MegaDozer)
-			type = "Mega Doze";
-		else if(type_ == KarmaType.Quake)
-			type = "Coin Quake";
-		else if(type_ == KarmaType.Tornado)
-			type = "Tornado";
-		else if(type_ == KarmaType.GumBalls){
+		string analyticsName = "Coin Cannon";
+		if(karmaType == KarmaType.Shield)
+			analyticsName = "Coin Shield";
+		else if(karmaType == KarmaType.MegaDozer)
+			analyticsName = "Mega Doze";
+		else if(karmaType == KarmaType.Quake)
+			analyticsName = "Coin Quake";
+		else if(karmaType == KarmaType.Tornado)
+			analyticsName = "Tornado";
+		else if(karmaType == KarmaType.GumBalls){
 			Debug.Log(KarmaType.GumBalls);
-			type = "Pigmy Ambush";
+			analyticsName = "Pigmy Ambush";
 			cTable.DoPigme(); // <3~~<3~~<3~~<3~~<3~~<3~~<3~~<3~~ DO PIGMEES ~~>3~~>3~~>3~~>3~~>3~~>3~~>3
 		}
-		else if(type_ == KarmaType.CandyWalls){
-			type = "Jungle Fence";
+		else if(karmaType == KarmaType.CandyWalls){
+			analyticsName = "Jungle Fence";
 			cTable.DoFence();
 		}
-		else if(type_ == KarmaType.MonkeyMegaDozer){
-			type = "Monkey Mega Dozer";
+		else if(karmaType == KarmaType.MonkeyMegaDozer){
+			analyticsName = "Monkey Mega Dozer";
 			cTable.ActivateAngryMonkeyMegaDozer();
-		}else if(type_ == KarmaType.CoinQuake){
-			type = "Monkey Drum";
+		}else if(karmaType == KarmaType.CoinQuake){
+			analyticsName = "Monkey Drum";
 			cTable.DoCoinQuakeEgypt();
 		}
-		else if(type_ == KarmaType.Cocaine){
-			type = "Spirit Call";
+		else if(karmaType == KarmaType.Cocaine){
+			analyticsName = "Spirit Call";
 			cTable.DoSpirt();
 		}
-		return type;
+		return analyticsName;
 	}
 
 	/// <summary>
 	/// Reports whether the one-time free try for this power is still unused; only the four
 	/// quest-locked powers have one.
 	/// </summary>
-	private static bool CanTryFree(int KarmaType){
-		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
+	private static bool CanTryFree(int karmaType){
+		if(karmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
 			return !cMasterPrefs.Instance.InstantKarmaFreeTryGumBall;
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
 			return !cMasterPrefs.Instance.InstantKarmaFreeTryCandyWalls;
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer)
 			return !cMasterPrefs.Instance.InstantKarmaFreeTryMegaDozer;
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.Cocaine)
 			return !cMasterPrefs.Instance.InstantKarmaFreeTryCocaWind;
 
 		return false;
 	}
 
 	//Functions that return if the power is unlocked
-	private static bool isPowerUnlocked(int KarmaType){
-		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
+	private static bool isPowerUnlocked(int karmaType){
+		if(karmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
 			return true;
-		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls){
+		} else if(karmaType == (int)cInstantKarma.InsantKarmaType.GumBalls){
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card11);
-		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
+		} else if(karmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card21);
-		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls){
+		} else if(karmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls){
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card31);
-		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
+		} else if(karmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
 			return cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card71);
 		}
 
 		return true;
 	}
 
-	public static bool isPowerUpActive(int KarmaType){
-		if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Shield)
+	public static bool isPowerUpActive(int karmaType){
+		if(karmaType == (int)cInstantKarma.InsantKarmaType.Shield)
 			return cTable.isShieldActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MegaDozer)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.MegaDozer)
 			return cTable.isMegaDozerActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Tornado)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.Tornado)
 			return cTable.isTornadoActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cannon)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.Cannon)
 			return cTable.isCannonActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.GumBalls)
 			return cTable.isPigmyAmbushActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.CandyWalls)
 			return cTable.isJungleFenceActive() || cTable.isPortalActive();
-		else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
+		else if(karmaType == (int)cInstantKarma.InsantKarmaType.MonkeyMegaDozer){
 			// Once Card51 is revealed, a running fence also blocks the monkey dozer.
 			if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)){
 				return cTable.isMonkeyMegaDozerActive() || cTable.isJungleFenceActive();
 			} else {
 				return cTable.isMonkeyMegaDozerActive();
 			}
-		} else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
+		} else if(karmaType == (int)cInstantKarma.InsantKarmaType.CoinQuake){
 			return cTable.isCoinQuakeEgyptOn() || PigmeUmbrella.umbrellaRemaining > 0;
-		}else if((int)KarmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
+		}else if(karmaType == (int)cInstantKarma.InsantKarmaType.Cocaine){
 			return cTable.isSpiritCallActive();
 		}
 		return false;

@@ -29,12 +29,12 @@ public static class cPrizeCabinet
 	/// <summary>
 	/// Called when the prize cabinet scene becomes visible.
 	/// </summary>
-	/// <param name='activeKit'>
-	/// switchboard kit prefab assigned in the inspector of cSceneManager
+	/// <param name='sceneRoot'>
+	/// root object of the prize cabinet scene; its child UIPrizeCabinetReferences holds the references
 	/// </param>
-	public static void OnOpen(GameObject activeKit)
+	public static void OnOpen(GameObject sceneRoot)
 	{
-		pcRefs = activeKit.transform.FindChild("UIPrizeCabinetReferences").GetComponent<pUIPrizeCabinetReferences>();
+		pcRefs = sceneRoot.transform.FindChild("UIPrizeCabinetReferences").GetComponent<pUIPrizeCabinetReferences>();
 		
 		// updating the current prize cabinet counts.
 		for(int counter = 0;counter< pcRefs.Vodooslots.Length;counter++)
@@ -59,31 +59,31 @@ public static class cPrizeCabinet
 	
 	public static void UpdateTableSpecificTxtrs(int tableId)
 	{
-		string hfTxtr = string.Empty;
-		string topNotchTxtr = string.Empty;
+		string backButtonSprite = string.Empty;
+		string topNotchSprite = string.Empty;
 		
 		switch(tableId)
 		{
 		case ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE:
 			pcRefs.carnivalHF.SetActive(true);
 			pcRefs.vodoHF.SetActive(false);
-			hfTxtr = "back_button";
-			topNotchTxtr = "notch_top_ocean";
+			backButtonSprite = "back_button";
+			topNotchSprite = "notch_top_ocean";
 			break;
 		case ConstantInfo.PRIZE_CABINET_VODOO_TABLE:
 			pcRefs.vodoHF.SetActive(true);
 			pcRefs.carnivalHF.SetActive(false);
-			hfTxtr = "back_button_jungle";
-			topNotchTxtr = "notch_top_jungle";
+			backButtonSprite = "back_button_jungle";
+			topNotchSprite = "notch_top_jungle";
 			break;
 		}
 		
-		pcRefs.topNotchA.GetComponent<UISprite>().spriteName = topNotchTxtr;
-		pcRefs.topNitchB.GetComponent<UISprite>().spriteName = topNotchTxtr;
+		pcRefs.topNotchA.GetComponent<UISprite>().spriteName = topNotchSprite;
+		pcRefs.topNitchB.GetComponent<UISprite>().spriteName = topNotchSprite;
 		
 		// Index 1 takes the second UISprite under the close button, so the button must keep at
 		// least two sprite children in this order.
-		pcRefs.closeBtn.GetComponentsInChildren<UISprite>()[1].spriteName = hfTxtr;
+		pcRefs.closeBtn.GetComponentsInChildren<UISprite>()[1].spriteName = backButtonSprite;
 	}
 	
 	public static void UpdatePrizeNames(int tableId, int slotId)
@@ -103,72 +103,72 @@ public static class cPrizeCabinet
 	/// </summary>
 	public static void UpdateCellPrizeCounts(int tableId, int slotId)
 	{
-		pUIPrizeCabinetSlotReferences refs = null;
+		pUIPrizeCabinetSlotReferences slotRefs = null;
 		
 		int prizeId = slotId +1;
-		mPrizeSet set = cPrizeData.GetPrizeForTable(tableId,prizeId);
+		mPrizeSet prizeSet = cPrizeData.GetPrizeForTable(tableId,prizeId);
 		
 		if(tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
 		{
-			refs = pcRefs.slots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>();
+			slotRefs = pcRefs.slots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>();
 		}
 		else if(tableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
 		{
-			refs = pcRefs.Vodooslots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>();
+			slotRefs = pcRefs.Vodooslots[slotId].GetComponent<pUIPrizeCabinetSlotReferences>();
 		}
 		
-		string key = (slotId+1).ToString();
-		mPrizeValues val = null;
+		string key = prizeId.ToString();
+		mPrizeValues prizeValues = null;
 			
 		if(tableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
 		{
-			val = gEconomy.prizeValuesOcean[key];
+			prizeValues = gEconomy.prizeValuesOcean[key];
 		}
 		else if(tableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
 		{
-			val = gEconomy.prizeValuesJungle[key];
+			prizeValues = gEconomy.prizeValuesJungle[key];
 		}
-		refs.coinsLabel.text = val.Coins.ToString();
-		refs.bucksLabel.text = val.Bucks.ToString();
+		slotRefs.coinsLabel.text = prizeValues.Coins.ToString();
+		slotRefs.bucksLabel.text = prizeValues.Bucks.ToString();
 		
 		// Buttons are only ever disabled here, never re-enabled, so a count going back above zero
 		// leaves the button disabled until the screen is rebuilt.
-		if(set.yellowCount <= 0)
+		if(prizeSet.yellowCount <= 0)
 		{
-			refs.btnSellYellow.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
-			refs.btnSellYellow.GetComponent<BoxCollider>().enabled = false;
+			slotRefs.btnSellYellow.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
+			slotRefs.btnSellYellow.GetComponent<BoxCollider>().enabled = false;
 		}
 		
-		if(set.blueCount <= 0)
+		if(prizeSet.blueCount <= 0)
 		{
-			refs.btnSellBlue.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
-			refs.btnSellBlue.GetComponent<BoxCollider>().enabled = false;
+			slotRefs.btnSellBlue.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
+			slotRefs.btnSellBlue.GetComponent<BoxCollider>().enabled = false;
 		}
 		
-		if(set.redCount <= 0)
+		if(prizeSet.redCount <= 0)
 		{
-			refs.btnSellRed.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
-			refs.btnSellRed.GetComponent<BoxCollider>().enabled = false;
+			slotRefs.btnSellRed.transform.GetChild(0).GetComponent<UISprite>().spriteName = kSellDisableBtnSpriteName;
+			slotRefs.btnSellRed.GetComponent<BoxCollider>().enabled = false;
 		}
 		
-		refs.countYellow.text = "x " + set.yellowCount;
-		refs.countBlue.text = "x " + set.blueCount;
-		refs.countRed.text = "x " + set.redCount;
+		slotRefs.countYellow.text = "x " + prizeSet.yellowCount;
+		slotRefs.countBlue.text = "x " + prizeSet.blueCount;
+		slotRefs.countRed.text = "x " + prizeSet.redCount;
 	}
 	
-	public static void SetSelectedPrizeInfo(int prizeId_, int colorId_, int table_)
+	public static void SetSelectedPrizeInfo(int prizeId, int colorId, int tableId)
 	{
-		selectedPrizeId = prizeId_;
-		selectedColorId = colorId_;
-		selectedTableId = table_;
+		selectedPrizeId = prizeId;
+		selectedColorId = colorId;
+		selectedTableId = tableId;
 	}
 	
 	/// <summary>
 	/// Stores the selection first because SellSelectedPrize reads only the stored fields.
 	/// </summary>
-	public static void SellPrize(int prizeId_, int colorId_, int table_)
+	public static void SellPrize(int prizeId, int colorId, int tableId)
 	{
-		SetSelectedPrizeInfo(prizeId_, colorId_, table_);
+		SetSelectedPrizeInfo(prizeId, colorId, tableId);
 		SellSelectedPrize();
 	}
 	
@@ -181,21 +181,21 @@ public static class cPrizeCabinet
 		cPrizeData.ConsumePrizeWithAmount(selectedTableId,selectedPrizeId,selectedColorId,1);
 		
 		string key = selectedPrizeId.ToString();
-		mPrizeValues val = null;
+		mPrizeValues prizeValues = null;
 			
-		// If the table id matches neither constant, val stays null and the coin lookup below
+		// If the table id matches neither constant, prizeValues stays null and the coin lookup below
 		// throws.
 		if(selectedTableId == ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE)
 		{
-			val = gEconomy.prizeValuesOcean[key];
+			prizeValues = gEconomy.prizeValuesOcean[key];
 		}
 		else if(selectedTableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
 		{
-			val = gEconomy.prizeValuesJungle[key];
+			prizeValues = gEconomy.prizeValuesJungle[key];
 		}
 		
-		cData.AddCoins(val.Coins);
-		cData.AddDollars(val.Bucks);
+		cData.AddCoins(prizeValues.Coins);
+		cData.AddDollars(prizeValues.Bucks);
 		
 		// Converts the one based prize id back to the zero based slot index.
 		UpdateCellPrizeCounts(selectedTableId,selectedPrizeId-1);
@@ -255,13 +255,13 @@ public static class cPrizeCabinet
 		
 		// Table 1 uses the jungle sprite set; for prize 3 in colour 1 the name is
 		// "prize_jungle_3_1".
-		if(currentTableId == 1)
+		if(currentTableId == ConstantInfo.PRIZE_CABINET_VODOO_TABLE)
 		{
-			pcRefs.dlgPrizeImg.spriteName = "prize_jungle_"+prizeId+"_"+colorId+"";
+			pcRefs.dlgPrizeImg.spriteName = "prize_jungle_"+prizeId+"_"+colorId;
 		}
 		else
 		{
-			pcRefs.dlgPrizeImg.spriteName = "prize_"+prizeId+"_"+colorId+"";
+			pcRefs.dlgPrizeImg.spriteName = "prize_"+prizeId+"_"+colorId;
 		}
 	}
 
@@ -274,7 +274,6 @@ public static class cPrizeCabinet
 	public static void FloatCoinsAndBucks()
 	{
 		Debug.Log("Flaot away");
-		pcRefs = pcRefs;
 		// With no target, iTween.Stop halts every running tween in the scene so repeated sells
 		// don't stack paths.
 		iTween.Stop();

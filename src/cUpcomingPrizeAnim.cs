@@ -15,8 +15,8 @@ public class cUpcomingPrizeAnim : MonoBehaviour
 	UISprite spriteObj;
 	int currentRun;
 	public TweenScale endAnim;
-	string PrizeChangeAnimCB;
-	GameObject cbRecvr;
+	string callbackName;
+	GameObject callbackReceiver;
 	string nextPrizeSprite;
 	
 	void Start()
@@ -24,10 +24,10 @@ public class cUpcomingPrizeAnim : MonoBehaviour
 		spriteObj = GetComponent<UISprite>();
 	}
 	
-	public void PlayAnim(string nextPrizeSprite_,GameObject cbRecvr_, string cb)
+	public void PlayAnim(string nextPrizeSprite_,GameObject receiver, string callback)
 	{
-		cbRecvr = cbRecvr_;
-		PrizeChangeAnimCB = cb;
+		callbackReceiver = receiver;
+		callbackName = callback;
 		currentRun = 0;
 		// The first step waits initialDelay; each later gap grows by DelayDecFactor per run, so
 		// 0.1, 0.1, 0.2 ... up to 1.0 seconds with the defaults.
@@ -77,6 +77,6 @@ public class cUpcomingPrizeAnim : MonoBehaviour
 		currentRun = 0;
 		// The callback is called by name, so the receiver must have a method with exactly this
 		// name.
-		cbRecvr.SendMessage(PrizeChangeAnimCB);
+		callbackReceiver.SendMessage(callbackName);
 	}
 }

@@ -6,28 +6,28 @@ public class cXTester : MonoBehaviour {
     void Start()
     {
 
-        TextAsset txt = Resources.Load("testasset") as TextAsset;
-        if (txt == null) { 
+        TextAsset textAsset = Resources.Load("testasset") as TextAsset;
+        if (textAsset == null) { 
             Debug.Log("Data not found");
             return;
         }
         // The reader is created from text already checked as non-null, so the null check that
         // follows never fires.
-        System.IO.StringReader sr = new System.IO.StringReader(txt.text);
-        if (sr == null)
+        System.IO.StringReader reader = new System.IO.StringReader(textAsset.text);
+        if (reader == null)
         {
             Debug.Log("Data not readable");
             return;
         }
-        string s;
+        string line;
 
-        while ((s = sr.ReadLine()) != null)
+        while ((line = reader.ReadLine()) != null)
         {
-            Debug.Log("-->" + s);
+            Debug.Log("-->" + line);
         }
         // The asset is unloaded only after every line is logged; an early return leaves nothing to
         // unload.
-        Resources.UnloadAsset(txt);
+        Resources.UnloadAsset(textAsset);
           
     }
 	// Update is called once per frame

@@ -32,10 +32,10 @@ public class eClaimRewardClick : MonoBehaviour
 	{
 		// Expects a TweenScale on this object; without one this throws before the button is
 		// hidden.
-		TweenScale ts = gameObject.GetComponent<TweenScale>();		
+		TweenScale scaleTween = gameObject.GetComponent<TweenScale>();		
 		//Setting Tween Scale
-		ts.enabled = true;
-		ts.ResetToBeginning();
+		scaleTween.enabled = true;
+		scaleTween.ResetToBeginning();
 		
 	   StartCoroutine(WaitnHideRewardBtn());
 	}	

@@ -49,27 +49,27 @@ public class eDialogClick : MonoBehaviour
 		refs.floatingBucks.transform.localPosition = gameObject.transform.localPosition;
 		refs.floatingCoins.transform.localPosition = gameObject.transform.localPosition;
 		
-		System.Collections.Hashtable tweenBucks = new System.Collections.Hashtable();
-		Vector3[] path = new Vector3[2];
-		path[0] =   refs.floatingBucks.transform.position;
-		path[1] = new Vector3(1004.22f, refs.dragCamera.transform.position.y + 1, 0f);
+		System.Collections.Hashtable tweenArgs = new System.Collections.Hashtable();
+		Vector3[] bucksPath = new Vector3[2];
+		bucksPath[0] =   refs.floatingBucks.transform.position;
+		bucksPath[1] = new Vector3(1004.22f, refs.dragCamera.transform.position.y + 1, 0f);
 		Vector3[] pathCoin = new Vector3[2];
 		pathCoin[0] =   refs.floatingBucks.transform.position;
 		pathCoin[1] = new Vector3(1004.1f, refs.dragCamera.transform.position.y + 1, 0f);
-		tweenBucks.Add("time", 0.75f);
-		tweenBucks.Add("easetype", iTween.EaseType.easeOutCubic);
-		tweenBucks.Add("looptype", iTween.LoopType.none);
-		tweenBucks.Add("path", path);
-		iTween.MoveTo(refs.floatingBucks, tweenBucks);
+		tweenArgs.Add("time", 0.75f);
+		tweenArgs.Add("easetype", iTween.EaseType.easeOutCubic);
+		tweenArgs.Add("looptype", iTween.LoopType.none);
+		tweenArgs.Add("path", bucksPath);
+		iTween.MoveTo(refs.floatingBucks, tweenArgs);
 		
 		// The same table is reused for the coin tween, so it must be cleared or the duplicate key
 		// Add would throw.
-		tweenBucks.Clear();
-		tweenBucks.Add("time", 0.75f);
-		tweenBucks.Add("easetype", iTween.EaseType.easeOutCubic);
-		tweenBucks.Add("looptype", iTween.LoopType.none);
-		tweenBucks.Add("path", pathCoin);
-		iTween.MoveTo(refs.floatingCoins, tweenBucks);
+		tweenArgs.Clear();
+		tweenArgs.Add("time", 0.75f);
+		tweenArgs.Add("easetype", iTween.EaseType.easeOutCubic);
+		tweenArgs.Add("looptype", iTween.LoopType.none);
+		tweenArgs.Add("path", pathCoin);
+		iTween.MoveTo(refs.floatingCoins, tweenArgs);
     }
 
 	/// <summary>

@@ -24,9 +24,9 @@ public class eDialogPrizeClick : MonoBehaviour
     /// <summary>
     /// Set before clicking so the chip type opens the coin lab on the matching tab and upgrade.
     /// </summary>
-    public void SetUpgradesSnapInfo(UpgradeType tab_, int id)
+    public void SetUpgradesSnapInfo(UpgradeType tab, int id)
     {
-        snapTab = tab_;
+        snapTab = tab;
         idToSnap = id;
     }
 

@@ -55,14 +55,14 @@ public class ePrizeCabinateScroll : MonoBehaviour
 	}
 	public void OnClick()
 	{
-		TweenPosition horScrollTPostn = horizontalScroll.GetComponent<TweenPosition>();
-		TweenPosition horScrolBgTPostn = horizontalScrollBgs.GetComponent<TweenPosition>();
+		TweenPosition scrollTween = horizontalScroll.GetComponent<TweenPosition>();
+		TweenPosition scrollBgTween = horizontalScrollBgs.GetComponent<TweenPosition>();
 		if(Direction == ScrollDirectiion.Left)
 		{
-			ScrollLeft(horScrollTPostn, horScrolBgTPostn);
+			ScrollLeft(scrollTween, scrollBgTween);
 		}else if(Direction == ScrollDirectiion.Right)
 		{
-			ScrollRight(horScrollTPostn, horScrolBgTPostn);
+			ScrollRight(scrollTween, scrollBgTween);
 		}
 	}
 	private void ScrollLeft(TweenPosition horizontalScrollTween, TweenPosition horizontalScrollBgTween)
@@ -165,7 +165,7 @@ public class ePrizeCabinateScroll : MonoBehaviour
 	void UpdateTableSpecificTxtrs()
 	{
 		// Left maps to table 0 and right to table 1.
-		int currentTable = (currentPosition == ScrollDirectiion.Left)?0:1; 
+		int currentTable = (currentPosition == ScrollDirectiion.Left)?ConstantInfo.PRIZE_CABINET_CARNIVAL_TABLE:ConstantInfo.PRIZE_CABINET_VODOO_TABLE; 
 		cPrizeCabinet.UpdateTableSpecificTxtrs(currentTable);
 	}
 	void DisableButton(GameObject button)
