@@ -40,18 +40,18 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, Hashtable given, bool fade)
 	{
-		Hashtable a = new Hashtable();
-		foreach (DictionaryEntry e in given) a[e.Key.ToString().ToLowerInvariant()] = e.Value;
+		Hashtable lowerArgs = new Hashtable();
+		foreach (DictionaryEntry e in given) lowerArgs[e.Key.ToString().ToLowerInvariant()] = e.Value;
 		tweens.RemoveAll(x => x == null);   // tweens of objects gone (or of a world reset)
-		iTween t = target.AddComponent<iTween>();
-		t.args = a;
-		t.fade = fade;
-		t.local = a.Contains("islocal") && (bool)a["islocal"];
-		t.tweenName = a["name"] as string;
-		t.time = a.Contains("time") ? Convert.ToSingle(a["time"]) : 1f;
-		t.wait = t.delay = a.Contains("delay") ? Convert.ToSingle(a["delay"]) : 0f;
-		t.loopType = a.Contains("looptype") ? (LoopType)a["looptype"] : LoopType.none;
-		tweens.Add(t);
+		iTween tween = target.AddComponent<iTween>();
+		tween.args = lowerArgs;
+		tween.fade = fade;
+		tween.local = lowerArgs.Contains("islocal") && (bool)lowerArgs["islocal"];
+		tween.tweenName = lowerArgs["name"] as string;
+		tween.time = lowerArgs.Contains("time") ? Convert.ToSingle(lowerArgs["time"]) : 1f;
+		tween.wait = tween.delay = lowerArgs.Contains("delay") ? Convert.ToSingle(lowerArgs["delay"]) : 0f;
+		tween.loopType = lowerArgs.Contains("looptype") ? (LoopType)lowerArgs["looptype"] : LoopType.none;
+		tweens.Add(tween);
 	}
 
 	void Kill()

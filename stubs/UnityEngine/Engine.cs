@@ -80,25 +80,25 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
 					if (f.DeclaringType.Assembly == stubs) continue;
-					Type ft = f.FieldType;
-					object v = f.GetValue(comp);
-					if (Wireable(ft))
+					Type fieldType = f.FieldType;
+					object current = f.GetValue(comp);
+					if (Wireable(fieldType))
 					{
-						if (v == null) f.SetValue(comp, MakeChild(go, f.Name, ft, depth));
+						if (current == null) f.SetValue(comp, MakeChild(go, f.Name, fieldType, depth));
 					}
-					else if (ft.IsArray && Wireable(ft.GetElementType()))
+					else if (fieldType.IsArray && Wireable(fieldType.GetElementType()))
 					{
-						Array a = (Array)v ?? Array.CreateInstance(ft.GetElementType(), 1);
+						Array a = (Array)current ?? Array.CreateInstance(fieldType.GetElementType(), 1);
 						for (int i = 0; i < a.Length; i++)
-							if (a.GetValue(i) == null) a.SetValue(MakeChild(go, f.Name + i, ft.GetElementType(), depth), i);
+							if (a.GetValue(i) == null) a.SetValue(MakeChild(go, f.Name + i, fieldType.GetElementType(), depth), i);
 						f.SetValue(comp, a);
 					}
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && Wireable(ft.GetGenericArguments()[0]))
+					else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>) && Wireable(fieldType.GetGenericArguments()[0]))
 					{
-						IList l = (IList)v ?? (IList)Activator.CreateInstance(ft);
+						IList l = (IList)current ?? (IList)Activator.CreateInstance(fieldType);
 						if (l.Count == 0) l.Add(null);
 						for (int i = 0; i < l.Count; i++)
-							if (l[i] == null) l[i] = MakeChild(go, f.Name + i, ft.GetGenericArguments()[0], depth);
+							if (l[i] == null) l[i] = MakeChild(go, f.Name + i, fieldType.GetGenericArguments()[0], depth);
 						f.SetValue(comp, l);
 					}
 				}
@@ -118,20 +118,20 @@ namespace UnityEngine
 
 		static object MakeChild(GameObject parent, string name, Type t, int depth)
 		{
-			Type ct = t == typeof(GameObject) || t == typeof(Transform) ? t : Addable(t);
-			if (ct == null) return null;
+			Type childType = t == typeof(GameObject) || t == typeof(Transform) ? t : Addable(t);
+			if (childType == null) return null;
 			GameObject child = new GameObject(name, parent.transform, false);
 			child.wired = true;
-			if (ct == typeof(GameObject)) return child;
-			if (ct == typeof(Transform)) return child.transform;
-			return Wire(child, ct, depth + 1);
+			if (childType == typeof(GameObject)) return child;
+			if (childType == typeof(Transform)) return child.transform;
+			return Wire(child, childType, depth + 1);
 		}
 
 		// GetComponent / GetComponentInChildren on a wired object: a stand-in component is added on first request.
 		internal static Component AddOnRequest(GameObject g, Type t)
 		{
-			Type ct = Addable(t);
-			return ct != null && ct.Assembly == stubs ? g.AddComponent(ct) : null;
+			Type addable = Addable(t);
+			return addable != null && addable.Assembly == stubs ? g.AddComponent(addable) : null;
 		}
 
 		// ---- prefabs and scenes ----
@@ -268,18 +268,18 @@ namespace UnityEngine
 			if (!(c is MonoBehaviour)) return false;
 			MethodInfo pick = null;
 			object[] args = null;
-			MethodInfo[] ms = Methods(c.GetType(), name);
-			foreach (MethodInfo m in ms)
+			MethodInfo[] methods = Methods(c.GetType(), name);
+			foreach (MethodInfo m in methods)
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				if (hasValue && ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
 				{ pick = m; args = new[] { value }; break; }
 			}
 			if (pick == null)
-				foreach (MethodInfo m in ms)
+				foreach (MethodInfo m in methods)
 					if (m.GetParameters().Length == 0) { pick = m; args = new object[0]; break; }
 			if (pick == null && !hasValue)
-				foreach (MethodInfo m in ms)
+				foreach (MethodInfo m in methods)
 				{
 					ParameterInfo[] ps = m.GetParameters();
 					if (ps.Length == 1)
@@ -292,8 +292,8 @@ namespace UnityEngine
 			if (pick == null) return false;
 			try
 			{
-				object r = pick.Invoke(c, args);
-				if (r is IEnumerator e) StartCoroutine((MonoBehaviour)c, e, name);
+				object result = pick.Invoke(c, args);
+				if (result is IEnumerator e) StartCoroutine((MonoBehaviour)c, e, name);
 			}
 			catch (TargetInvocationException ex) { LogException(ex.InnerException); }
 			return true;
@@ -376,10 +376,10 @@ namespace UnityEngine
 					if (co.stack.Count == 0) co.done = true;
 					continue;
 				}
-				object y = top.Current;
-				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-				if (y is WaitForSeconds w) co.resumeAt = Now + w.seconds;
-				else if (y is Coroutine other) co.waitFor = other;
+				object yielded = top.Current;
+				if (yielded is IEnumerator nested) { co.stack.Push(nested); continue; }
+				if (yielded is WaitForSeconds w) co.resumeAt = Now + w.seconds;
+				else if (yielded is Coroutine other) co.waitFor = other;
 				break;
 			}
 		}
@@ -477,29 +477,29 @@ namespace UnityEngine
 			return map[original];
 		}
 
-		static GameObject CopyTree(GameObject s, Transform parent, Dictionary<Object, Object> map)
+		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject(s.name, parent, true);
+			GameObject g = new GameObject(source.name, parent, true);
 			g.isAsset = false;
-			g.tag = s.tag;
-			g.layer = s.layer;
-			g.isActive = s.isActive;
-			g.wired = s.wired;
-			g.transform.localPosition = s.transform.localPosition;
-			g.transform.localRotation = s.transform.localRotation;
-			g.transform.localScale = s.transform.localScale;
-			map[s] = g;
-			map[s.transform] = g.transform;
-			foreach (Component c in s.components)
+			g.tag = source.tag;
+			g.layer = source.layer;
+			g.isActive = source.isActive;
+			g.wired = source.wired;
+			g.transform.localPosition = source.transform.localPosition;
+			g.transform.localRotation = source.transform.localRotation;
+			g.transform.localScale = source.transform.localScale;
+			map[source] = g;
+			map[source.transform] = g.transform;
+			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
-				Component cc = (Component)c.ShallowCopy();
-				cc.go = g;
-				cc.awoken = cc.started = cc.enableSent = false;
-				g.components.Add(cc);
-				map[c] = cc;
+				Component copy = (Component)c.ShallowCopy();
+				copy.go = g;
+				copy.awoken = copy.started = copy.enableSent = false;
+				g.components.Add(copy);
+				map[c] = copy;
 			}
-			foreach (Transform ch in s.transform.children) CopyTree(ch.gameObject, g.transform, map);
+			foreach (Transform ch in source.transform.children) CopyTree(ch.gameObject, g.transform, map);
 			return g;
 		}
 
@@ -558,8 +558,8 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			int n = (int)Math.Round(seconds / Time.Step);
-			for (int i = 0; i < n; i++) Frame();
+			int frameCount = (int)Math.Round(seconds / Time.Step);
+			for (int i = 0; i < frameCount; i++) Frame();
 		}
 
 		// OnApplicationPause(true), then OnApplicationQuit on the components of active objects; then PlayerPrefs.Save().

@@ -52,9 +52,9 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (isActive == value) return;
-			bool was = activeInHierarchy;
+			bool wasActive = activeInHierarchy;
 			isActive = value;
-			if (was != activeInHierarchy) Engine.ActiveChanged(this, !was);
+			if (wasActive != activeInHierarchy) Engine.ActiveChanged(this, !wasActive);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -57,14 +57,13 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					if (!(c is BoxCollider box) || !box.enabled) continue;
-					Vector3 s = go.transform.lossyScale;
-					Vector3 half = Vector3.Scale(new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)), box.size) * 0.5f;
+					Vector3 scale = go.transform.lossyScale;
+					Vector3 half = Vector3.Scale(new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z)), box.size) * 0.5f;
 					Vector3 mid = go.transform.TransformPoint(box.center);
-					float d;
-					if (HitBox(ray, mid - half, mid + half, out d) && d <= best)
+					if (HitBox(ray, mid - half, mid + half, out float distance) && distance <= best)
 					{
-						best = d; found = true;
-						hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = box };
+						best = distance; found = true;
+						hit = new RaycastHit { point = ray.GetPoint(distance), distance = distance, collider = box };
 					}
 				}
 			}
@@ -129,13 +128,13 @@ namespace UnityEngine
 		// layer numbers the game writes directly (cInput's table layer 10).
 		public static int NameToLayer(string name)
 		{
-			if (!layers.TryGetValue(name, out int l))
+			if (!layers.TryGetValue(name, out int layer))
 			{
-				l = 20;
-				while (layers.ContainsValue(l)) l++;
-				layers[name] = l;
+				layer = 20;
+				while (layers.ContainsValue(layer)) layer++;
+				layers[name] = layer;
 			}
-			return l;
+			return layer;
 		}
 	}
 }

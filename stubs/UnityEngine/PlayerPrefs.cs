@@ -10,11 +10,11 @@ namespace UnityEngine
 	public partial class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		static string file;
+		static string filePath;
 
 		internal static void Load(string path)
 		{
-			file = path;
+			filePath = path;
 			values.Clear();
 			if (path == null || !File.Exists(path)) return;
 			foreach (JProperty p in JObject.Parse(File.ReadAllText(path)).Properties())
@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			if (file != null) File.WriteAllText(file, JsonConvert.SerializeObject(values, Formatting.Indented));
+			if (filePath != null) File.WriteAllText(filePath, JsonConvert.SerializeObject(values, Formatting.Indented));
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }

@@ -55,21 +55,21 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 
-		public void SetParent(Transform p, bool worldPositionStays)
+		public void SetParent(Transform parent, bool worldPositionStays)
 		{
-			if (ReferenceEquals(p, parentTr)) return;
+			if (ReferenceEquals(parent, parentTr)) return;
 			Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
-			bool was = go.activeInHierarchy;
+			bool wasActive = go.activeInHierarchy;
 			if (parentTr is null) Engine.roots.Remove(go); else parentTr.children.Remove(this);
-			parentTr = p;
-			if (p is null) { if (!go.isAsset) Engine.roots.Add(go); } else p.children.Add(this);
+			parentTr = parent;
+			if (parent is null) { if (!go.isAsset) Engine.roots.Add(go); } else parent.children.Add(this);
 			if (worldPositionStays)
 			{
 				rotation = rot; position = pos;
-				Vector3 ps = p is null ? Vector3.one : p.lossyScale;
-				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				Vector3 parentScale = parent is null ? Vector3.one : parent.lossyScale;
+				localScale = new Vector3(Div(scale.x, parentScale.x), Div(scale.y, parentScale.y), Div(scale.z, parentScale.z));
 			}
-			if (was != go.activeInHierarchy) Engine.ActiveChanged(go, !was);
+			if (wasActive != go.activeInHierarchy) Engine.ActiveChanged(go, !wasActive);
 		}
 
 		// Direct children by name, or a relative path "a/b"; inactive children too.
