@@ -347,13 +347,13 @@ public static class cHud {
     }
     else if(karmaType == KarmaType.MegaDozer) {
       refs.type_img.spriteName = "mega_dozer";
-      if(cQuestData.IsQuestCardRevealed(51)){
+      if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)){
         refs.type_img.spriteName = "SuperMegaDozer";
       }
       refs.typeName.text = "MEGA DOZER";
     }else if(karmaType == KarmaType.CandyWalls){
 		refs.type_img.spriteName = "Dozer_wall";
-      if(cQuestData.IsQuestCardRevealed(61)){
+      if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61)){
         refs.type_img.spriteName = "SuperDozerWall";
       }
     }else if(karmaType == KarmaType.CoinQuake){
@@ -361,14 +361,14 @@ public static class cHud {
     }
 	else if(karmaType == KarmaType.MonkeyMegaDozer){
 		refs.type_img.spriteName = "mega_dozer";
-	  if(cQuestData.IsQuestCardRevealed(51)) {
+	  if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)) {
         refs.type_img.spriteName = "SuperMegaDozer";
       }
     }
 	else if (karmaType == KarmaType.GumBalls ||
 	  karmaType == 11) {
         refs.type_img.spriteName = "pharaoh_magic";
-      if(cQuestData.IsQuestCardRevealed(41)){
+      if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41)){
            refs.type_img.spriteName = "SuperPharaohMagic";
       }
       PigmeUmbrella.Initilize();
@@ -431,16 +431,16 @@ public static class cHud {
       // Coin quake (6) is always added, even if it is the current type, so the list is never
       // empty. That means 6 can repeat, while the other jungle types never repeat.
       unlockedTypes.Add(KarmaType.CoinQuake);
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.CandyWalls && cQuestData.IsQuestCardRevealed(31)) {
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.CandyWalls && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card31)) {
         unlockedTypes.Add(KarmaType.CandyWalls); // dozer_wall - 9
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.MonkeyMegaDozer && cQuestData.IsQuestCardRevealed(21)) {
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.MonkeyMegaDozer && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card21)) {
         unlockedTypes.Add(KarmaType.MonkeyMegaDozer); // mega_dozer - 8
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.GumBalls && cQuestData.IsQuestCardRevealed(11)) {
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.GumBalls && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card11)) {
         unlockedTypes.Add(KarmaType.GumBalls); // pig_umbrella - 7       
       }
-      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.Cocaine && cQuestData.IsQuestCardRevealed(71)) {
+      if(cTableCurrentKarmas.GetKarmaTypeForTable(ConstantInfo.PRIZE_CABINET_VODOO_TABLE) != KarmaType.Cocaine && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card71)) {
         unlockedTypes.Add(KarmaType.Cocaine); // sand_storm - 10
       }
       int chooseKarma = unlockedTypes[Random.Range(0, unlockedTypes.Count)];
@@ -529,7 +529,7 @@ public static class cHud {
       }else if(karmaType == KarmaType.CandyWalls){
 			cTableCannon.DisableAllFlares();
 			refs.type_img.spriteName = "Dozer_wall";
-        if(cQuestData.IsQuestCardRevealed(61)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61)) {
           refs.type_img.spriteName = "SuperDozerWall";
         }
       }else if(karmaType == KarmaType.CoinQuake){
@@ -538,13 +538,13 @@ public static class cHud {
       }else if(karmaType == KarmaType.MonkeyMegaDozer){
         	cTableCannon.DisableAllFlares();
 			refs.type_img.spriteName = "mega_dozer";
-        if(cQuestData.IsQuestCardRevealed(51)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
       }else if(karmaType == KarmaType.GumBalls || karmaType == 11){
           	cTableCannon.DisableAllFlares();
           	refs.type_img.spriteName = "pharaoh_magic";
-        if(cQuestData.IsQuestCardRevealed(41)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41)) {
           refs.type_img.spriteName = "SuperPharaohMagic";
 			}
       }else if(karmaType == KarmaType.Cocaine){
@@ -572,19 +572,19 @@ public static class cHud {
         refs.type_img.spriteName = "quake_deactive";
       }else if(karmaType == KarmaType.CandyWalls){
 		refs.type_img.spriteName = "Dozer_wall";
-        if(cQuestData.IsQuestCardRevealed(61)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61)) {
           refs.type_img.spriteName = "SuperDozerWall";
         }
       }else if(karmaType == KarmaType.CoinQuake){
 		refs.type_img.spriteName = "Coin_quake";
       }else if(karmaType == KarmaType.MonkeyMegaDozer){
 		refs.type_img.spriteName = "mega_dozer";
-        if(cQuestData.IsQuestCardRevealed(51)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51)) {
           refs.type_img.spriteName = "SuperMegaDozer";
         }
       }else if(karmaType == KarmaType.GumBalls || karmaType == 11){
         refs.type_img.spriteName = "pharaoh_magic";
-        if(cQuestData.IsQuestCardRevealed(41)) {
+        if(cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41)) {
           refs.type_img.spriteName = "SuperPharaohMagic";
 	 }
       }else if(karmaType == KarmaType.Cocaine){

@@ -735,19 +735,19 @@ public static class cHudDialogs
 
         // A revealed quest card unlocks the matching power, overriding both the free-try and
         // locked states set above.
-        if (cQuestData.IsQuestCardRevealed(11))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card11))
         {
              UpdateBtnUnlockedState(refs.instantKarmaCannonBtn);
         }
-        if (cQuestData.IsQuestCardRevealed(21))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card21))
         {
             UpdateBtnUnlockedState(refs.instantKarmaDozerBtn);
         }
-        if (cQuestData.IsQuestCardRevealed(31))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card31))
         {
             UpdateBtnUnlockedState(refs.instantKarmaShieldBtn);
         }
-        if (cQuestData.IsQuestCardRevealed(71))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card71))
         {
             UpdateBtnUnlockedState(refs.instantTornadoBtn);
         }
@@ -760,17 +760,17 @@ public static class cHudDialogs
     /// </summary>
     private static void SetPowerupInstantKarmaButton()
     {
-        if (cQuestData.IsQuestCardRevealed(41))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
         {
             SetSuperPowerBtns(refs.instantKarmaCannonBtn, kSuperPharaohMagicSprite);
         }
 
-        if (cQuestData.IsQuestCardRevealed(51))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51))
         {
             SetSuperPowerBtns(refs.instantKarmaDozerBtn, kSuperMegaDozerSprite);
         }
 
-        if (cQuestData.IsQuestCardRevealed(61))
+        if (cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61))
         {
             SetSuperPowerBtns(refs.instantKarmaShieldBtn, kSuperDozerWallSprite);
         }

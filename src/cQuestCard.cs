@@ -491,13 +491,13 @@ public static class cQuestCard {
         // On karma ids 7, 8 and 9 the icon changes to an alternate one (11, 12, 13) once quest
         // card 41, 51 or 61 has been revealed. After that the value is used as a 1-based index
         // into karmaChips.
-        if (KarmaID == 7 && cQuestData.IsQuestCardRevealed(41))
+        if (KarmaID == 7 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card41))
         {
             KarmaID = 11;
-        } else if (KarmaID == 8 && cQuestData.IsQuestCardRevealed(51))
+        } else if (KarmaID == 8 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card51))
         {
             KarmaID = 12;
-        }else if (KarmaID == 9 && cQuestData.IsQuestCardRevealed(61))
+        }else if (KarmaID == 9 && cQuestData.IsQuestCardRevealed((int)cQuestData.Cards.Card61))
         {
             KarmaID = 13; 
         }
